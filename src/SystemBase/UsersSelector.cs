@@ -1,0 +1,19 @@
+using Sellario.DatabaseApp.WinForms;
+
+namespace Sellario.SystemBase
+{
+	/// <summary>
+	/// Selector de usuarios
+	/// </summary>
+	public sealed class UsersSelector : ListSelector<User>
+	{
+		public UsersSelector()
+		{
+			Text = "Usuarios";
+			// Shows the Description property under the heading Nombre.
+			Columns.Add("Description", "Nombre");
+			Adapter = new UsersAdapter();
+			DetailEditorType = typeof(UsersDetailForm);
+		}
+	}
+}

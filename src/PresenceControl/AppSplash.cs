@@ -17,7 +17,6 @@ namespace Sellario.PresenceControl
             {
                 splashForm = new Splash();
             }
-            // After the first show, later calls use a form that has already been disposed.
             splashForm.Show();
             Close();
         }
@@ -37,6 +36,7 @@ namespace Sellario.PresenceControl
             splashForm.Close();
             
             splashForm.Dispose();
+            splashForm = null;
             timer.Dispose();
         }
     }

@@ -9,8 +9,6 @@ using Sellario.Reports;
 using Sellario.DatabaseApp.Global;
 using DataDynamics.ActiveReports;
 using Sellario.SystemBase;
-using Sellario.CardControl;
-using Sellario.WorkCalendar;
 
 namespace Sellario.PresenceControl
 {

@@ -116,6 +116,7 @@ namespace Sellario.PresenceControl
 			
             txtCreationDate.Text = string.Format("Creado el {0}", DateTime.Now.ToShortDateString());
             txtReportPeriod.Text = string.Format("De {0} a {1}", start.ToShortDateString(), end.ToShortDateString());
+            txtReportTitle.Text = title;
         }
 
         private void Detail_Format(object sender, System.EventArgs e)

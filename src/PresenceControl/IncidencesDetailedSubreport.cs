@@ -78,12 +78,14 @@ namespace Sellario.PresenceControl
                     this.txtScheduled.Text = pi.ExpectedTime.ToShortTimeString();
                 }
 
-                // Without a justification the comments box is left unset, so it keeps whatever
-                // text the layout gave it.
+                // Without a justification the comments box is emptied, so no row shows the
+                // previous row's justification.
                 if (pi.Justification != null)
                 {
                     this.txtComments.Text = pi.Justification.TypeDescription;
                 }
+                else
+                    this.txtComments.Text = string.Empty;
                 
                 rowCounter++;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using DataDynamics.ActiveReports;
 using Sellario.Reports;
 using DataDynamics.ActiveReports.Export.Pdf;
@@ -88,6 +88,7 @@ namespace Sellario.PresenceControl
 				txtCompanyName.Text = Config.LicenseConfig.CustomerCode;
 			}
 			txtCreationDate.Text = "Creado el " + DateTime.Now.ToShortDateString();
+			txtReportTitle.Text = title;
 		}
 
 		private void Detail_Format(object sender, System.EventArgs eArgs)

@@ -401,7 +401,7 @@ namespace Sellario.PresenceControl
                     dateTimeEnd.Date = DateUtil.GetLastHourDate(DateTime.Now);
                     DetailTypeVisible = false;
 
-                    lblReportName.Text = "Informe de Horas Trabajadas";
+                    lblReportName.Text = "Informe de Incidencias";
                     break;
             }
         }

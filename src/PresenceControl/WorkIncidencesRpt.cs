@@ -6,9 +6,7 @@ namespace Sellario.PresenceControl
     using DataDynamics.ActiveReports;
     using DataDynamics.ActiveReports.DataSources;
     using Sellario;
-    using Sellario.PresenceControl.DataSource;
     using Sellario.Reports;
-    using Sellario.DataObjects;
     using Data = Sellario.Data;
     using Sellario.DatabaseApp;
 

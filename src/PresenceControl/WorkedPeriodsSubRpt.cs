@@ -7,7 +7,6 @@ using Sellario;
 using Sellario.Data;
 using Sellario.Reports;
 using Sellario.DatabaseApp;
-using Sellario.DatabaseApp.Reports;
 using Sellario.ResourcesManagement;
 
 using DataDynamics.ActiveReports;

@@ -31,7 +31,7 @@ namespace Sellario.DatabaseApp
 		public Image CompanyLogo {
 			get { 
 				if (companyLogo == null && !String.IsNullOrEmpty(companyLogoFile)) {
-					companyLogo = ImageUtil.CloneImage(AppUtil.LocalApplicationData + @"\" + companyLogoFile);
+					companyLogo = ImageUtil.CloneImage(System.IO.Path.Combine(AppUtil.LocalApplicationData, companyLogoFile));
 				}
 
 				return companyLogo;

@@ -75,7 +75,7 @@ namespace Sellario.DatabaseApp
                 if (configFileLocation == null)
                 {
                     configFileLocation = !string.IsNullOrEmpty(configFileLocation)
-                        ? configFileLocation : AppUtil.LocalApplicationData + "\\config.xml";
+                        ? configFileLocation : Path.Combine(AppUtil.LocalApplicationData, "config.xml");
                 }
                 return configFileLocation;
             }

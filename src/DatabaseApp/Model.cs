@@ -16,6 +16,7 @@ namespace Sellario.DatabaseApp
         private int position;
         private IAdapter<T> adapter;
         private bool isBussy;
+        private object[] pendingSearch;
         #endregion
 
         #region Events
@@ -172,7 +173,7 @@ namespace Sellario.DatabaseApp
         private void SetCurrent(T item)
         {
             // An item that is not in the list gives IndexOf -1, which clears the current item.
-            int index = item != null ? list.IndexOf(item) : -1;
+            int index = item != null ? List.IndexOf(item) : -1;
             SetPosition(index);
         }
         #endregion
@@ -185,7 +186,7 @@ namespace Sellario.DatabaseApp
 
             AssertValidPosition(index);
             T oldItem = Current;
-            T newItem = index == -1 ? default(T) : list[index];
+            T newItem = index == -1 ? default(T) : List[index];
 
             // A handler can veto the move by setting Cancel. The position then stays unchanged and
             // neither changed event fires.
@@ -213,7 +214,7 @@ namespace Sellario.DatabaseApp
         #region AssertValidPosition
         private void AssertValidPosition(int position)
         {
-            if (position > list.Count)
+            if (position > List.Count)
             {
                 throw new ArgumentException("Position is out of range");
             }
@@ -223,7 +224,7 @@ namespace Sellario.DatabaseApp
         #region ClearList
         public void ClearList()
         {
-            list.Clear();
+            List.Clear();
         }
         #endregion
 
@@ -259,9 +260,10 @@ namespace Sellario.DatabaseApp
         {
             AppSecurity.AssertRights(BuiltInRight.Browse, typeof(T));
 
-            // A call made while a load is still running is ignored and its parameters are dropped.
+            // A call made while a load is still running runs once that load has completed.
             if (isBussy)
             {
+                pendingSearch = parameters ?? new object[0];
                 return;
             }
             isBussy = true;
@@ -308,6 +310,13 @@ namespace Sellario.DatabaseApp
             }
 
             ((BackgroundWorker)sender).Dispose();
+
+            if (pendingSearch != null)
+            {
+                object[] parameters = pendingSearch;
+                pendingSearch = null;
+                SearchAsync(parameters);
+            }
         }
 
         #endregion
@@ -319,9 +328,9 @@ namespace Sellario.DatabaseApp
         #region Save
         public void Save(T item)
         {
-            // A New item needs the Insert right and any other status needs Update.
+            // A New item needs the Insert right and any other status needs Edit.
             BuiltInRight right = item.Status == EntityStatus.New ? 
-                BuiltInRight.Insert : BuiltInRight.Update;
+                BuiltInRight.Insert : BuiltInRight.Edit;
             AppSecurity.AssertRights(right, typeof(T));
 
             // Read before the adapter call, so the decision uses the status the item had when Save
@@ -355,7 +364,7 @@ namespace Sellario.DatabaseApp
             // A new item is appended and made current, which raises the position events.
             if (addToList)
             {
-                list.Add(item);
+                List.Add(item);
                 EventUtil.Invoke(ItemChanged, this, new EventArgs<T>(item));
                 Current = item;
             }
@@ -367,7 +376,7 @@ namespace Sellario.DatabaseApp
 
         private void UpdateViewsBecauseDelete(T item)
         {
-            list.Remove(item);
+            List.Remove(item);
             if (ItemDeleted != null)
             {
                 ItemDeleted(this, new EventArgs<T>(item));
@@ -376,7 +385,7 @@ namespace Sellario.DatabaseApp
             // Keeps the position inside the shortened list. For example, with 3 items at position
             // 2, deleting one leaves 2 items and moves to position 1. An empty list clears the
             // current item.
-            if (list.Count == 0)
+            if (List.Count == 0)
             {
                 Current = null;
             }
@@ -485,7 +494,7 @@ namespace Sellario.DatabaseApp
         /// </summary>
         public Model<T> Clone()
         {
-            return new Model<T>(adapter) {List = list, Position = position };
+            return new Model<T>(adapter) {List = List, Position = position };
         }
         #endregion
 

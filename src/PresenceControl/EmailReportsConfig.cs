@@ -3,7 +3,7 @@ using Sellario.DatabaseApp.WinForms;
 using Sellario.Net;
 using Sellario.SystemBase;
 using Sellario.WinForms;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 
 namespace Sellario.PresenceControl
 {

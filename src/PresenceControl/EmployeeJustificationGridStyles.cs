@@ -1,4 +1,4 @@
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using Sellario.WinForms;
 using System.Windows.Forms;
 

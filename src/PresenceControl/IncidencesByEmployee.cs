@@ -6,7 +6,7 @@ using Sellario.DatabaseApp;
 using System.Drawing;
 using Microsoft.Win32;
 using Sellario.Reports;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using DataDynamics.ActiveReports;
 using Sellario.SystemBase;
 using Sellario.CardControl;

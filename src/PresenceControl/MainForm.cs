@@ -485,7 +485,7 @@ namespace Sellario.PresenceControl
 
             // Only the local database file is handled here, since a SQL Server database has no
             // file at this path.
-            if (Global.Config.LocalDatabaseConfig.DatabaseType == DatabaseType.SQLServer)
+            if (Global.Config.LocalDatabaseConfig.DatabaseType == Sellario.Data.DatabaseType.SqlServer)
             {
                 AppMsgBox.ShowInfo("Utilice el programa de administración de SQL Server para realizar la copia de seguridad");
                 return;
@@ -523,7 +523,7 @@ namespace Sellario.PresenceControl
                 return;
             }
 
-            if (Global.Config.LocalDatabaseConfig.DatabaseType == DatabaseType.SQLServer)
+            if (Global.Config.LocalDatabaseConfig.DatabaseType == Sellario.Data.DatabaseType.SqlServer)
             {
                 AppMsgBox.ShowInfo("Utilice el programa de administración de SQL Server para realizar la copia de seguridad");
                 return;

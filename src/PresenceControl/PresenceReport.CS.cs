@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using DataDynamics.ActiveReports;
 using Sellario.Reports;
 using DataDynamics.ActiveReports.Export.Pdf;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using Sellario.Reports;
 using Sellario.Data;
 

@@ -90,7 +90,7 @@ namespace Sellario.Data.SqlEverywhereClient
 			string dataSource = connectionString.Substring(start, length);
 			if (dataSource == Path.GetFileName(dataSource))
 			{
-				string fullPath = AppUtil.LocalApplicationData + "\\" + dataSource;
+				string fullPath = Path.Combine(AppUtil.LocalApplicationData, dataSource);
 				connectionString = connectionString.Replace(dataSource, fullPath);
 			}
 		}

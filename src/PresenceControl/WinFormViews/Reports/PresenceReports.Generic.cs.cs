@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sellario.Data;
 using DataDynamics.ActiveReports;
 using Sellario.Reports;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 
 namespace Sellario.PresenceControl.WinFormViews.Reports
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Sellario.Data.Common;
-using Sellario.Data.Administration;
 
 namespace Sellario.Data
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Sellario.PresenceControl;
 
 namespace Sellario.DatabaseApp
 {

@@ -1,7 +1,5 @@
 using System.Data.OleDb;
-using Sellario.Text;
 using Sellario.Data;
-using Sellario.General;
 using Sellario.DatabaseApp;
 
 namespace Sellario.Data.Replication

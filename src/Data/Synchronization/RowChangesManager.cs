@@ -1,7 +1,6 @@
 using System.Data.Common;
 using System.Xml.Serialization;
 using Sellario.Data;
-using Sellario.Data.Schema;
 using Sellario.Logging;
 
 namespace Sellario.Data.Synchronization

@@ -129,7 +129,7 @@ namespace Sellario.IdentificationDevices.Microdynamics
         {
             if (f10.OpenDevice())
             {
-                List<Employee> employees = EmployeesDb.Load("active", true);
+                EntityList<Employee> employees = EmployeesDb.Load("active", true);
                 foreach (Employee emp in employees)
                 {
                     // Names are sent in lower case.

@@ -65,7 +65,7 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
             {
                 this.initializing = true;
                 // Any reader type other than serial is shown as TCP/IP.
-                if (reader.Type == AccessReader.AccessReaderSerialCommType)
+                if (reader.Type == AccessReader.COMET_FSERIES_COM)
                 {
                     this.radioSerial.Checked = true;
                 }
@@ -353,6 +353,7 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
             catch (Exception ex)
             {
                 ret.Message = ex.Message;
+                ret.Error = true;
             }
             return ret;
         }
@@ -439,7 +440,8 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
                     ControlUtil.SetBussy(this, true);
                     Application.DoEvents();
                     manager = CreateManager();
-                    manager.OpenDevice();
+                    if (!manager.OpenDevice())
+                        throw new IdentificationDeviceException("No se puede conectar con el terminal");
                     string message = "";
                     foreach (ListViewItem item in this.usersList.Items)
                     {
@@ -565,9 +567,9 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
         public void New()
         {
             this.reader = new AccessReadersAdapter().NewItem();
-            this.reader.Type = AccessReader.AccessReaderSerialCommType;
-            this.reader.IpPort = F10Manager.Baudrate;
-            this.reader.IpAddress = F10Manager.ComPort.ToString();
+            this.reader.Type = AccessReader.COMET_FSERIES_COM;
+            this.reader.IpPort = F10Manager.DEFAULT_BAUDRATE;
+            this.reader.IpAddress = F10Manager.DEFAULT_COM_PORT.ToString();
         }
 
         #endregion
@@ -622,7 +624,6 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
                                     throw;
                                 }
 
-                                employee = employeeAdapter.NewItem();
                                 employee.IdLocal = terminalUser.Id;
                                 employee.Name = "Usuario id " + terminalUser.Id.ToString();
                                 employee.Privilege = terminalUser.SecurityLevel;
@@ -720,7 +721,8 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
                     ControlUtil.SetBussy(this, true);
                     Application.DoEvents();
                     manager = CreateManager();
-                    manager.OpenDevice();
+                    if (!manager.OpenDevice())
+                        throw new IdentificationDeviceException("No se puede conectar con el terminal");
                     IdentificationAttributesAdapter identAdapter = new IdentificationAttributesAdapter();
                     foreach (ListViewItem item in this.dbList.CheckedItems)
                     {
@@ -825,19 +827,19 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
             this.SetDirty(true);
             if (radioTcpIp.Checked)
             {
-                this.reader.Type = AccessReader.AccessReaderTCPIPCommType;
+                this.reader.Type = AccessReader.COMET_FSERIES_TCP;
                 this.lblIp.Text = "Dirección IP";
                 this.lblPort.Text = "Puerto";
                 this.txtIP.Text = "192.168.1.224";
-                this.txtPort.Text = F10Manager.Port.ToString();
+                this.txtPort.Text = F10Manager.DEFAULT_TCP_PORT.ToString();
             }
             else
             {
-                this.reader.Type = AccessReader.AccessReaderSerialCommType;
+                this.reader.Type = AccessReader.COMET_FSERIES_COM;
                 this.lblIp.Text = "Nº Puerto Serie";
                 this.lblPort.Text = "Baudios";
-                this.txtIP.Text = F10Manager.ComPort.ToString();
-                this.txtPort.Text = F10Manager.Baudrate.ToString();
+                this.txtIP.Text = F10Manager.DEFAULT_COM_PORT.ToString();
+                this.txtPort.Text = F10Manager.DEFAULT_BAUDRATE.ToString();
             }
         }
     }

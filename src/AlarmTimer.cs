@@ -108,11 +108,8 @@ namespace Sellario
                 // Items are only selected when someone is subscribed, so without subscribers no
                 // item gets its LastElapsed stamped.
                 List<AlarmItem> items = GetItemsToRaise();
-                ScheduledSmtpItem sitem;
                 foreach (AlarmItem item in items)
                 {
-                    sitem = item.Tag as ScheduledSmtpItem;
-                    System.Console.WriteLine("item Raised:   "+sitem.Addresses);
                     AlarmElapsed(this, new EventArgs<AlarmItem>(item));
                 }
             }

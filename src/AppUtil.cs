@@ -25,8 +25,8 @@ namespace Sellario
                 {
                     // The folder path is built once and kept. The folder itself is not created
                     // here.
-                    localApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
-                    + @"\AccessControl";
+                    localApplicationData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                    "AccessControl");
                 }
                 return localApplicationData;
             }

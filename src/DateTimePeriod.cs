@@ -133,7 +133,8 @@ namespace Sellario
 			else if ( value.Start <= this.start ) // rightClipped
 			{
 				diff = new DateTimePeriod[1];
-				diff[ 0 ] = new DateTimePeriod( value.End, end );
+				// A value covering the rest of this period leaves an empty period at its end.
+				diff[ 0 ] = new DateTimePeriod( value.End < end ? value.End : end, end );
 			}
 			else // leftClipped
 			{

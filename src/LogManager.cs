@@ -6,13 +6,12 @@ using System.Text;
 namespace Sellario
 {
     /// <summary>
-    /// Static fileName and xmlRoot are shared by every instance, so the last constructor that runs
-    /// decides the file and root for all.
+    /// Each instance keeps its own file name and root element name.
     /// </summary>
     public abstract class LogManager
     {
-        protected static string fileName;
-        protected static string xmlRoot;
+        protected string fileName;
+        protected string xmlRoot = "APPLICATION_LOG";
 
         private bool throwExceptions;
         public bool ThrowExceptions
@@ -22,27 +21,13 @@ namespace Sellario
         }
 
         /// <summary>
-        /// Static defaults: the root element name and log.xml beside the calling assembly.
+        /// Defaults to log.xml beside the calling assembly.
         /// </summary>
-        static LogManager()
-        {
-            // Config
-            xmlRoot = "APPLICATION_LOG";
-
-            // Load File Name
-            string location = Assembly.GetCallingAssembly().Location;
-            // Keeps the trailing backslash, so the path then has a doubled separator before
-            // log.xml.
-            location = location.Substring(0, location.LastIndexOf('\\') + 1);
-            fileName = location + @"\log.xml";
-        }
-
         public LogManager()
         {
             // Load File Name
             string location = Assembly.GetCallingAssembly().Location;
-            location = location.Substring(0, location.LastIndexOf('\\') + 1);
-            fileName = location + @"\log.xml";
+            fileName = Path.Combine(Path.GetDirectoryName(location), "log.xml");
         }
 
         public LogManager(string path)
@@ -53,8 +38,7 @@ namespace Sellario
         public LogManager(bool appendDateToFileName, string xmlRootName)
         {
             // Load File Name
-            string location = this.GetType().Assembly.Location;
-            location = location.Substring(0, location.LastIndexOf('\\') + 1);
+            string location = Path.GetDirectoryName(this.GetType().Assembly.Location);
 
             if (appendDateToFileName)
             {
@@ -62,14 +46,14 @@ namespace Sellario
                 // names; other culture separators pass through unchanged.
                 string nameFile = System.DateTime.Now.ToShortDateString();
                 nameFile = nameFile.Replace("/", "-");
-                fileName = location + @"\" + nameFile + " log.xml";
+                fileName = Path.Combine(location, nameFile + " log.xml");
             }
             else
             {
-                fileName = location + @"\log.xml";
+                fileName = Path.Combine(location, "log.xml");
             }
 
-            // This overload also replaces the shared root element name used by CreateLogFile.
+            // This overload also sets the root element name used by CreateLogFile.
             xmlRoot = xmlRootName;
         }
 
@@ -84,7 +68,7 @@ namespace Sellario
         /// <summary>
         /// Retorna o Xml Document do arquivo de log. Caso o arquivo não exista, o arquivo será criado.
         /// </summary>
-        protected static XmlDocument GetXmlDocument(bool createIfNotExists)
+        protected XmlDocument GetXmlDocument(bool createIfNotExists)
         {
             // Returns null when the file is missing and createIfNotExists is false.
             XmlDocument xmlDoc = null;
@@ -110,14 +94,13 @@ namespace Sellario
                     catch (XmlException)
                     {
                         // A file that won't parse is left in place; a fresh document is returned
-                        // and fileName switches to a numbered name, from the count of matching
-                        // files in LocalApplicationData.
+                        // and fileName switches to a numbered name in the same folder, from the
+                        // count of matching files there.
                         xmlDoc = CreateLogFile();
                         string fileNameNoExt = Path.GetFileNameWithoutExtension(fileName);
-                        int count = Directory.GetFiles(AppUtil.LocalApplicationData, fileNameNoExt + "*").Length;
-                        // The new name has no directory, so it resolves against the current
-                        // working directory.
-                        fileName = fileNameNoExt + "_" + count + Path.GetExtension(fileName);
+                        string directory = Path.GetDirectoryName(Path.GetFullPath(fileName));
+                        int count = Directory.GetFiles(directory, fileNameNoExt + "*").Length;
+                        fileName = Path.Combine(directory, fileNameNoExt + "_" + count + Path.GetExtension(fileName));
                     }
                 }
             }
@@ -128,7 +111,7 @@ namespace Sellario
         /// <summary>
         /// Create a new Xml Log File
         /// </summary>
-        protected static XmlDocument CreateLogFile()
+        protected XmlDocument CreateLogFile()
         {
             XmlDocument xmlDoc = new XmlDocument();
 

@@ -42,7 +42,7 @@ namespace Sellario
 
 		public bool HasSecurityRight(BuiltInRight right)
 		{
-			return HasSecurityRight(new Right(right, null, null));
+			return HasSecurityRight(new Right(right, (string)null));
 		}
 		
 		public bool HasSecurityRight(BuiltInRight right, string scope)

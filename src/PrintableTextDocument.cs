@@ -47,6 +47,13 @@ namespace Sellario
         } 
         #endregion
 
+        protected override void OnBeginPrint(PrintEventArgs e)
+        {
+            // Each print, the preview's included, starts again from the first character.
+            stringToPrint = text;
+            base.OnBeginPrint(e);
+        }
+
         void PrintableTextDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             // For example, with 5000 characters of which 3000 fit on the first page, the second

@@ -22,7 +22,7 @@ namespace Sellario.ConfigurationManagement
 		public static ConfigEncriptionProperties GetEncryptionData(string path)
 		{
 			// The file is read from the directory that holds path, not from path itself.
-			string fullName = StringUtil.Concat('\\', new string[] { Path.GetDirectoryName(path), ENCRIPTION_DATA_FILE });
+			string fullName = StringUtil.Concat(Path.DirectorySeparatorChar, new string[] { Path.GetDirectoryName(path), ENCRIPTION_DATA_FILE });
 			if (!File.Exists(fullName))
 				// Sin este archivo no se encryta nada
 				return null;

@@ -34,20 +34,6 @@ namespace Sellario
 		// Delegate and event to support log events.
 		public event EventHandler<LogWriteEventArgs> LogWrite;
 	
-		/// <summary>
-		/// This sets static LogManager fields, so the root name and file path are shared by every
-		/// LogWriter and LogReader. LogReader's static constructor assigns the same values.
-		/// </summary>
-		static LogWriter()
-		{
-			LogManager.xmlRoot = "APPLICATION_LOG";
-			string s = Assembly.GetCallingAssembly().Location;
-			// Keeps the directory including its trailing backslash, e.g. "C:\App\x.dll" becomes
-			// "C:\App\".
-			s = s.Substring(0, s.LastIndexOf('\\') + 1);
-			LogManager.fileName = s + "\\log.xml";
-		}
-
 		public LogWriter() : base() { }
 
 		public LogWriter(string path) : base(path) { }
@@ -144,14 +130,6 @@ namespace Sellario
 {
 	public sealed class LogReader : LogManager
 	{
-		static LogReader()
-		{
-			LogManager.xmlRoot = "APPLICATION_LOG";
-			string s = Assembly.GetCallingAssembly().Location;
-			s = s.Substring(0, s.LastIndexOf('\\') + 1);
-			LogManager.fileName = s + "\\log.xml";
-		}
-
 		public LogReader() : base() { }
 
 		public LogReader(string path) : base(path) { }

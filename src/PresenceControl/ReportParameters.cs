@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Sellario.Core.Framework;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 using Sellario.PresenceControl.Report;

@@ -557,8 +557,6 @@ namespace Sellario.PresenceControl
 				// Any answer other than Yes cancels, including closing the question box.
 				if (!DialogResult.Yes.Equals(dr))return;  
 				
-				incidenceType.Delete();
-
 				this.model.DeleteAsync(incidenceType);
 			}
 			catch(Exception ex)

@@ -648,9 +648,6 @@ namespace Sellario.PresenceControl
 				JustificationType item = model.Current;
 				if (item == null) return;
 				if (AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(item)) != DialogResult.Yes) return;
-				// The entity is deleted before it leaves the model's list. If item.Delete throws,
-				// the handler reports it and the item stays listed.
-				item.Delete();
 				model.Delete(item);
 			}
 			catch (Exception ex)

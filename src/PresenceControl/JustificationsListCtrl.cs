@@ -808,9 +808,6 @@ namespace Sellario.PresenceControl
                 if (item == null) return;
                 // Nothing is deleted unless the user answers Yes.
                 if (AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(item)) != DialogResult.Yes) return;
-                // The entity's own Delete runs first. If it throws, model.Delete is skipped and
-                // the error goes to the handler.
-                item.Delete();
                 this.model.Delete(item);
             }
             catch (Exception ex)

@@ -263,9 +263,6 @@ namespace Sellario.PresenceControl
                 else if(AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(element)) != DialogResult.Yes)
                     return;
 
-                // The entity is deleted before it is removed from the model. If Delete throws, the
-                // row stays in the list.
-                element.Delete();
                 this.model.Delete(element);
             }
             catch(Exception ex)

@@ -87,6 +87,7 @@ namespace Sellario.PresenceControl
             bindingManager.AddBinding(txtEndTime, "Time", "EndTime");
             bindingManager.AddBinding(checkEndTimeOccursNextDay, "Checked", "EndTimeOccursNextDay");
             bindingManager.AddBinding(checkOptional, "Checked", "Optional");
+            bindingManager.AddBinding(txtComments, "Text", "Comments");
             bindingManager.PropertyUpdated += bindingManager_PropertyUpdated; 
         }
 

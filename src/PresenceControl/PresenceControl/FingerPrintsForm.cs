@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Sellario.PresenceControl.PresenceControl
+namespace Sellario.PresenceControl
 {
     /// <summary>
     /// Window with no controls. Its components container is created in InitializeComponent and

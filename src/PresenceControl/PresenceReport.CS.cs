@@ -88,6 +88,7 @@ namespace Sellario.PresenceControl
 				txtCompanyName.Text = Config.LicenseConfig.CustomerCode;
 			}
 			txtCreationDate.Text = "Creado el " + DateTime.Now.ToShortDateString();
+			txtReportTitle.Text = title;
 		}
 
 		private void Detail_Format(object sender, System.EventArgs eArgs)

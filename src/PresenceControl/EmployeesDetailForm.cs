@@ -191,6 +191,8 @@ namespace Sellario.PresenceControl
             if (employee == null)
                 return;
 
+            if (!employee.IsNew && employee.WorkPeriodCosts.Count == 0)
+                EmployeeWorkPeriodCostsDb.Fill(employee.WorkPeriodCosts, "employee", employee.Id);
             foreach (WorkDayPeriodType type in WorkDayPeriodTypesDb.Load())
             {
                 bool found = false;
@@ -198,7 +200,7 @@ namespace Sellario.PresenceControl
                     found |= cost.WorkPeriodType == type.Id;
                 if (!found)
                 {
-                    EmployeeWorkPeriodCost cost = new EmployeeWorkPeriodCostsAdapter().NewItem();
+                    EmployeeWorkPeriodCost cost = EmployeeWorkPeriodCostsDb.NewItem();
                     cost.WorkPeriodType = type.Id;
                     cost.WorkPeriodTypeDescription = type.Description;
                     employee.WorkPeriodCosts.Add(cost);
@@ -207,10 +209,27 @@ namespace Sellario.PresenceControl
             gridCosts.DataSource = employee.WorkPeriodCosts;
 
             if (!employee.IsNew)
-                gridJustifications.DataSource = JustificationsDb.Load("employeeName", employee.Name);
+                gridJustifications.DataSource = JustificationsDb.Load("employee", employee.Id);
 
             if (calendarCtrl != null)
-                calendarCtrl.Current = employee.Calendar;
+                calendarCtrl.Current = GetCalendar(employee);
+        }
+
+        /// <summary>
+        /// El calendario propio del empleado: el guardado, o uno nuevo que se guarda con él.
+        /// </summary>
+        private static WorkCalendar GetCalendar(Employee employee)
+        {
+            if (employee.Calendar == null && !string.IsNullOrEmpty(employee.CalendarId))
+                employee.Calendar = WorkCalendarsDb.LoadById(employee.CalendarId);
+            if (employee.Calendar == null)
+            {
+                WorkCalendar calendar = WorkCalendarsDb.NewItem();
+                calendar.Description = employee.Name;
+                calendar.IsEmployeeCalendar = true;
+                employee.Calendar = calendar;
+            }
+            return employee.Calendar;
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
@@ -223,7 +242,7 @@ namespace Sellario.PresenceControl
             calendarCtrl.ViewType = WorkCalendarCtrl.ViewTypes.PrivateCalendar;
             calendarCtrl.DirtyChanged += delegate { SetDirty(true); };
             tabCalendar.Controls.Add(calendarCtrl);
-            calendarCtrl.Current = Current.Calendar;
+            calendarCtrl.Current = GetCalendar(Current);
         }
 
         private void model_ItemChanged(object sender, EventArgs<Employee> e)

@@ -231,8 +231,8 @@ namespace Sellario.PresenceControl
         }
 
         /// <summary>
-        /// Muestra los periodos y las incidencias de la jornada; cada uno recibe la jornada como
-        /// padre, que es lo que leen WorkPeriodsDetailForm e IncidencesDetailForm.
+        /// Muestra los periodos y las incidencias de la jornada, leídos de la base de datos la
+        /// primera vez que se abre una jornada guardada.
         /// </summary>
         private void ShowDetails()
         {
@@ -241,10 +241,11 @@ namespace Sellario.PresenceControl
             WorkDayType item = Current;
             if (item == null)
                 return;
-            foreach (WorkDayPeriod period in item.WorkPeriods)
-                period.WorkDayType = item;
-            foreach (Incidence incidence in item.Incidences)
-                incidence.WorkDayType = item;
+            if (!item.IsNew && item.WorkPeriods.Count == 0 && item.Incidences.Count == 0)
+            {
+                WorkDayPeriodsDb.Fill(item.WorkPeriods, "workDayId", item.Id);
+                IncidencesDb.Fill(item.Incidences, "workDayId", item.Id);
+            }
             gridPeriods.DataSource = item.WorkPeriods.GetDefaultView();
             gridIncidences.DataSource = item.Incidences.GetDefaultView();
         }
@@ -283,7 +284,7 @@ namespace Sellario.PresenceControl
         {
             if (Current == null)
                 return;
-            WorkDayPeriod period = new WorkDayPeriodsAdapter().NewItem();
+            WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
             period.WorkDayId = Current.Id;
             period.WorkDayType = Current;
             EditPeriod(period, true);
@@ -293,7 +294,7 @@ namespace Sellario.PresenceControl
         {
             if (Current == null)
                 return;
-            Incidence incidence = new IncidencesAdapter().NewItem();
+            Incidence incidence = IncidencesDb.NewItem();
             incidence.WorkDayId = Current.Id;
             incidence.WorkDayType = Current;
             EditIncidence(incidence, true);

@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+using Sellario.WinForms;
+
+using Sellario.DatabaseApp;
+
+namespace Sellario.PresenceControl
+{
+	/// <summary>
+	/// Columnas de la lista de situaciones laborales.
+	/// </summary>
+	static class EmployeeStatusesGridStyles
+	{
+		public static void Apply(DataGridView grid)
+		{
+			grid.AutoGenerateColumns = false;
+			grid.AlternatingRowsDefaultCellStyle.BackColor = Global.Config.Appearance.GridRowAlternatingBackColor;
+			grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+			grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+			grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+			grid.MultiSelect = false;
+			grid.AllowUserToAddRows = false;
+			grid.AllowUserToDeleteRows = false;
+			grid.AllowUserToResizeRows = false;
+			grid.AllowUserToOrderColumns = true;
+			grid.ReadOnly = true;
+
+			grid.Columns.Add(GridUtil.CreateTextBoxColumn("Descripción", "Description", DataGridViewAutoSizeColumnMode.Fill));
+		}
+	}
+}

@@ -1,0 +1,289 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Sellario.DatabaseApp;
+using Sellario.DatabaseApp.WinForms;
+using Sellario.WinForms;
+using Sellario.WinForms.Controls;
+
+namespace Sellario.PresenceControl
+{
+    /// <summary>
+    /// Ficha de una categoría de experiencia.
+    /// </summary>
+    [BrowseRight(typeof(ExperienceCategory))]
+    public class ExperienceCategoriesDetailForm : Form, IDetailControl<ExperienceCategory>
+    {
+        #region Fields
+
+        private const int WM_KEYDOWN = 0x100;
+        private static string title = "Categoría de Experiencia";
+
+        private bool isDirty;
+        private Model<ExperienceCategory> model;
+        private BindingManager<ExperienceCategory> bindingManager;
+
+        private ToolStrip toolStrip1;
+        private ToolStripButton buttonNew;
+        private ToolStripButton buttonSave;
+        private ToolStripButton buttonSaveAndClose;
+        private ToolStripButton buttonDelete;
+        private GradientPanel gradientPanel1;
+        private TextBox txtDescription;
+
+        #endregion Fields
+
+        #region Constructors
+
+        public ExperienceCategoriesDetailForm()
+            : this(new Model<ExperienceCategory>(ExperienceCategoriesDb.Adapter))
+        {
+        }
+
+        public ExperienceCategoriesDetailForm(Model<ExperienceCategory> model)
+        {
+            InitializeComponent();
+            this.model = model;
+            this.model.ItemChanged += model_ItemChanged;
+            Init();
+        }
+
+        #endregion Constructors
+
+        #region Properties
+
+        public ExperienceCategory Current
+        {
+            get { return bindingManager.Current; }
+            set
+            {
+                bindingManager.Current = value;
+                SetDirty(value != null && value.IsDirty);
+            }
+        }
+
+        #endregion Properties
+
+        #region Methods
+
+        public void New()
+        {
+            try
+            {
+                Current = model.Adapter.NewItem();
+                SetDirty(false);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        public void SetBussy(bool value)
+        {
+            UseWaitCursor = value;
+        }
+
+        public void SetDirty(bool value)
+        {
+            isDirty = value;
+            Text = title + (value ? "*" : null);
+            buttonSave.Enabled = value;
+            buttonSaveAndClose.Enabled = value;
+        }
+
+        private void Init()
+        {
+            Icon = Global.Icon;
+            Text = title;
+
+            bindingManager = new BindingManager<ExperienceCategory>();
+            bindingManager.AddValidation(new RequiredValidation(txtDescription));
+            bindingManager.ControlChanged += delegate { SetDirty(true); };
+            bindingManager.AddBinding(txtDescription, "Text", "Description");
+        }
+
+        private void model_ItemChanged(object sender, EventArgs<ExperienceCategory> e)
+        {
+            if (e.Item == Current)
+                SetDirty(e.Item.IsDirty);
+        }
+
+        private bool Save()
+        {
+            if (!bindingManager.Validate())
+                return false;
+
+            ExperienceCategory item = Current;
+            if (item == null)
+            {
+                item = model.Adapter.NewItem();
+                bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
+            }
+            model.Save(item);
+            SetDirty(false);
+            return true;
+        }
+
+        private bool SaveChangesIfDirty()
+        {
+            if (!isDirty)
+                return true;
+            DialogResult answer = AppMsgBox.ShowYesNoCancelQuestion(AppResources.QuestionSaveChanges);
+            if (answer == DialogResult.Cancel)
+                return false;
+            if (answer == DialogResult.Yes)
+            {
+                try
+                {
+                    return Save();
+                }
+                catch (Exception ex)
+                {
+                    ExceptionHandler.OnException(ex);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private void buttonNew_Click(object sender, EventArgs e)
+        {
+            if (SaveChangesIfDirty())
+                New();
+        }
+
+        private void buttonSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Save();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        private void buttonSaveAndClose_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!Save())
+                    return;
+                DialogResult = DialogResult.OK;
+                Close();
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        private void buttonDelete_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ExperienceCategory item = Current;
+                if (AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(item)) != DialogResult.Yes)
+                    return;
+                if (item == null || item.IsNew)
+                    bindingManager.Clear();
+                else
+                {
+                    model.Delete(item);
+                    SetDirty(false);
+                    Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            e.Cancel = !SaveChangesIfDirty();
+            base.OnFormClosing(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                model.ItemChanged -= model_ItemChanged;
+            base.Dispose(disposing);
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (msg.Msg == WM_KEYDOWN)
+            {
+                switch (keyData)
+                {
+                    case Keys.Escape:
+                        DialogResult = DialogResult.Cancel;
+                        Close();
+                        return true;
+                    case Keys.Control | Keys.S:
+                        buttonSave.PerformClick();
+                        return true;
+                    case Keys.Control | Keys.N:
+                        buttonNew.PerformClick();
+                        return true;
+                    case Keys.Control | Keys.A:
+                        buttonSaveAndClose.PerformClick();
+                        return true;
+                    case Keys.Control | Keys.D:
+                        buttonDelete.PerformClick();
+                        return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
+        {
+            Label label = new Label();
+            label.Text = text;
+            label.AutoSize = true;
+            label.BackColor = Color.Transparent;
+            label.Location = new Point(x, y + 3);
+            control.Location = new Point(x + 110, y);
+            control.Width = width;
+            parent.Controls.Add(label);
+            parent.Controls.Add(control);
+        }
+
+        private void InitializeComponent()
+        {
+            toolStrip1 = new ToolStrip();
+            toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
+            buttonNew = new ToolStripButton("Nuevo", null, buttonNew_Click);
+            buttonSave = new ToolStripButton("Guardar", null, buttonSave_Click);
+            buttonSaveAndClose = new ToolStripButton("Guardar y Cerrar", null, buttonSaveAndClose_Click);
+            buttonDelete = new ToolStripButton("Eliminar", null, buttonDelete_Click);
+            toolStrip1.Items.AddRange(new ToolStripItem[] { buttonNew, buttonSave, buttonSaveAndClose, buttonDelete });
+
+            gradientPanel1 = new GradientPanel();
+            gradientPanel1.BackColor = Color.FromArgb(240, 240, 245);
+            gradientPanel1.GradientColor = Color.FromArgb(210, 210, 224);
+            gradientPanel1.Rotation = 80F;
+            gradientPanel1.Dock = DockStyle.Fill;
+            txtDescription = new TextBox();
+            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
+
+            Controls.Add(gradientPanel1);
+            Controls.Add(toolStrip1);
+            ClientSize = new Size(520, 80);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
+        #endregion Methods
+    }
+}

@@ -221,7 +221,11 @@ namespace Sellario.PresenceControl
         private static WorkCalendar GetCalendar(Employee employee)
         {
             if (employee.Calendar == null && !string.IsNullOrEmpty(employee.CalendarId))
+            {
                 employee.Calendar = WorkCalendarsDb.LoadById(employee.CalendarId);
+                if (employee.Calendar != null)
+                    WorkCalendarsDetailForm.FillCalendar(employee.Calendar);
+            }
             if (employee.Calendar == null)
             {
                 WorkCalendar calendar = WorkCalendarsDb.NewItem();

@@ -25,7 +25,7 @@ namespace Sellario.PresenceControl {
             // With Fill set on the grid and the column, this single column takes the whole grid
             // width.
             DataGridViewColumn column = GridUtil.CreateTextBoxColumn(
-                "Descrpción", "Description"
+                "Descripción", "Description"
                                , DataGridViewAutoSizeColumnMode.Fill
             );
             grid.Columns.Add(column);

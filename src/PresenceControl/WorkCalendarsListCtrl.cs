@@ -1,0 +1,349 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Sellario.Data;
+using Sellario.DatabaseApp;
+using Sellario.DatabaseApp.WinForms;
+using Sellario.WinForms;
+using Sellario.WinForms.Controls;
+
+namespace Sellario.PresenceControl
+{
+    /// <summary>
+    /// Módulo "Calendarios Genéricos": búsqueda, alta, edición y borrado de calendarios genéricos (no los calendarios propios de los empleados).
+    /// </summary>
+    [BrowseRight(typeof(WorkCalendar))]
+    public class WorkCalendarsListCtrl : UserControl, IDatabaseAppModule, IListControl<WorkCalendar>
+    {
+        #region Fields
+
+        private const int WM_KEYDOWN = 0x0100;
+        private static string title = "Calendarios Genéricos";
+
+        private Model<WorkCalendar> model;
+        private bool selectItemMode;
+        private ControlValueChangeTracker changesTracker;
+
+        private CaptionPane captionPane1;
+        private GradientPanel gradientPanel1;
+        private DataGridView grid;
+        private MenuStrip menuStrip1;
+        private ToolStrip toolStrip1;
+        private ToolStripButton buttonNew;
+        private ToolStripButton buttonEdit;
+        private ToolStripButton buttonDelete;
+        private ToolStripButton buttonSearch;
+        private ToolStripButton buttonClear;
+
+        #endregion Fields
+
+        #region Constructors
+
+        public WorkCalendarsListCtrl()
+        {
+            InitializeComponent();
+            Init();
+            Fill();
+        }
+
+        #endregion Constructors
+
+        #region IListControl<WorkCalendar> Members
+
+        public event EventHandler<EventArgs<WorkCalendar>> ItemSelected;
+        public event EventHandler BackgroundWorkStarted;
+        public event EventHandler BackgroundWorkCompleted;
+        public event EventHandler ListChanged;
+
+        public string Title
+        {
+            get { return title; }
+        }
+
+        public bool SelectItemMode
+        {
+            get { return selectItemMode; }
+            set { selectItemMode = value; }
+        }
+
+        public ToolStrip ToolStrip
+        {
+            get { return toolStrip1; }
+        }
+
+        public MenuStrip MenuStrip
+        {
+            get { return menuStrip1; }
+        }
+
+        public WorkCalendar Current
+        {
+            get
+            {
+                if (grid.SelectedRows.Count > 0)
+                    return grid.SelectedRows[0].DataBoundItem as WorkCalendar;
+                return null;
+            }
+            set
+            {
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    if (row.DataBoundItem == value)
+                    {
+                        row.Selected = true;
+                        grid.FirstDisplayedScrollingRowIndex = row.Index;
+                    }
+                }
+            }
+        }
+
+        public EntityList<WorkCalendar> List
+        {
+            get { return model.List; }
+        }
+
+        public void Search(params object[] parameters)
+        {
+            try
+            {
+                model.SearchAsync(parameters);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        public void Fill()
+        {
+            Search(GetSearchParameters().ToObjectArray());
+        }
+
+        public ParameterCollection GetSearchParameters()
+        {
+            ParameterCollection parameters = new ParameterCollection();
+            parameters.Add("isEmployeeCalendar", false);
+            return parameters;
+        }
+
+        public void SetBussy(bool value)
+        {
+            EventUtil.Invoke(value ? BackgroundWorkStarted : BackgroundWorkCompleted, this);
+        }
+
+        public void SetDirty(bool value)
+        {
+        }
+
+        public void SetCurrentItemActive(bool value)
+        {
+            buttonDelete.Enabled = value;
+        }
+
+        #endregion
+
+        #region Methods
+
+        private void Init()
+        {
+            model = new Model<WorkCalendar>(WorkCalendarsDb.Adapter);
+            model.BackgroundWorkStarted += delegate { SetBussy(true); };
+            model.BackgroundWorkCompleted += delegate { SetBussy(false); };
+            model.ListChanged += model_ListChanged;
+            model.PositionChanged += model_PositionChanged;
+            model.ItemChanged += model_ItemChanged;
+
+            Text = title;
+            menuStrip1.Visible = false;
+            captionPane1.Text = title;
+
+            WorkCalendarsGridStyles.Apply(grid);
+            grid.DataSource = model.List;
+            grid.CellClick += grid_CellClick;
+            grid.CellDoubleClick += grid_CellDoubleClick;
+            grid.KeyDown += grid_KeyDown;
+
+            changesTracker = new ControlValueChangeTracker();
+            changesTracker.ControlChanged += delegate { Fill(); };
+        }
+
+        private void model_ListChanged(object sender, EventArgs e)
+        {
+            grid.DataSource = model.List;
+            EventUtil.Invoke(ListChanged, this);
+        }
+
+        private void model_PositionChanged(object sender, PositionChangedEventArgs<WorkCalendar> e)
+        {
+            GridUtil.SelectDataBoundItem(grid, e.NewItem, e.OldItem);
+        }
+
+        private void model_ItemChanged(object sender, EventArgs<WorkCalendar> e)
+        {
+            model.List.ResetItem(e.Item);
+        }
+
+        private void grid_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            model.Position = e.RowIndex;
+            if (selectItemMode && e.RowIndex >= 0 && ItemSelected != null)
+            {
+                WorkCalendar item = GridUtil.GetDataBountItem(grid, e.RowIndex) as WorkCalendar;
+                if (item != null)
+                    ItemSelected(this, new EventArgs<WorkCalendar>(item));
+            }
+        }
+
+        private void grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+                ShowItem(GridUtil.GetDataBountItem(grid, e.RowIndex) as WorkCalendar);
+        }
+
+        private void grid_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.SuppressKeyPress = true;
+                ShowItem(Current);
+            }
+        }
+
+        private void TextBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.SuppressKeyPress = true;
+                Fill();
+            }
+        }
+
+        private void ShowItem(WorkCalendar item)
+        {
+            if (item == null)
+                return;
+            try
+            {
+                using (WorkCalendarsDetailForm form = new WorkCalendarsDetailForm(model.Clone()))
+                {
+                    form.Current = item;
+                    form.ShowDialog();
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        private void NewItem()
+        {
+            try
+            {
+                using (WorkCalendarsDetailForm form = new WorkCalendarsDetailForm(model.Clone()))
+                {
+                    form.New();
+                    if (form.ShowDialog() == DialogResult.OK && selectItemMode && ItemSelected != null)
+                        ItemSelected(this, new EventArgs<WorkCalendar>(form.Current));
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        private void DeleteSelectedItem()
+        {
+            try
+            {
+                WorkCalendar item = model.Current;
+                if (item == null)
+                    return;
+                if (AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(item)) != DialogResult.Yes)
+                    return;
+                model.Delete(item);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.OnException(ex);
+            }
+        }
+
+        private void buttonClear_Click(object sender, EventArgs e)
+        {
+            BindingUtil.ClearControls(gradientPanel1);
+            Fill();
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (msg.Msg == WM_KEYDOWN)
+            {
+                switch (keyData)
+                {
+                    case Keys.Control | Keys.Delete:
+                    case Keys.Control | Keys.D:
+                        buttonDelete.PerformClick();
+                        return true;
+                    case Keys.Control | Keys.N:
+                        buttonNew.PerformClick();
+                        return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
+        {
+            Label label = new Label();
+            label.Text = text;
+            label.AutoSize = true;
+            label.BackColor = Color.Transparent;
+            label.Location = new Point(x, y + 3);
+            control.Location = new Point(x + 100, y);
+            control.Width = width;
+            parent.Controls.Add(label);
+            parent.Controls.Add(control);
+        }
+
+        private void InitializeComponent()
+        {
+            grid = new DataGridView();
+            gradientPanel1 = new GradientPanel();
+            captionPane1 = new CaptionPane();
+            menuStrip1 = new MenuStrip();
+            toolStrip1 = new ToolStrip();
+
+            buttonNew = new ToolStripButton("Nuevo", null, delegate { NewItem(); });
+            buttonEdit = new ToolStripButton("Editar", null, delegate { ShowItem(Current); });
+            buttonDelete = new ToolStripButton("Eliminar", null, delegate { DeleteSelectedItem(); });
+            buttonSearch = new ToolStripButton("Buscar", null, delegate { Fill(); });
+            buttonClear = new ToolStripButton("Borrar Filtros de Búsqueda (Ver todo)", null, buttonClear_Click);
+            toolStrip1.Items.AddRange(new ToolStripItem[] { buttonNew, buttonEdit, buttonDelete, new ToolStripSeparator(), buttonSearch, buttonClear });
+
+            captionPane1.AllowActive = false;
+            captionPane1.Caption = "Búsqueda";
+            captionPane1.Dock = DockStyle.Top;
+            captionPane1.Font = new Font("Tahoma", 13F, FontStyle.Bold);
+            captionPane1.Height = 26;
+
+            gradientPanel1.BackColor = Color.FromArgb(240, 240, 245);
+            gradientPanel1.GradientColor = Color.FromArgb(215, 215, 229);
+            gradientPanel1.Rotation = 90F;
+            gradientPanel1.Dock = DockStyle.Top;
+            gradientPanel1.Height = 8;
+
+            grid.Dock = DockStyle.Fill;
+
+            Controls.Add(grid);
+            Controls.Add(gradientPanel1);
+            Controls.Add(captionPane1);
+            Controls.Add(toolStrip1);
+            Controls.Add(menuStrip1);
+            Size = new Size(870, 400);
+        }
+
+        #endregion Methods
+    }
+}

@@ -71,7 +71,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = ContractTypesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -119,7 +119,7 @@ namespace Sellario.PresenceControl
             ContractType item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = ContractTypesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

@@ -1,7 +1,5 @@
 using Sellario.Data;
 using Sellario.DatabaseApp.WinForms;
-using Sellario.DatabaseApp.Forms;
-using Sellario.Windows.Forms;
 
 namespace Sellario.PresenceControl {
 	public sealed class ContractTypesSelector : ListSelector<ContractType> {

@@ -79,7 +79,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = CurriculumnsDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -136,7 +136,7 @@ namespace Sellario.PresenceControl
             Curriculumn item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = CurriculumnsDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             foreach (CurriculumnDocument document in item.Documents)

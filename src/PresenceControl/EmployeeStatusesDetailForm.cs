@@ -70,7 +70,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = EmployeeStatusesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -117,7 +117,7 @@ namespace Sellario.PresenceControl
             EmployeeStatus item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = EmployeeStatusesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

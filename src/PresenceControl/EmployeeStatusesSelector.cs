@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Sellario;
 using Sellario.WinForms;
-using Sellario.WinForms.Drawing;
-using Sellario.Reporting;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 

@@ -108,7 +108,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = EmployeesDb.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -263,7 +263,7 @@ namespace Sellario.PresenceControl
             Employee employee = Current;
             if (employee == null)
             {
-                employee = model.Adapter.NewItem();
+                employee = EmployeesDb.NewItem();
                 bindingManager.UpdateCurrent(employee, UpdateType.UpdateSource);
             }
             gridCosts.EndEdit();

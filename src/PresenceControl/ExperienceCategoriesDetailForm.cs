@@ -70,7 +70,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = ExperienceCategoriesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -117,7 +117,7 @@ namespace Sellario.PresenceControl
             ExperienceCategory item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = ExperienceCategoriesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

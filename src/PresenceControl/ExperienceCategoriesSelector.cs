@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Sellario.Api;
 using Sellario.DatabaseApp.WinForms;
 
 namespace Sellario.PresenceControl {

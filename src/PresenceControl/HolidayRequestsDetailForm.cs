@@ -76,7 +76,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = HolidayRequestsDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -135,7 +135,7 @@ namespace Sellario.PresenceControl
             HolidayRequest item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = HolidayRequestsDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Sellario;
-using Sellario.WinForms.Drawing;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 

@@ -74,7 +74,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = IncidenceTypesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -126,7 +126,7 @@ namespace Sellario.PresenceControl
             IncidenceType item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = IncidenceTypesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

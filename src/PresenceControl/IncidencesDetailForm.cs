@@ -7,7 +7,6 @@ using Sellario.WinForms.Controls;
 using Sellario.WinForms;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
-using Sellario.Reporting;
 using Sellario.PresenceControl;
 
 namespace Sellario.PresenceControl

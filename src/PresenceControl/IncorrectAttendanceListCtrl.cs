@@ -48,6 +48,9 @@ namespace Sellario.PresenceControl
 
         #region IDatabaseAppModule Members
 
+        public event EventHandler BackgroundWorkStarted;
+        public event EventHandler BackgroundWorkCompleted;
+
         public string Title
         {
             get { return title; }
@@ -66,6 +69,7 @@ namespace Sellario.PresenceControl
         public void SetBussy(bool value)
         {
             UseWaitCursor = value;
+            EventUtil.Invoke(value ? BackgroundWorkStarted : BackgroundWorkCompleted, this);
         }
 
         public void SetDirty(bool value)

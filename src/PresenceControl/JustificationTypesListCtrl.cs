@@ -2,7 +2,6 @@
 
 using System;
 using Sellario.DatabaseApp;
-using BL;
 
 using System.Windows.Forms;
 
@@ -535,7 +534,7 @@ namespace Sellario.PresenceControl
 			}
 		}
 
-		void model_ItemChanged(object sender, global::Sellario.DatabaseApp.WinForms.EventArgs<JustificationType> e)
+		void model_ItemChanged(object sender, global::Sellario.EventArgs<JustificationType> e)
 		{
 			// Resetting the item makes the bound grid redraw that one row instead of the whole
 			// list.

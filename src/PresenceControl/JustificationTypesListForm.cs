@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Sellario.Api;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 

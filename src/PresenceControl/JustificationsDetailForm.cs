@@ -77,7 +77,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = JustificationsDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -135,7 +135,7 @@ namespace Sellario.PresenceControl
             Justification item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = JustificationsDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             foreach (JustificationDocument document in item.Documents)

@@ -76,7 +76,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = MovementsDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -137,7 +137,7 @@ namespace Sellario.PresenceControl
             Movement item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = MovementsDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

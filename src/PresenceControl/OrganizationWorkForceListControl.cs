@@ -38,6 +38,9 @@ namespace Sellario.PresenceControl
 
         #region IDatabaseAppModule Members
 
+        public event EventHandler BackgroundWorkStarted;
+        public event EventHandler BackgroundWorkCompleted;
+
         public string Title
         {
             get { return title; }
@@ -56,6 +59,7 @@ namespace Sellario.PresenceControl
         public void SetBussy(bool value)
         {
             UseWaitCursor = value;
+            EventUtil.Invoke(value ? BackgroundWorkStarted : BackgroundWorkCompleted, this);
         }
 
         public void SetDirty(bool value)

@@ -73,7 +73,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = ProfessionalCategoriesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -123,7 +123,7 @@ namespace Sellario.PresenceControl
             ProfessionalCategory item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = ProfessionalCategoriesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             gridCosts.EndEdit();

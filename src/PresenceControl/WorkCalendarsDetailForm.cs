@@ -74,7 +74,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                WorkCalendar calendar = model.Adapter.NewItem();
+                WorkCalendar calendar = WorkCalendarsDb.Adapter.NewItem();
                 calendar.Description = "Nuevo calendario";
                 calendar.IsEmployeeCalendar = false;
                 Current = calendar;

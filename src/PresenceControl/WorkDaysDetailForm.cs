@@ -78,7 +78,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = WorkDayTypesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace Sellario.PresenceControl
             WorkDayType item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = WorkDayTypesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

@@ -71,7 +71,7 @@ namespace Sellario.PresenceControl
         {
             try
             {
-                Current = model.Adapter.NewItem();
+                Current = WorkDayPeriodTypesDb.Adapter.NewItem();
                 SetDirty(false);
             }
             catch (Exception ex)
@@ -120,7 +120,7 @@ namespace Sellario.PresenceControl
             WorkDayPeriodType item = Current;
             if (item == null)
             {
-                item = model.Adapter.NewItem();
+                item = WorkDayPeriodTypesDb.Adapter.NewItem();
                 bindingManager.UpdateCurrent(item, UpdateType.UpdateSource);
             }
             model.Save(item);

@@ -146,14 +146,12 @@ namespace Sellario
         }
 
         /// <summary>
-        /// Takes 0 = Monday through 6 = Sunday and shifts to DayOfWeek, where Sunday is 0: 6
-        /// becomes 0, 2 becomes 3.
+        /// Takes the day counted from the culture's first day of week, as GetDayOfWeek gives it,
+        /// and shifts to DayOfWeek, where Sunday is 0: with Monday first, 6 becomes 0, 2 becomes 3.
         /// </summary>
         public static string GetAbbreviatedDayOfWeekName(int day)
         {
-            // DateTimeFormatInfo gives us info starting on sunday, but we're expecting monday to be 0...
-            if (day == 6) day = 0; // sunday
-            else day = day + 1; // increase to match DateTimeFormatInfo expectations
+            day = (day + (int)CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek) % 7;
             return DateTimeFormatInfo.CurrentInfo.GetAbbreviatedDayName((DayOfWeek)day);
         }
 

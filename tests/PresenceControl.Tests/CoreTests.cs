@@ -100,6 +100,23 @@ namespace PresenceControl.Tests
 			Assert.Equal(TimeSpan.FromMinutes(-90), new Time(8, 0) - new Time(9, 30));
 		}
 
+		// The month view heads each column with the name of the day GetDayOfWeek puts there.
+		[Fact]
+		public void DayOfWeekHeaderMatchesItsColumn()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+				DateTime monday = new DateTime(2024, 3, 4);
+				Assert.Equal("Mon", DateUtil.GetAbbreviatedDayOfWeekName(DateUtil.GetDayOfWeek(monday)));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		// Another writer (as AppUtil.GetAssemblies makes) must not redirect the first one's file.
 		[Fact]
 		public void LogWriterEntriesAreReadBack()

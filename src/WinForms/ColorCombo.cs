@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -106,12 +107,12 @@ namespace Sellario.WinForms
 		#region Management
 		void colorItems_Removed(object sender, EventArgs<IEnumerable<ColorComboItem>> e)
 		{
-			base.Items.Remove(e.Item);
+			foreach (ColorComboItem item in e.Item) base.Items.Remove(item);
 		}
 
 		void colorItems_Added(object sender, EventArgs<IEnumerable<ColorComboItem>> e)
 		{
-			base.Items.Add(e.Item);
+			foreach (ColorComboItem item in e.Item) base.Items.Add(item);
 		}
 
 		public void AddItem(Color color)

@@ -30,7 +30,7 @@ namespace Sellario.WinForms
         {
             for (int i = 0; i < System.Windows.Forms.Screen.AllScreens.Length; i++)
             {
-                Drawing.Rectangle bounds = System.Windows.Forms.Screen.AllScreens[i].Bounds;
+                System.Drawing.Rectangle bounds = System.Windows.Forms.Screen.AllScreens[i].Bounds;
                 // Inflate grows each side by 20 and the offset shifts left and up by 10, so a form
                 // may overhang 30 px left and top but only 10 px right and bottom. A 1920x1080
                 // screen at 0,0 accepts forms inside -30,-30 to 1930,1090.

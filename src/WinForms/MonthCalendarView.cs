@@ -5,7 +5,6 @@ namespace Sellario.WinForms
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
-    using Sellario.WinForms.Drawing2D;
     using System.Collections.ObjectModel;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms.VisualStyles;

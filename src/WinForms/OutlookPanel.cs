@@ -192,6 +192,7 @@ namespace Sellario.WinForms
 				// Lo pongo como ítem hijo del ítem encontrado
 				OutlookPanelItem parentItem = FindItem(path);
 				// FindItem throws when any segment is missing, so parentItem is never null here.
+				item.ParentItem = parentItem;
 				parentItem.ChildItems.Add(item);
 			}
 		}

@@ -37,7 +37,7 @@ namespace Sellario.WinForms {
                 this.imageIndex = imageIndex.Value;
             }
             this.tag = tag;
-            // Only the parent's ChildItems list is updated. This item's ParentItem stays null.
+            this.parentItem = parentItem;
             if (parentItem != null) {
                 parentItem.ChildItems.Add(this);
             }

@@ -31,12 +31,12 @@ namespace Sellario.WinForms {
 
     public override CalendarDay GetDayAt(Point location) {
       MonthCalendarView calendar = GetMonthCalendarAt(location.X, location.Y);
-      return calendar.GetDayAt(location);
+      return calendar == null ? null : calendar.GetDayAt(location);
     }
 
     public override object GetDayViewAt(Point location) {
       MonthCalendarView calendar = GetMonthCalendarAt(location.X, location.Y);
-      return calendar.GetDayViewAt(location);
+      return calendar == null ? null : calendar.GetDayViewAt(location);
     }
 
     public override ReadOnlyCollection<CalendarDay> SelectedDays {

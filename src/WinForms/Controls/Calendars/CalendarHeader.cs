@@ -2,11 +2,9 @@ namespace Sellario.WinForms.Controls.Calendars
 {
     #region Using Directives
     using System;
-    using Sellario.WinForms.Drawing2D;
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
-    using Sellario.CalendarControl.Themes;
     using Sellario.WinForms;
     #endregion
 

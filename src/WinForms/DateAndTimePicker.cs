@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Sellario.WinForms.Controls;
+
+namespace Sellario.WinForms
+{
+	/// <summary>
+	/// Nullable date and time editor: a date picker that can be empty beside a time selector. With
+	/// no time entered, TimeMode decides the time of the date.
+	/// </summary>
+	public class DateAndTimePicker : UserControl
+	{
+		private NullableDateTimePicker datePicker = new NullableDateTimePicker();
+		private TimeSelector timeSelector = new TimeSelector();
+		private EditorTimeMode timeMode;
+
+		public DateAndTimePicker()
+		{
+			datePicker.Format = DateTimePickerFormat.Short;
+			datePicker.Dock = DockStyle.Fill;
+			timeSelector.Dock = DockStyle.Right;
+			Controls.Add(datePicker);
+			Controls.Add(timeSelector);
+			Size = new Size(128, 22);
+		}
+
+		public DateTime? Date
+		{
+			get
+			{
+				DateTime? date = (DateTime?)datePicker.Value;
+				if (!date.HasValue)
+					return null;
+				Time? time = timeSelector.Time;
+				if (time.HasValue)
+					return date.Value.Date.Add(time.Value.DateTime.TimeOfDay);
+				return timeMode == EditorTimeMode.Max ? date.Value.Date.AddDays(1).AddMilliseconds(-1) : date.Value.Date;
+			}
+			set
+			{
+				datePicker.Value = value;
+				timeSelector.Time = value.HasValue ? new Time(value.Value) : (Time?)null;
+			}
+		}
+
+		public bool ReadOnly
+		{
+			get { return datePicker.ReadOnly; }
+			set
+			{
+				datePicker.ReadOnly = value;
+				timeSelector.ReadOnly = value;
+			}
+		}
+
+		public EditorTimeMode TimeMode
+		{
+			get { return timeMode; }
+			set
+			{
+				timeMode = value;
+				timeSelector.TimeMode = value;
+			}
+		}
+	}
+}

@@ -151,10 +151,10 @@ namespace Sellario
         /// </summary>
         public static string GetAbbreviatedDayOfWeekName(int day)
         {
-            // DateTimeFormatInfo gives us info starting on sunday, but we're expecting monday to be 0...
-            if (day == 6) day = 0; // sunday
-            else day = day + 1; // increase to match DateTimeFormatInfo expectations
-            return DateTimeFormatInfo.CurrentInfo.GetAbbreviatedDayName((DayOfWeek)day);
+            // day counts from the culture's first day of the week, as GetDayOfWeek does;
+            // DateTimeFormatInfo counts from Sunday.
+            DateTimeFormatInfo info = DateTimeFormatInfo.CurrentInfo;
+            return info.GetAbbreviatedDayName((DayOfWeek)((day + (int)info.FirstDayOfWeek) % 7));
         }
 
         public static string GetMonthName(int month)

@@ -146,15 +146,13 @@ namespace Sellario
         }
 
         /// <summary>
-        /// Takes 0 = Monday through 6 = Sunday and shifts to DayOfWeek, where Sunday is 0: 6
-        /// becomes 0, 2 becomes 3.
+        /// Takes the day counted from the culture's first day of week, as GetDayOfWeek gives it,
+        /// and shifts to DayOfWeek, where Sunday is 0: with Monday first, 6 becomes 0, 2 becomes 3.
         /// </summary>
         public static string GetAbbreviatedDayOfWeekName(int day)
         {
-            // day counts from the culture's first day of the week, as GetDayOfWeek does;
-            // DateTimeFormatInfo counts from Sunday.
-            DateTimeFormatInfo info = DateTimeFormatInfo.CurrentInfo;
-            return info.GetAbbreviatedDayName((DayOfWeek)((day + (int)info.FirstDayOfWeek) % 7));
+            day = (day + (int)CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek) % 7;
+            return DateTimeFormatInfo.CurrentInfo.GetAbbreviatedDayName((DayOfWeek)day);
         }
 
         public static string GetMonthName(int month)

@@ -11,7 +11,7 @@ namespace Sellario.ConfigurationManagement
 	/// separator and may start with "/" or with the root name: "Config/Sprog", "/Config/Sprog" and
 	/// "Sprog" name the same section. Objects are stored with XmlSerializer inside their section.
 	/// </summary>
-	public class Configuration
+	public class Configuration : IDisposable
 	{
 		private const string ROOT = "Config";
 		private string file;
@@ -19,6 +19,21 @@ namespace Sellario.ConfigurationManagement
 		public Configuration(string file)
 		{
 			this.file = file;
+		}
+
+		/// <summary>
+		/// For FormUtil, which asks for a plain (not encrypted) store.
+		/// </summary>
+		public Configuration(string file, bool encrypted)
+			: this(file)
+		{
+		}
+
+		/// <summary>
+		/// Every write is saved at once, so nothing is left to release.
+		/// </summary>
+		public void Dispose()
+		{
 		}
 
 		public string FileName

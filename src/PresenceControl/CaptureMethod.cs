@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using Sellario.Data;
+using Sellario.DatabaseApp;
+
+namespace Sellario.PresenceControl
+{
+	/// <summary>
+	/// Método de captura de un movimiento (tabla MovementCaptureMethods).
+	/// </summary>
+	public class CaptureMethod : Entity
+	{
+		private int id;
+		private string description;
+
+		public CaptureMethod() { }
+
+		public CaptureMethod(IDataReader reader)
+		{
+			Load(reader);
+			AcceptChanges();
+		}
+
+		public int Id { set { id = value; NotifyChanged("Id"); } get { return id; } }
+
+		[Printable]
+		public string Description { set { description = value; NotifyChanged("Description"); } get { return description; } }
+
+		public override void Load(IDataReader reader)
+		{
+			try
+			{
+				id = (int)reader["id"];
+				description = reader["description"] as string;
+			}
+			catch (Exception ex)
+			{
+				throw new DataException(AppResources.ErrorLoadingItemFromDataReader, ex);
+			}
+		}
+
+		public override object GetId() { return Id; }
+
+		public override string GetEntityDescription() { return EntitySingularDescription + " " + description; }
+
+		public override string EntitySingularDescription { get { return "Método de Captura"; } }
+
+		public override string EntityPluralDescription { get { return "Métodos de Captura"; } }
+
+		public override Gender Gender { get { return Gender.Masculine; } }
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using Sellario.Data;
+using Sellario.DatabaseApp;
+
+namespace Sellario.PresenceControl
+{
+	/// <summary>
+	/// Modo de repetición de un día de calendario: 1 diario, 2 semanal, 3 mensual, 4 anual.
+	/// </summary>
+	public class PeriodicMode : Entity
+	{
+		private int id;
+		private string description;
+
+		public PeriodicMode() { }
+
+		public PeriodicMode(IDataReader reader)
+		{
+			Load(reader);
+			AcceptChanges();
+		}
+
+		public int Id { set { id = value; NotifyChanged("Id"); } get { return id; } }
+
+		[Printable]
+		public string Description { set { description = value; NotifyChanged("Description"); } get { return description; } }
+
+		public override void Load(IDataReader reader)
+		{
+			try
+			{
+				id = (int)reader["id"];
+				description = reader["description"] as string;
+			}
+			catch (Exception ex)
+			{
+				throw new DataException(AppResources.ErrorLoadingItemFromDataReader, ex);
+			}
+		}
+
+		public override object GetId() { return Id; }
+
+		public override string GetEntityDescription() { return EntitySingularDescription + " " + description; }
+
+		public override string EntitySingularDescription { get { return "Modo Periódico"; } }
+
+		public override string EntityPluralDescription { get { return "Modos Periódicos"; } }
+
+		public override Gender Gender { get { return Gender.Masculine; } }
+	}
+}

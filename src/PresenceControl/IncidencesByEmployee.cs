@@ -6,11 +6,9 @@ using Sellario.DatabaseApp;
 using System.Drawing;
 using Microsoft.Win32;
 using Sellario.Reports;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using DataDynamics.ActiveReports;
 using Sellario.SystemBase;
-using Sellario.CardControl;
-using Sellario.WorkCalendar;
 
 namespace Sellario.PresenceControl
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Sellario.DatabaseApp;
-using Sellario.DatabaseApp.Source;
 
 
 namespace Sellario.PresenceControl
@@ -136,7 +135,7 @@ namespace Sellario.PresenceControl
 
                 // Accumulates the full attendance length, split or not, so the quota check for the
                 // next attendance stays correct.
-                workPeriodMinute += item.Period.Minutes;
+                workPeriodMinute += (long)item.Period.Minutes;
             }
 
             return ret;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using Sellario.General;
 using Sellario.DatabaseApp;
 using Sellario.Security;
 

@@ -4,7 +4,6 @@ namespace Sellario.PresenceControl
 	using System.IO;
 	using System.Data;
 
-	using Sellario.Types;
 	using Sellario.Data;
 	using Sellario.DatabaseApp;
 
@@ -230,7 +229,7 @@ namespace Sellario.PresenceControl
         }
 
         /// <summary>
-        /// Each document file lives at DocumentsDirectory + "\\" + doc.Path.
+        /// Each document file lives at DocumentsDirectory/doc.Path.
         /// </summary>
         private void UpdateDocuments(Curriculumn item) {
             string path = item.DocumentsDirectory;
@@ -240,12 +239,12 @@ namespace Sellario.PresenceControl
                 // goes on.
                 if (doc.DbStatus == EntityDbStatus.Deleted) {
                     try {
-                        File.Delete(path + "\\" + doc.Path);
+                        File.Delete(Path.Combine(path, doc.Path));
                     } catch (Exception ex) { 
                         AppLog.Write(ex);
                     }
                 } else if (doc.NameModified) {
-                    File.Move(path + "\\" + doc.OldName, path + "\\" + doc.Path);
+                    File.Move(Path.Combine(path, doc.OldName), Path.Combine(path, doc.Path));
                 }
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Sellario.Data;
 using Sellario.DatabaseApp;
-using Sellario.DatabaseApp.ReplicationData;
 using Sellario.Collections;
 using Sellario.Data.Replication;
 using Sellario;

@@ -3,7 +3,6 @@ namespace Sellario.PresenceControl
 	using System;
 	using System.Data;	
 
-	using Sellario.Types;
 	using Sellario.Data;
 	using Sellario.DatabaseApp;
 
@@ -134,8 +133,8 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("IdLocal", DbType.Int32, item.IdLocal);			
 			cmd.AddParameter("WorkDayId", DbType.Int32, item.WorkDayId);			
 			cmd.AddParameter("IncidenceType", DbType.Int32, item.IncidenceType);			
-			cmd.AddParameter("StartTime", DbType.String, item.StartTime);			
-			cmd.AddParameter("FlexibleStartTime", DbType.String, item.FlexibleStartTime);			
+			cmd.AddParameter("StartTime", DbType.String, TimeUtil.ToString(item.StartTime));			
+			cmd.AddParameter("FlexibleStartTime", DbType.String, TimeUtil.ToString(item.FlexibleStartTime));			
 			cmd.AddParameter("Minutes", DbType.Int32, item.Minutes);			
 			cmd.AddParameter("Mandatory", DbType.Boolean, item.Mandatory);			
 			cmd.AddParameter("Flexible", DbType.Boolean, item.Flexible);			
@@ -155,8 +154,8 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("IdLocal", DbType.Int32, item.IdLocal);			
 			cmd.AddParameter("WorkDayId", DbType.Int32, item.WorkDayId);			
 			cmd.AddParameter("IncidenceType", DbType.Int32, item.IncidenceType);			
-			cmd.AddParameter("StartTime", DbType.String, item.StartTime);			
-			cmd.AddParameter("FlexibleStartTime", DbType.String, item.FlexibleStartTime);			
+			cmd.AddParameter("StartTime", DbType.String, TimeUtil.ToString(item.StartTime));			
+			cmd.AddParameter("FlexibleStartTime", DbType.String, TimeUtil.ToString(item.FlexibleStartTime));			
 			cmd.AddParameter("Minutes", DbType.Int32, item.Minutes);			
 			cmd.AddParameter("Mandatory", DbType.Boolean, item.Mandatory);			
 			cmd.AddParameter("Flexible", DbType.Boolean, item.Flexible);			

@@ -197,7 +197,7 @@ namespace Sellario.PresenceControl
         }
 
         /// <summary>
-        /// The entry at start + 1 is read directly, so start must not be the last index.
+        /// Only the entry at start + 1 is examined; -1 when start is the last index.
         /// </summary>
         public int GetNextIncidence(int start, int incidenceType)
         {
@@ -205,6 +205,11 @@ namespace Sellario.PresenceControl
             Movement previousMov = previousMovIndex != -1 ? this[previousMovIndex] : null;
 
             int index = start + 1;
+            if (index >= this.Count)
+            {
+                return -1;
+            }
+
             Movement item = this[index];
 
             if (previousMov != null)

@@ -269,6 +269,11 @@ namespace Sellario.PresenceControl
                     employeeIndex++;
                 }
 
+                if (employeeIndex == 0)
+                {
+                    return new MovementsCollection();
+                }
+
                 using (IDbConnection conn = AppPersistence.DbProvider.CreateConnection())
                 {
                     conn.Open();

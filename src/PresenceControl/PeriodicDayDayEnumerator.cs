@@ -275,9 +275,10 @@ namespace Sellario.PresenceControl
                 case 2: //Semanal
                     dowOfPeriodicDay = DateUtil.GetDayOfWeek(periodicDay.Date);     //Ej: Viernes
                     dowOfCurrentDate = DateUtil.GetDayOfWeek(currentDate);          //Lunes
-                    // A negative difference can move the start before period.Start; for example, a
-                    // Monday date with a Wednesday start gives 1 - 3 = -2.
+                    // A negative difference moves on to the next week; for example, a Monday date
+                    // with a Wednesday start gives 1 - 3 = -2, so +5.
                     difference = dowOfPeriodicDay - dowOfCurrentDate;               //I.e. 5 - 1 = +4
+                    if (difference < 0) difference += 7;
                     //Desplazamos la fecha con el inicio del periodo hasta hacerlo cuadrar con el día de la semana de la fecha periodica
                     currentDate = currentDate.AddDays(difference);
                     break;

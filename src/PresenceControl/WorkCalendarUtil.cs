@@ -27,6 +27,12 @@ namespace Sellario.PresenceControl
 		/// </summary>
 		static Dictionary<int, WorkDayType> workDayTypes = new Dictionary<int, WorkDayType>();
 
+		// A saved day type is dropped from the cache, so its new colour, periods and incidences show.
+		static WorkCalendarUtil()
+		{
+			WorkDayTypesDb.Adapter.ItemUpdated += delegate(object sender, DatabaseApp.ItemUpdateEventArgs<WorkDayType> e) { Reset(e.Item); };
+		}
+
 		static Image _periodicIcon;
 		
 		public static Image PeriodicIcon
@@ -47,7 +53,8 @@ namespace Sellario.PresenceControl
 			if (!workDayTypes.TryGetValue(id, out workDayType))
 			{
 				workDayType = WorkDayTypesDb.LoadById(id, false);
-				workDayTypes.Add(id, workDayType);
+				if (workDayType != null)
+					workDayTypes.Add(id, workDayType);
 			}
 			return workDayType;
 		}
@@ -104,7 +111,9 @@ namespace Sellario.PresenceControl
 					continue;
 				day = calendar.Days[new Date(workDay.Date)];
 				workDayType = GetWorkDay(workDay.WorkDayId);
-				AddDay(day, workDay, workDayType);
+				// A day whose day type was deleted is left blank.
+				if (workDayType != null)
+					AddDay(day, workDay, workDayType);
 			}
 		}
 
@@ -179,19 +188,20 @@ namespace Sellario.PresenceControl
 
 		/// <summary>
 		/// Hours are truncated toward zero and the minutes are made positive. For example, 135
-		/// gives "02:15" or "2 horas y 15 minutos", and -135 gives "-02:15".
+		/// gives "02:15" or "2 horas y 15 minutos", -135 gives "-02:15" and -30 gives "-00:30".
 		/// </summary>
 		public static string GetHoursFormated(double totalMinutes, bool longFormat)
 		{
 			int hours = (int)(totalMinutes / 60);
 			int mins = SysMath.Abs((int)(totalMinutes % 60));
+			string sign = (hours == 0 && mins != 0 && totalMinutes < 0) ? "-" : "";
 			if (longFormat)
 			{
 				if (mins != 0)
-					return hours.ToString() + " horas y " + mins.ToString() + " minutos";
+					return sign + hours.ToString() + " horas y " + mins.ToString() + " minutos";
 				return hours + " horas";
 			}
-			return hours.ToString("00") + ":" + mins.ToString("00");
+			return sign + hours.ToString("00") + ":" + mins.ToString("00");
 		}
 	}
 }

@@ -158,7 +158,7 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("Id", DbType.String, item.Id);
 			cmd.AddParameter("IdServer", DbType.Int32, item.IdServer);
 			cmd.AddParameter("IdLocal", DbType.Int32, item.IdLocal);
-			cmd.AddParameter("WorkDayId", DbType.String, item.WorkDayId);
+			cmd.AddParameter("WorkDayId", DbType.Int32, item.WorkDayId);
 			cmd.AddParameter("WorkPeriodType", DbType.Int32, item.WorkPeriodType);
 			// All three times go through the same TimeUtil conversion, so stored values stay
 			// comparable with one another.
@@ -181,7 +181,7 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("Id", DbType.String, item.Id);
 			cmd.AddParameter("IdServer", DbType.Int32, item.IdServer);
 			cmd.AddParameter("IdLocal", DbType.Int32, item.IdLocal);
-			cmd.AddParameter("WorkDayId", DbType.String, item.WorkDayId);
+			cmd.AddParameter("WorkDayId", DbType.Int32, item.WorkDayId);
 			cmd.AddParameter("WorkPeriodType", DbType.Int32, item.WorkPeriodType);
 			cmd.AddParameter("StartTime", DbType.String, TimeUtil.ToString(item.StartTime));
 			cmd.AddParameter("FlexibleStartTime", DbType.String, TimeUtil.ToString(item.FlexibleStartTime));

@@ -145,7 +145,7 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("Id", System.Data.DbType.String, item.Id);
 			cmd.AddParameter("IdServer", System.Data.DbType.Int32, item.IdServer);
 			cmd.AddParameter("IdLocal", System.Data.DbType.Int32, item.IdLocal);
-			cmd.AddParameter("WorkDayId", System.Data.DbType.String, item.WorkDayId);
+			cmd.AddParameter("WorkDayId", System.Data.DbType.Int32, item.WorkDayId);
 			cmd.AddParameter("IncidenceType", System.Data.DbType.Int32, item.IncidenceType);
 			cmd.AddParameter("StartTime", System.Data.DbType.String, TimeUtil.ToString(item.StartTime));
 			cmd.AddParameter("FlexibleStartTime", System.Data.DbType.String, TimeUtil.ToString(item.FlexibleStartTime));
@@ -165,7 +165,7 @@ namespace Sellario.PresenceControl
 			cmd.AddParameter("Id", System.Data.DbType.String, item.Id);
 			cmd.AddParameter("IdServer", System.Data.DbType.Int32, item.IdServer);
 			cmd.AddParameter("IdLocal", System.Data.DbType.Int32, item.IdLocal);
-			cmd.AddParameter("WorkDayId", System.Data.DbType.String, item.WorkDayId);
+			cmd.AddParameter("WorkDayId", System.Data.DbType.Int32, item.WorkDayId);
 			cmd.AddParameter("IncidenceType", System.Data.DbType.Int32, item.IncidenceType);
 			cmd.AddParameter("StartTime", System.Data.DbType.String, TimeUtil.ToString(item.StartTime));
 			cmd.AddParameter("FlexibleStartTime", System.Data.DbType.String, TimeUtil.ToString(item.FlexibleStartTime));

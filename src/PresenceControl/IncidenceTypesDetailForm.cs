@@ -103,7 +103,6 @@ namespace Sellario.PresenceControl
 
             bindingManager = new BindingManager<IncidenceType>();
             bindingManager.AddValidation(new RequiredValidation(txtDescription));
-            bindingManager.AddValidation(new RequiredValidation(comboColor));
             bindingManager.ControlChanged += delegate { SetDirty(true); };
             bindingManager.AddBinding(txtDescription, "Text", "Description");
             bindingManager.AddBinding(checkProductive, "Checked", "Productive");

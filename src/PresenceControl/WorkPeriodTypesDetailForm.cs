@@ -100,7 +100,6 @@ namespace Sellario.PresenceControl
 
             bindingManager = new BindingManager<WorkDayPeriodType>();
             bindingManager.AddValidation(new RequiredValidation(txtDescription));
-            bindingManager.AddValidation(new RequiredValidation(comboColor));
             bindingManager.ControlChanged += delegate { SetDirty(true); };
             bindingManager.AddBinding(txtDescription, "Text", "Description");
             bindingManager.AddBinding(comboColor, "SelectedArgb", "Color");

@@ -7,7 +7,7 @@ namespace Sellario.WinForms
 {
 	/// <summary>
 	/// Nullable date and time editor: a date picker that can be empty beside a time selector. With
-	/// no time entered, TimeMode decides the time of the date.
+	/// no time entered the date is at 00:00; TimeMode presets the time selector.
 	/// </summary>
 	public class DateAndTimePicker : UserControl
 	{
@@ -33,9 +33,7 @@ namespace Sellario.WinForms
 				if (!date.HasValue)
 					return null;
 				Time? time = timeSelector.Time;
-				if (time.HasValue)
-					return date.Value.Date.Add(time.Value.DateTime.TimeOfDay);
-				return timeMode == EditorTimeMode.Max ? date.Value.Date.AddDays(1).AddMilliseconds(-1) : date.Value.Date;
+				return time.HasValue ? date.Value.Date.Add(time.Value.DateTime.TimeOfDay) : date.Value.Date;
 			}
 			set
 			{

@@ -30,6 +30,7 @@ namespace Sellario.WinForms
         private DateTimePickerFormat _format = DateTimePickerFormat.Long;
         private string _formatAsString;
         private EditorTimeMode timeMode;
+        private DateTime valueWhenEmptied;
 
 
         public NullableDateTimePicker()
@@ -222,6 +223,7 @@ namespace Sellario.WinForms
         private void SetToNullValue()
         {
             _isNull = true;
+            valueWhenEmptied = base.Value;
             // A null or empty NullValue shows a single space. Any other text is wrapped in single
             // quotes, so format characters in it are shown as literal text.
             base.CustomFormat = (_nullValue == null || _nullValue == string.Empty)
@@ -292,6 +294,12 @@ namespace Sellario.WinForms
 
         protected override void OnValueChanged(EventArgs eventargs)
         {
+            // Mono's managed picker sends no WM_NOTIFY: a date picked while empty arrives here.
+            if (_isNull && base.Value != valueWhenEmptied)
+            {
+                SetToDateTimeValue();
+                return;
+            }
             base.OnValueChanged(eventargs);            
         }
 

@@ -64,6 +64,24 @@ namespace PresenceControl.Tests
 		}
 
 		[Fact]
+		public void DateAndTimePickerTakesADatePickedWhileEmpty()
+		{
+			using (DateAndTimePicker picker = new DateAndTimePicker())
+			{
+				NullableDateTimePicker datePicker = (NullableDateTimePicker)picker.Controls[0];
+				Assert.Null(picker.Date);
+				// As the drop-down calendar does under Mono: only the base value changes.
+				((DateTimePicker)datePicker).Value = new DateTime(2024, 5, 2);
+				Assert.Equal(new DateTime(2024, 5, 2), picker.Date);
+
+				picker.Date = new DateTime(2024, 5, 3, 10, 30, 0);
+				Assert.Equal(new DateTime(2024, 5, 3, 10, 30, 0), picker.Date);
+				picker.Date = null;
+				Assert.Null(picker.Date);
+			}
+		}
+
+		[Fact]
 		public void ControlValueChangeTrackerRaisesControlChangedWithTheControl()
 		{
 			ControlValueChangeTracker tracker = new ControlValueChangeTracker();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Sellario;
+using Sellario.DatabaseApp;
 using Sellario.PresenceControl;
 using Xunit;
 
@@ -121,6 +122,217 @@ namespace PresenceControl.Tests
 			Assert.True(days[new Date(22, 1, 2024)].IsPeriodic);
 			Assert.False(days.ContainsKey(new Date(1, 1, 2024)));
 			Assert.False(days.ContainsKey(new Date(4, 1, 2024)));
+		}
+
+		static Employee SaveEmployee(int idLocal, string name, string calendarId = null)
+		{
+			DataTests.UseLocalDatabase();
+			Employee employee = EmployeesDb.NewItem();
+			employee.IdLocal = idLocal;
+			employee.Name = name;
+			employee.CalendarId = calendarId;
+			EmployeesDb.Update(employee);
+			return employee;
+		}
+
+		static Movement SaveMovement(Employee employee, DateTime date, int movementType)
+		{
+			Movement movement = MovementsDb.NewItem();
+			movement.EmployeeId = employee.Id;
+			movement.InsertDate = date;
+			movement.MovementType = movementType;
+			MovementsDb.Update(movement);
+			return movement;
+		}
+
+		// Saved through its adapter, found by "<IdServer>.<IdLocal>" and by a search tag, then deleted with its movements.
+		[Fact]
+		public void EmployeeIsSavedFoundAndDeletedWithItsMovements()
+		{
+			Employee employee = SaveEmployee(901, "Ana Soler");
+			SaveMovement(employee, Day.AddHours(9), 1);
+
+			Employee read = EmployeesDb.LoadById(Global.Config.IdServer + ".901");
+			Assert.Equal("Ana Soler", read.Name);
+			Assert.Equal(901, read.IdLocal);
+			Assert.Single(EmployeesDb.Load("name", "Ana Sol%"));
+
+			EmployeesDb.Delete(read);
+			Assert.Null(EmployeesDb.LoadById(employee.Id));
+			Assert.Empty(MovementsDb.Load("employeeId", employee.Id));
+		}
+
+		// Movements of two employees for a period come back in insertDate order, the ones outside it left out.
+		[Fact]
+		public void MovementsOfEmployeesAreReadForAPeriodInTimeOrder()
+		{
+			Employee first = SaveEmployee(902, "Berta");
+			Employee second = SaveEmployee(903, "Carlos");
+			SaveMovement(first, Day.AddHours(14), 2);
+			SaveMovement(second, Day.AddHours(8), 1);
+			SaveMovement(first, Day.AddHours(9), 1);
+			SaveMovement(second, Day.AddDays(2), 1);
+
+			MovementsCollection movements = MovementsDb.GetMovements(new List<Employee> { first, second },
+				new DateTimePeriod(Day, Day.AddDays(1)), false);
+
+			Assert.Equal(new[] { Day.AddHours(8), Day.AddHours(9), Day.AddHours(14) }, movements.ConvertAll(m => m.InsertDate));
+			Assert.Equal("Carlos", movements[0].EmployeeName);
+		}
+
+		[Fact]
+		public void CurriculumIsSavedWithItsDocument()
+		{
+			DataTests.UseLocalDatabase();
+			Curriculumn curriculum = CurriculumnsDb.NewItem();
+			curriculum.Name = "Diego";
+			CurriculumnDocument document = CurriculumnDocumentsDb.NewItem();
+			document.Curriculumn = curriculum.Id;
+			document.Path = "cv.pdf";
+			curriculum.Documents.Add(document);
+			CurriculumnsDb.Update(curriculum);
+
+			Assert.Equal("Diego", CurriculumnsDb.LoadById(curriculum.Id).Name);
+			Assert.Equal("cv.pdf", Assert.Single(CurriculumnDocumentsDb.Load("curriculumn", curriculum.Id)).Path);
+		}
+
+		[Fact]
+		public void JustificationIsSavedWithItsTypeAndDocument()
+		{
+			Employee employee = SaveEmployee(904, "Elena");
+			JustificationType type = JustificationTypesDb.NewItem();
+			type.Description = "Médico";
+			JustificationTypesDb.Update(type);
+
+			Justification justification = JustificationsDb.NewItem();
+			justification.Employee = employee.Id;
+			justification.JustificationType = type.Id;
+			justification.StartDate = Day.AddHours(9);
+			justification.EndDate = Day.AddHours(11);
+			// Its own id, so DataTests' count of the JustificationDocuments ids is left alone.
+			JustificationDocument document = new JustificationDocument();
+			document.IdLocal = 904;
+			document.Path = "parte.pdf";
+			justification.Documents.Add(document);
+			JustificationsDb.Update(justification);
+
+			Justification read = Assert.Single(JustificationsDb.Load("employee", employee.Id, "EmployeeActive", true));
+			Assert.Equal("Médico", read.TypeDescription);
+			Assert.Equal("Elena", read.EmployeeName);
+			Assert.Equal("parte.pdf", Assert.Single(new JustificationDocumentsAdapter().Load("justification", read.Id)).Path);
+		}
+
+		/// <summary>
+		/// A 09:00-14:00 day type on Mondays of the employee's own calendar, over a generic calendar
+		/// (its layer) that programs Wednesday 10 January with the seeded "Festivo" (2).
+		/// </summary>
+		static Employee EmployeeWithCalendar(int idLocal, string name)
+		{
+			DataTests.UseLocalDatabase();
+			WorkDayType dayType = WorkDayTypesDb.NewItem();
+			dayType.Description = "Mañana";
+			dayType.ExcessWorkPeriodType = 2;
+			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
+			period.StartTime = new Time(9, 0);
+			period.EndTime = new Time(14, 0);
+			period.WorkPeriodType = 1;
+			dayType.WorkPeriods.Add(period);
+			WorkDayTypesDb.Update(dayType);
+
+			WorkCalendar generic = WorkCalendarsDb.NewItem();
+			WorkCalendarDay wednesday = WorkCalendarDaysDb.NewItem();
+			wednesday.Date = new DateTime(2024, 1, 10);
+			wednesday.WorkDayId = 2;
+			wednesday.CaledarId = generic.Id;
+			generic.Days.Add(wednesday);
+			WorkCalendarsDb.Update(generic);
+
+			WorkCalendar calendar = WorkCalendarsDb.NewItem();
+			calendar.IsEmployeeCalendar = true;
+			WorkCalendarDay monday = WorkCalendarDaysDb.NewItem();
+			monday.Date = new DateTime(2024, 1, 1);
+			monday.PeriodicMode = 2;
+			monday.WorkDayId = dayType.Id;
+			monday.CaledarId = calendar.Id;
+			calendar.Days.Add(monday);
+			WorkCalendarLayer layer = WorkCalendarLayersDb.NewItem();
+			layer.CaledarId = calendar.Id;
+			layer.LayerCalendarId = generic.Id;
+			calendar.Layers.Add(layer);
+			WorkCalendarsDb.Update(calendar);
+			return SaveEmployee(idLocal, name, calendar.Id);
+		}
+
+		// The calendar on data.db gives each date its day type, and the punches give the worked minutes and incidences.
+		[Fact]
+		public void EmployeePeriodComesFromCalendarAndMovements()
+		{
+			Employee employee = EmployeeWithCalendar(905, "Fermín");
+			SaveMovement(employee, Day.AddHours(9).AddMinutes(10), 1);
+			SaveMovement(employee, Day.AddHours(13).AddMinutes(50), 2);
+
+			WorkPeriod period = WorkPeriodManager.GetEmployeePeriod(employee.Id, new DatePeriod(new Date(8, 1, 2024), new Date(15, 1, 2024)), true);
+
+			Assert.Equal(8, period.GetDates().Count);
+			Assert.Equal("Mañana", period[new Date(15, 1, 2024)].WorkDayType.Description);
+			Assert.Equal(2, period[new Date(10, 1, 2024)].WorkDayType.Id);
+			Assert.Null(period[new Date(9, 1, 2024)].WorkDayType);
+
+			WorkDay monday = period[new Date(8, 1, 2024)];
+			Assert.Equal(280, monday.WorkedMinutes);
+			Assert.Equal(new[] { PunctualityIncidenceType.Delay, PunctualityIncidenceType.ExitEarly },
+				monday.GetIncidences(false).ConvertAll(i => i.Type).ToArray());
+			Assert.Equal(PunctualityIncidenceType.NotWorked, Assert.Single(period[new Date(15, 1, 2024)].GetIncidences(false)).Type);
+		}
+
+		[Fact]
+		public void PresencesMarkWhoIsIn()
+		{
+			Employee present = EmployeeWithCalendar(906, "Gema");
+			Employee absent = EmployeeWithCalendar(907, "Hugo");
+			SaveMovement(present, Day.AddHours(9), 1);
+
+			List<EmployeePresence> presences = WorkPeriodManager.GetPresences(new List<Employee> { present, absent }, Day.AddHours(10));
+
+			Assert.True(presences[0].IsPresent);
+			Assert.False(presences[1].IsPresent);
+			Assert.True(presences[1].ProgrammedPresence);
+			Assert.Equal("Hora normal", presences[1].WorkHoursType);
+		}
+
+		// The employee's own cost for an hour type wins over the category's, which wins over its cost per hour.
+		[Fact]
+		public void HourCostPrefersTheEmployeesOwnCost()
+		{
+			DataTests.UseLocalDatabase();
+			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
+			ProfessionalCategoryCost categoryCost = ProfessionalCategoryCostsDb.NewItem();
+			categoryCost.ProfessionalCategory = category.Id;
+			categoryCost.WorkPeriodType = 1;
+			categoryCost.Cost = 12m;
+			category.Costs.Add(categoryCost);
+			ProfessionalCategoryCost categoryExtra = ProfessionalCategoryCostsDb.NewItem();
+			categoryExtra.ProfessionalCategory = category.Id;
+			categoryExtra.WorkPeriodType = 2;
+			categoryExtra.Cost = 18m;
+			category.Costs.Add(categoryExtra);
+			ProfessionalCategoriesDb.Update(category);
+
+			Employee employee = EmployeesDb.NewItem();
+			employee.IdLocal = 908;
+			employee.ProfessionalCategory = category.Id;
+			employee.UseCustomCosts = true;
+			employee.CostPerHour = 9m;
+			EmployeeWorkPeriodCost own = EmployeeWorkPeriodCostsDb.NewItem();
+			own.Employee = employee.Id;
+			own.WorkPeriodType = 1;
+			own.Cost = 15m;
+			employee.WorkPeriodCosts.Add(own);
+			EmployeesDb.Update(employee);
+
+			Assert.Equal(15m, HourCostCache.GetCost(employee, 1));
+			Assert.Equal(18m, HourCostCache.GetCost(employee, 2));
+			Assert.Equal(9m, HourCostCache.GetCost(employee, 3));
 		}
 
 		// Reports over no employee read nothing instead of building "IN ()".

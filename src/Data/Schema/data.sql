@@ -379,6 +379,7 @@ CREATE TABLE WorkCalendarDays (
   periodicMode INT,
   alternatingActiveDays INT,
   alternatingPauseDays INT,
+  dayToMakeEmpty NVARCHAR(50) COLLATE NOCASE,
   PRIMARY KEY (id),
   UNIQUE (idServer, idLocal)
 );

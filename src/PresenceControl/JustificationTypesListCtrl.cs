@@ -2,7 +2,6 @@
 
 using System;
 using Sellario.DatabaseApp;
-using BL;
 
 using System.Windows.Forms;
 
@@ -535,7 +534,7 @@ namespace Sellario.PresenceControl
 			}
 		}
 
-		void model_ItemChanged(object sender, global::Sellario.DatabaseApp.WinForms.EventArgs<JustificationType> e)
+		void model_ItemChanged(object sender, global::Sellario.EventArgs<JustificationType> e)
 		{
 			// Resetting the item makes the bound grid redraw that one row instead of the whole
 			// list.
@@ -648,9 +647,6 @@ namespace Sellario.PresenceControl
 				JustificationType item = model.Current;
 				if (item == null) return;
 				if (AppMsgBox.ShowQuestion(EntityFormatter.GetDeleteConfirmation(item)) != DialogResult.Yes) return;
-				// The entity is deleted before it leaves the model's list. If item.Delete throws,
-				// the handler reports it and the item stays listed.
-				item.Delete();
 				model.Delete(item);
 			}
 			catch (Exception ex)

@@ -8,7 +8,6 @@ using Sellario.PresenceControl.Report;
 using Sellario.SystemBase;
 using Sellario.WinForms;
 using Sellario.WinForms.Controls;
-using Sellario.WinForms.DataAccess;
 
 namespace Sellario.PresenceControl
 {

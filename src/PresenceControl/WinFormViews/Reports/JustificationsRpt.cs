@@ -83,7 +83,8 @@ namespace Sellario.PresenceControl.WinFormViews.Reports
 		private Table GetJustifications(Employee employee)
 		{
 			Table table = new Table(new string[] { "description", "start", "end" });
-			foreach (Justification justification in JustificationsDb.Load(employee, new DateTimePeriod(start, end)))
+			foreach (Justification justification in JustificationsDb.Load(
+				"employee", employee.Id, "startDateMax", end, "endDateMin", start))
 				table.AddNewRow(new object[] { justification.TypeDescription, justification.StartDate, justification.EndDate });
 			return table;
 		}

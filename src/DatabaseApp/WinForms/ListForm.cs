@@ -148,8 +148,8 @@ namespace Sellario.DatabaseApp.WinForms
             control.Dock = DockStyle.Fill;
             // Brought to front so the Fill docking leaves room for the status strip already on the
             // form.
-            control.BringToFront();
             this.Controls.Add(control);
+            control.BringToFront();
         }
 
         private void InitIListControl(IDatabaseAppModule iListControl)

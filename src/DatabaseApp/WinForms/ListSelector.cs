@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Sellario.Api;
 using Sellario.WinForms;
 using Sellario.WinForms.Controls;
 
@@ -225,6 +224,11 @@ namespace Sellario.DatabaseApp.WinForms {
             }
             set
             {
+                if (captionPane1 != null)
+                {
+                    captionPane1.Caption = value;
+                }
+                base.Text = value;
             }
         }
 

@@ -25,7 +25,11 @@ namespace Sellario.DatabaseApp
         /// <summary>
         /// Specifies that it is the Velrenor Application
         /// </summary>
-        Velrenor = 4
+        Velrenor = 4,
+        /// <summary>
+        /// Specifies a client installation, where the back office options are hidden.
+        /// </summary>
+        Client = 5
 
     }
 }

@@ -34,7 +34,11 @@ namespace Sellario.SystemBase
                     {
                         // Matching is by interface name, not by type identity.
                         if (ReflectionUtil.Implements(type, "IConfigurationEditor"))
-                            editors.Add(CreateInstance(type));
+                        {
+                            // One editor that fails to build is logged and left out; the rest stay.
+                            try { editors.Add(CreateInstance(type)); }
+                            catch (Exception ex) { AppLog.Write(ex); }
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -49,8 +53,7 @@ namespace Sellario.SystemBase
 
         #region Static Create Definitions
         /// <summary>
-        /// A failure to construct is wrapped and rethrown. Inside GetEditors that rethrow is
-        /// caught, so the rest of that assembly is skipped.
+        /// A failure to construct is wrapped and rethrown; GetEditors logs it and skips that editor.
         /// </summary>
         static private IConfigurationEditor CreateInstance(Type type)
         {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Sellario.WinForms;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 
 namespace Sellario.SystemBase
 {

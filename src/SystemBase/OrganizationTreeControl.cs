@@ -310,7 +310,8 @@ namespace Sellario.SystemBase
                         node = new TreeNode(user.Name, 2, 2);
                         node.Tag = user;
 
-                        parentNode.Nodes.Add(node);
+                        // A user whose department matches no organization goes at the root.
+                        (parentNode == null ? treeView1.Nodes : parentNode.Nodes).Add(node);
                     }
                 }
             }

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Sellario.DatabaseApp.Global;
+using static Sellario.DatabaseApp.Global;
 using Sellario.WinForms;
 
 namespace Sellario.SystemBase

@@ -102,23 +102,23 @@ namespace Sellario.SystemBase
 		}
 
 		/// <summary>
-		/// Writes the field directly; unlike RightId, it raises no change notification.
+		/// The right as a BuiltInRight; it is stored in RightId.
 		/// </summary>
 		public BuiltInRight BuiltInRight {
 			get { 
 				return (BuiltInRight)rightId; 
 			}
 			set {
-				rightId = (int)value;
+				RightId = (int)value;
 			}
 		}
 
 		/// <summary>
-		/// Inverse view of Denied over the same field, also without notification.
+		/// Inverse view of Denied over the same field.
 		/// </summary>
 		public bool Allowed {
 			get { return !denied; }
-			set { denied = !value; }
+			set { Denied = !value; }
 		}
 
 		#endregion

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Sellario.DatabaseApp;
-using Sellario.DatabaseApp.Security;
 using Sellario.Data;
 
 namespace Sellario.SystemBase

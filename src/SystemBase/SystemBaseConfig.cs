@@ -395,7 +395,7 @@ namespace Sellario.SystemBase
 			initializing = true;
 			try
 			{
-				if (Global.RunMode == RunModeType.Client)
+				if (Global.RunMode == AppRunMode.Client)
 				{
 					// In client mode the login options are hidden, but the stored values are still
 					// loaded into them.

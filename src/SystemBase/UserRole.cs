@@ -25,7 +25,7 @@ namespace Sellario.SystemBase {
 				base.Load(reader);				
 				userId = (String)reader["userId"];
 				roleId = (String)reader["roleId"];
-				roleDescription = (String)reader["roleDescription"];
+				roleDescription = reader["roleDescription"] as string;
 			}
 			catch(Exception exc)
 			{

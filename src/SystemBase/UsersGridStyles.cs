@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Sellario.DatabaseApp;
-using Sellario.DatabaseApp.Security;
 using Sellario.WinForms;
 
 namespace Sellario.SystemBase

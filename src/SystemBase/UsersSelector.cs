@@ -10,8 +10,8 @@ namespace Sellario.SystemBase
 		public UsersSelector()
 		{
 			Text = "Usuarios";
-			// Shows the Description property under the heading Nombre.
-			Columns.Add("Description", "Nombre");
+			// Shows the Name property under the heading Nombre.
+			Columns.Add("Name", "Nombre");
 			Adapter = new UsersAdapter();
 			DetailEditorType = typeof(UsersDetailForm);
 		}

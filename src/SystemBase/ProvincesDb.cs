@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Data;
+
+namespace Sellario.SystemBase
+{
+	/// <summary>
+	/// Static shortcut over one shared ProvincesAdapter; every method forwards to it.
+	/// </summary>
+	public static class ProvincesDb
+	{
+		private static ProvincesAdapter _adapter;
+		/// <summary>
+		/// Lazy creation is not locked, so two threads arriving at once may each build an adapter.
+		/// </summary>
+		public static ProvincesAdapter Adapter { get { if (_adapter == null) _adapter = new ProvincesAdapter(); return _adapter; } }
+
+		public static Province NewItem() { return Adapter.NewItem(); }
+		public static Province NewItem(IDataReader reader) { return Adapter.NewItem(reader); }
+		public static void Fill(IList<Province> list) { Adapter.Fill(list); }
+		/// <summary>
+		/// The parameters go to the adapter, which supplies the values for the optional conditions
+		/// in its select query.
+		/// </summary>
+		public static void Fill(IList<Province> list, params object[] parameters) { Adapter.Fill(list, parameters); }
+		public static Province LoadById(object idValue) { return Adapter.LoadById(idValue); }
+		public static Province LoadFirst(params object[] parameters) { return Adapter.LoadFirst(parameters); }
+		public static Sellario.DatabaseApp.EntityList<Province> Load() { return Adapter.Load(); }
+		public static Sellario.DatabaseApp.EntityList<Province> Load(params object[] parameters) { return Adapter.Load(parameters); }
+		public static void Update(Province item) { Adapter.Update(item); }
+		/// <summary>
+		/// This overload runs inside the caller's connection and transaction so it can be part of a
+		/// larger unit of work.
+		/// </summary>
+		public static void Update(Province item, IDbConnection conn, IDbTransaction trans) { Adapter.Update(item, conn, trans); }
+		public static void Update(IList<Province> list) { Adapter.Update(list); }
+		public static void Update(IList<Province> list, IDbConnection conn, IDbTransaction trans) { Adapter.Update(list, conn, trans); }
+	}
+}

@@ -11,7 +11,7 @@ namespace Sellario
 	{
 		private static Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
 
-		public static Brush GetBrush(Color color)
+		public static SolidBrush GetBrush(Color color)
 		{
 			lock (brushes)
 			{

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Sellario;
+using Sellario.DatabaseApp;
+using Sellario.SystemBase;
+using Role = Sellario.SystemBase.Role;
+using Xunit;
+
+namespace PresenceControl.Tests
+{
+	[Collection("Shell")]
+	public class SystemBaseTests
+	{
+		/// <summary>
+		/// A security group with one right on Province, saved with its rights through RolesDb.
+		/// </summary>
+		static Role SaveRole(string id, bool onlyGrantExplicitRights, BuiltInRight right, bool denied)
+		{
+			Role role = RolesDb.NewItem();
+			role.Id = id;
+			role.Description = id;
+			role.OnlyGrantExplicitRights = onlyGrantExplicitRights;
+			RoleRight roleRight = RoleRightsDb.NewItem();
+			roleRight.RoleId = id;
+			roleRight.Scope = typeof(Province).FullName;
+			roleRight.BuiltInRight = right;
+			roleRight.Denied = denied;
+			role.Rights.Add(roleRight);
+			RolesDb.Update(role);
+			return role;
+		}
+
+		/// <summary>
+		/// A back-office user in the given group, saved with the link through UsersDb.
+		/// </summary>
+		static User SaveUser(string login, Role role)
+		{
+			User user = UsersDb.NewItem();
+			user.Login = login;
+			user.Password = "clave";
+			user.Name = login;
+			user.Active = true;
+			user.Department = 1;
+			UserRole userRole = UserRolesDb.NewItem();
+			userRole.UserId = user.Id;
+			userRole.RoleId = role.Id;
+			user.Roles.Add(userRole);
+			UsersDb.Update(user);
+			return user;
+		}
+
+		[Fact]
+		public void UserSavedWithAGroupLogsInWithThatGroupsRights()
+		{
+			ShellTests.UseShell();
+			Role role = SaveRole("Provincias", true, BuiltInRight.Browse, false);
+			SaveUser("luis", role);
+
+			Assert.True(AppSecurity.Login("luis", "clave"));
+			Assert.True(AppSecurity.User.HasSecurityRight(BuiltInRight.Browse, typeof(Province)));
+			Assert.False(AppSecurity.User.HasSecurityRight(BuiltInRight.Delete, typeof(Province)));
+		}
+
+		[Fact]
+		public void GroupDenyingBrowseOnAnEntityClosesItsModules()
+		{
+			ShellTests.UseShell();
+			Role role = SaveRole("SinProvincias", false, BuiltInRight.Browse, true);
+			SaveUser("marta", role);
+
+			Assert.True(AppSecurity.Login("marta", "clave"));
+			Assert.False(AppSecurity.RequestBrowseRight(typeof(ProvincesListCtrl)));
+			Assert.True(AppSecurity.RequestBrowseRight(typeof(CountriesListCtrl)));
+		}
+
+		// Ticking "Permitido" off marks the right changed, so saving the group stores it denied.
+		[Fact]
+		public void AllowedChangeOfAGroupsRightIsSaved()
+		{
+			ShellTests.UseShell();
+			SaveRole("Editores", true, BuiltInRight.Edit, false);
+			Role role = RolesDb.LoadById("Editores");
+			RoleRightsDb.Fill(role.Rights, "roleId", role.Id);
+			role.Rights[0].Allowed = false;
+			RolesDb.Update(role);
+
+			Assert.True(RoleRightsDb.LoadFirst("roleId", "Editores").Denied);
+		}
+
+		[Fact]
+		public void OrganizationTreeIsBuiltFromTheSavedParentsAndChildren()
+		{
+			ShellTests.UseShell();
+			Organization parent = OrganizationsDb.NewItem();
+			parent.Description = "Fábrica";
+			OrganizationsDb.Update(parent);
+			Organization child = OrganizationsDb.NewItem();
+			child.Description = "Montaje";
+			child.ParentOrganizationItem = parent.Id;
+			OrganizationsDb.Update(child);
+
+			Assert.Equal(child.Id, Assert.Single(OrganizationsDb.Load("parentOrganizationItem", parent.Id)).Id);
+			using (OrganizationTreeControl tree = new OrganizationTreeControl())
+			{
+				tree.LoadItems();
+				TreeNode node = tree.FindNode(child.Id);
+				Assert.Equal(parent.Id, ((Organization)node.Parent.Tag).Id);
+			}
+		}
+
+		// The "General" page writes the company name into the configuration and saves config.xml.
+		[Fact]
+		public void ConfigurationEditorsChangeReachesTheConfigurationFile()
+		{
+			ShellTests.UseShell();
+			using (SystemBaseConfig editor = new SystemBaseConfig())
+			{
+				editor.Controls.Find("txtCompanyName", true)[0].Text = "Talleres Sur";
+				Assert.True(editor.IsDirty);
+				Assert.True(editor.SaveChanges());
+			}
+
+			Assert.Contains("Talleres Sur", File.ReadAllText(Global.ConfigFileLocation));
+			Assert.Equal("Talleres Sur", Global.LoadConfiguration().LicenseConfig.CustomerCode);
+		}
+	}
+}

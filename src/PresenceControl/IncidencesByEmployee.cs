@@ -53,13 +53,13 @@ namespace Sellario.PresenceControl
 
         private void ReportHeader_Format(object sender, EventArgs e)
         {
-            if (Config.Appearance.CompanyLogo != null)
+            if (Global.Config.Appearance.CompanyLogo != null)
             {
                 this.txtCompanyName.Visible = false;
-                this.puctureCompanay.Image = Config.Appearance.CompanyLogo;
+                this.puctureCompanay.Image = Global.Config.Appearance.CompanyLogo;
             }
             else
-                this.txtCompanyName.Text = Config.LicenseConfig.CustomerCode;
+                this.txtCompanyName.Text = Global.Config.LicenseConfig.CustomerCode;
 
             this.txtCreationDate.Text = "Creado el " + DateTime.Now.ToShortDateString();
             this.txtReportPeriod.Text = string.Format("De {0} a {1}", start.ToShortDateString(), end.ToShortDateString());  
@@ -112,7 +112,7 @@ namespace Sellario.PresenceControl
                     {
                         switch (incidence.Type)
                         {
-                            case PunctualityIncidenceType.EnterLate:
+                            case PunctualityIncidenceType.Delay:
                                 totalEnterLates++;
                                 break;
 

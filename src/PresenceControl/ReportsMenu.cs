@@ -45,6 +45,10 @@ namespace Sellario.PresenceControl
 
         #region IDatabaseAppModule Members
 
+        public event EventHandler BackgroundWorkStarted;
+
+        public event EventHandler BackgroundWorkCompleted;
+
         public string Title
         {
             get { return title; }
@@ -58,6 +62,26 @@ namespace Sellario.PresenceControl
         public MenuStrip MenuStrip
         {
             get { return null; }
+        }
+
+        public void SetBussy(bool value)
+        {
+            if (value)
+                EventUtil.Invoke(this.BackgroundWorkStarted, this);
+            else
+                EventUtil.Invoke(this.BackgroundWorkCompleted, this);
+        }
+
+        /// <summary>
+        /// La lista de informes no se edita, así que nunca tiene cambios pendientes.
+        /// </summary>
+        public void SetDirty(bool value)
+        {
+        }
+
+        public void SetCurrentItemActive(bool value)
+        {
+            this.buttonOpen.Enabled = value;
         }
 
         #endregion

@@ -2,12 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Rtf;
 using DataDynamics.ActiveReports.Export.Xls;
 using Sellario;
 using Sellario.PresenceControl;
+using Sellario.PresenceControl.Report;
+using Sellario.Reports;
+using Sellario.WinForms;
 using Sellario.PresenceControl.WinFormViews.Reports;
 using Xunit;
 
@@ -16,7 +20,8 @@ namespace PresenceControl.Tests
 	/// <summary>
 	/// Each report run through the program's report classes on two employees saved in data.db, read
 	/// back from the document it exports. Both work Mondays 09:00-14:00 (Monday 8 January 2024):
-	/// Ana 09:10-13:50 with a 20-minute "Recado" in between, Bruno 09:00-09:30 and then justified.
+	/// Ana 09:10-13:50 with a 20-minute "Recado" in between and 12 an hour, Bruno 09:00-09:30 and
+	/// then justified.
 	/// </summary>
 	public class ReportsTests
 	{
@@ -58,12 +63,12 @@ namespace PresenceControl.Tests
 				doctor.Description = "Médico";
 				JustificationTypesDb.Update(doctor);
 
-				Employee ana = SaveEmployee(1701, "Ana Informe", calendar.Id);
+				Employee ana = SaveEmployee(1701, "Ana Informe", calendar.Id, 12m);
 				Punch(ana, 9, 10, 1, null);
 				Punch(ana, 11, 0, 1, 1717);
 				Punch(ana, 11, 20, 2, 1717);
 				Punch(ana, 13, 50, 2, null);
-				Employee bruno = SaveEmployee(1702, "Bruno Informe", calendar.Id);
+				Employee bruno = SaveEmployee(1702, "Bruno Informe", calendar.Id, 0m);
 				Punch(bruno, 9, 0, 1, null);
 				Punch(bruno, 9, 30, 2, null);
 				Justification justification = JustificationsDb.NewItem();
@@ -77,9 +82,10 @@ namespace PresenceControl.Tests
 			}
 		}
 
-		static Employee SaveEmployee(int idLocal, string name, string calendarId)
+		static Employee SaveEmployee(int idLocal, string name, string calendarId, decimal costPerHour)
 		{
 			Employee employee = EmployeesDb.NewItem();
+			employee.CostPerHour = costPerHour;
 			employee.IdLocal = idLocal;
 			employee.Name = name;
 			employee.CalendarId = calendarId;
@@ -163,6 +169,91 @@ namespace PresenceControl.Tests
 			Assert.Contains("11:00", text);
 			Assert.Contains((20.0).ToString("f"), text);
 			Assert.Contains((20 / 60.0).ToString("f"), text);
+		}
+
+		static WorkPeriod EmployeePeriod(Employee employee)
+		{
+			return WorkPeriodManager.GetEmployeePeriod(employee, new DatePeriod(Period), true);
+		}
+
+		// Scheduled and worked hours as the attendance calculation gives them, and the counts.
+		[Fact]
+		public void EmployeeDetailedReportSumsHoursAndIncidences()
+		{
+			string text = Run(new IncidencesByEmployee(Employees(), Period.Start, Period.End));
+			WorkDay ana = EmployeePeriod(Employees()[0])[new Date(Day)];
+			Assert.Contains(WorkCalendarUtil.GetHoursFormated(ana.WorkMinutes, true), text);
+			Assert.Contains(WorkCalendarUtil.GetHoursFormated(ana.WorkedMinutes, true), text);
+			Assert.Contains("Retrasos (por turnos):", text);
+			Assert.Contains("Bruno Informe", text);
+		}
+
+		// Bruno's justified early exit comes first; Ana's rows after it carry no justification.
+		[Fact]
+		public void PunctualityReportListsIncidencesWithTheirOwnJustification()
+		{
+			List<Employee> employees = new List<Employee> { Employees()[1], Employees()[0] };
+			PeriodPunctualityIncidences incidences = WorkPeriodManager.GetAttendanceIncidences(employees, new DatePeriod(Period), 0,
+				new[] { PunctualityIncidenceType.Delay, PunctualityIncidenceType.ExitEarly, PunctualityIncidenceType.NotWorked }, false);
+			string text = Run(new IncidencesDetailedReport(incidences, "Informe de Puntualidad", Period));
+			Assert.Contains("Informe de Puntualidad", text);
+			Assert.Contains("Ana Informe", text);
+			Assert.Equal(1, Occurrences(text, "Médico"));
+			Assert.Contains(WorkCalendarUtil.GetHoursFormated(10 + 10 + 270, false), text);
+		}
+
+		// Ana's five scheduled normal hours at 12 an hour.
+		[Fact]
+		public void EconomicReportValuesTheHoursAtTheirCost()
+		{
+			string text = Run(new EconomicRpt(Employees(), Period.Start, Period.End));
+			Assert.Contains("Hora normal", text);
+			Assert.Contains("05:00", text);
+			Assert.Contains((60.0).ToString("c"), text);
+		}
+
+		[Fact]
+		public void WorkedHoursReportTotalsEachHourType()
+		{
+			List<WorkPeriod> periods = new List<WorkPeriod> { EmployeePeriod(Employees()[0]), EmployeePeriod(Employees()[1]) };
+			string text = Run(new WorkedPeriodsRpt(periods, Period));
+			Assert.Contains("Informe de Horas Trabajadas", text);
+			Assert.Contains("Total Hora normal:", text);
+			Assert.Contains("09:00 - 09:30", text);
+			Assert.Contains("Bruno Informe", text);
+		}
+
+		// Every report type the menu offers is generated from its parameters and shown in a viewer.
+		[Fact]
+		public void EveryReportTypeIsGeneratedFromItsParametersIntoAViewer()
+		{
+			List<Employee> employees = Employees();
+			using (ReportsMenu menu = new ReportsMenu())
+			{
+				ListView list = (ListView)menu.Controls.Find("listView", true)[0];
+				Assert.Equal(Enum.GetValues(typeof(ReportType)).Length, list.Items.Count);
+				foreach (ListViewItem item in list.Items)
+					using (ReportParameters parameters = new ReportParameters((ReportType)item.Tag, employees))
+					{
+						parameters.Show();
+						((DateAndTimePicker)parameters.Controls.Find("dateTimeStart", true)[0]).Date = Period.Start;
+						((DateAndTimePicker)parameters.Controls.Find("dateTimeEnd", true)[0]).Date = Period.End;
+						((Button)parameters.Controls.Find("buttonGenerateReport", true)[0]).PerformClick();
+					}
+			}
+			Application.DoEvents();
+			List<ReportViewer> viewers = new List<ReportViewer>();
+			foreach (Form form in Application.OpenForms)
+				if (form is ReportViewer)
+					viewers.Add((ReportViewer)form);
+			Assert.Equal(Enum.GetValues(typeof(ReportType)).Length, viewers.Count);
+			foreach (ReportViewer viewer in viewers)
+			{
+				string file = Path.GetTempFileName();
+				new XlsExport().Export(viewer.Report.Document, file);
+				Assert.Contains("Informe", File.ReadAllText(file));
+				viewer.Close();
+			}
 		}
 
 		[Fact]

@@ -1,0 +1,369 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Sellario;
+using Sellario.DatabaseApp;
+using Sellario.DatabaseApp.WinForms;
+using Sellario.PresenceControl;
+using Xunit;
+
+namespace PresenceControl.Tests
+{
+	/// <summary>
+	/// The PresenceControl modules and detail forms, run on the local database under Xvfb.
+	/// </summary>
+	public class PresenceUiTests
+	{
+		static int next = new Random().Next(20000, 60000);
+
+		static PresenceUiTests()
+		{
+			DataTests.UseLocalDatabase();
+			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
+		}
+
+		static string Unique(string text)
+		{
+			return text + " " + Interlocked.Increment(ref next);
+		}
+
+		static void Pump(Func<bool> done, int seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		/// <summary>
+		/// Lets a search the constructor started end, then runs Fill (no parameters) or Search and
+		/// waits for the list.
+		/// </summary>
+		static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
+		{
+			bool changed = false;
+			EventHandler handler = delegate { changed = true; };
+			control.ListChanged += handler;
+			if (constructorSearch)
+				Pump(() => changed, 5);
+			changed = false;
+			if (parameters.Length == 0)
+				control.Fill();
+			else
+				control.Search(parameters);
+			Pump(() => changed, 20);
+			control.ListChanged -= handler;
+			Assert.True(changed);
+			return control.List;
+		}
+
+		static void Click(Control parent, string text)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				ToolStrip strip = control as ToolStrip;
+				if (strip != null)
+					foreach (ToolStripItem item in strip.Items)
+						if (item.Text == text)
+						{
+							item.PerformClick();
+							return;
+						}
+			}
+			throw new ArgumentException(text);
+		}
+
+		static Employee SaveEmployee(bool active)
+		{
+			Employee employee = EmployeesDb.NewItem();
+			employee.Name = Unique("Empleado");
+			employee.IdLocal = Interlocked.Increment(ref next);
+			employee.Active = active;
+			EmployeesDb.Update(employee);
+			return employee;
+		}
+
+		static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
+		{
+			foreach (T item in list)
+				if (match(item))
+					return true;
+			return false;
+		}
+
+		[Fact]
+		public void ExEmployeesListsOnlyInactiveEmployees()
+		{
+			Employee active = SaveEmployee(true);
+			Employee inactive = SaveEmployee(false);
+
+			using (EmployeesListCtrl exEmployees = new EmployeesListCtrl())
+			using (EmployeesListCtrl employees = new EmployeesListCtrl())
+			{
+				exEmployees.ShowOnlyInactiveUsers = true;
+				EntityList<Employee> exList = Search(exEmployees, false);
+				Assert.True(Contains(exList, e => e.Id == inactive.Id));
+				Assert.False(Contains(exList, e => e.Id == active.Id));
+
+				EntityList<Employee> list = Search(employees, false);
+				Assert.True(Contains(list, e => e.Id == active.Id));
+				Assert.False(Contains(list, e => e.Id == inactive.Id));
+			}
+		}
+
+		[Fact]
+		public void EmployeeTypedInDetailFormIsSavedWithCustomCost()
+		{
+			Employee employee = EmployeesDb.NewItem();
+			employee.Name = Unique("Empleada");
+			employee.IdLocal = Interlocked.Increment(ref next);
+			employee.UseCustomCosts = true;
+			using (EmployeesDetailForm form = new EmployeesDetailForm(new Model<Employee>(EmployeesDb.Adapter)))
+			{
+				form.Current = employee;
+				EmployeeWorkPeriodCost cost = employee.WorkPeriodCosts[0];
+				cost.Cost = 12.5m;
+				Click(form, "Guardar");
+				Assert.False(employee.IsNew);
+				int type = cost.WorkPeriodType;
+
+				Employee read = EmployeesDb.LoadById(employee.Id);
+				Assert.Equal(employee.Name, read.Name);
+				Assert.True(read.UseCustomCosts);
+				Assert.True(Contains(EmployeeWorkPeriodCostsDb.Load("employee", employee.Id), c => c.WorkPeriodType == type && c.Cost == 12.5m));
+			}
+		}
+
+		static Movement SaveMovement(Employee employee, DateTime date)
+		{
+			Movement movement = MovementsDb.NewItem();
+			movement.EmployeeId = employee.Id;
+			movement.InsertDate = date;
+			movement.MovementType = 1;
+			movement.CaptureMethod = 3;
+			using (MovementsDetailForm form = new MovementsDetailForm())
+			{
+				form.Current = movement;
+				Click(form, "Guardar");
+			}
+			Assert.False(movement.IsNew);
+			return movement;
+		}
+
+		[Fact]
+		public void MovementsTypedInDetailFormAreListedByEmployeeInTimeOrder()
+		{
+			Employee employee = SaveEmployee(true);
+			DateTime day = new DateTime(2024, 3, 4);
+			Movement late = SaveMovement(employee, day.AddHours(10));
+			Movement early = SaveMovement(employee, day.AddHours(8));
+
+			using (MovementsListCtrl control = new MovementsListCtrl())
+			{
+				EntityList<Movement> list = Search(control, true, "employeeId", employee.Id, "insertDateMin", day, "insertDateMax", day.AddDays(1));
+				Assert.Equal(2, list.Count);
+				Assert.Equal(early.Id, list[0].Id);
+				Assert.Equal(late.Id, list[1].Id);
+
+				// A download adds movements behind the module's back; MainForm then calls Fill.
+				Movement downloaded = MovementsDb.NewItem();
+				downloaded.EmployeeId = employee.Id;
+				downloaded.MovementType = 2;
+				MovementsDb.Update(downloaded);
+				Assert.True(Contains(Search(control, false), m => m.Id == downloaded.Id));
+			}
+		}
+
+		[Fact]
+		public void WorkDayTypeIsSavedWithItsPeriodsAndIncidence()
+		{
+			WorkDayType dayType = WorkDayTypesDb.NewItem();
+			dayType.Description = Unique("Jornada");
+			using (WorkDaysDetailForm form = new WorkDaysDetailForm())
+			{
+				form.Current = dayType;
+				foreach (int hour in new[] { 8, 15 })
+				{
+					WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
+					period.WorkDayId = dayType.Id;
+					period.WorkPeriodType = 1;
+					period.StartTime = new Time(hour, 0);
+					period.EndTime = new Time(hour + 4, 0);
+					dayType.WorkPeriods.Add(period);
+				}
+				Incidence incidence = IncidencesDb.NewItem();
+				incidence.WorkDayId = dayType.Id;
+				IncidenceType type = IncidenceTypesDb.NewItem();
+				type.Description = Unique("Incidencia");
+				IncidenceTypesDb.Update(type);
+				incidence.IncidenceType = type.Id;
+				incidence.StartTime = new Time(10, 0);
+				incidence.Minutes = 15;
+				dayType.Incidences.Add(incidence);
+				Click(form, "Guardar");
+			}
+
+			WorkDayType read = WorkDayTypesDb.LoadById(dayType.Id, false);
+			Assert.Equal(dayType.Description, read.Description);
+			Assert.Equal(2, read.WorkPeriods.Count);
+			Assert.Single(read.Incidences);
+		}
+
+		[Fact]
+		public void IncidenceTypeSavedThroughDetailFormIsListed()
+		{
+			IncidenceType type = IncidenceTypesDb.NewItem();
+			type.Description = Unique("Incidencia");
+			type.Color = System.Drawing.Color.Red.ToArgb();
+			using (IncidenceTypesDetailForm form = new IncidenceTypesDetailForm())
+			{
+				form.Current = type;
+				Click(form, "Guardar");
+			}
+			Assert.False(type.IsNew);
+			using (IncidenceTypesListCtrl control = new IncidenceTypesListCtrl())
+				Assert.True(Contains(Search(control, true), t => t.Description == type.Description));
+		}
+
+		[Fact]
+		public void ContractTypeIsFoundByItsDescription()
+		{
+			ContractType type = ContractTypesDb.NewItem();
+			type.Description = Unique("Contrato");
+			using (ContractTypesDetailForm form = new ContractTypesDetailForm())
+			{
+				form.Current = type;
+				Click(form, "Guardar");
+			}
+			using (ContractTypesListCtrl control = new ContractTypesListCtrl())
+			{
+				EntityList<ContractType> list = Search(control, true, "description", type.Description);
+				Assert.Single(list);
+				Assert.Equal(type.Id, list[0].Id);
+			}
+		}
+
+		[Fact]
+		public void ProfessionalCategoryIsSavedWithItsCosts()
+		{
+			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
+			category.Description = Unique("Categoría");
+			using (ProfessionalCategoriesDetailForm form = new ProfessionalCategoriesDetailForm())
+			{
+				form.Current = category;
+				category.Costs[0].Cost = 20m;
+				Click(form, "Guardar");
+			}
+			int type = category.Costs[0].WorkPeriodType;
+			Assert.True(Contains(ProfessionalCategoryCostsDb.Load("professionalCategory", category.Id), c => c.WorkPeriodType == type && c.Cost == 20m));
+		}
+
+		[Fact]
+		public void HolidayRequestIsFoundByStatusAndDates()
+		{
+			Employee employee = SaveEmployee(true);
+			HolidayRequest request = HolidayRequestsDb.NewItem();
+			request.Employee = employee.Id;
+			request.StartDate = new DateTime(2024, 8, 1);
+			request.EndDate = new DateTime(2024, 8, 15);
+			request.StatusType = 2;
+			using (HolidayRequestsDetailForm form = new HolidayRequestsDetailForm())
+			{
+				form.Current = request;
+				Click(form, "Guardar");
+			}
+			using (HolidayRequestsListCtrl control = new HolidayRequestsListCtrl())
+			{
+				Assert.True(Contains(Search(control, true, "statusType", 2, "startDateMin", new DateTime(2024, 7, 31), "endDateMax", new DateTime(2024, 8, 16)), r => r.Id == request.Id));
+				Assert.False(Contains(Search(control, false, "statusType", 1, "startDateMin", new DateTime(2024, 7, 31)), r => r.Id == request.Id));
+			}
+		}
+
+		[Fact]
+		public void GenericCalendarsLeaveOutEmployeeCalendars()
+		{
+			WorkCalendar generic = WorkCalendarsDb.NewItem();
+			generic.Description = Unique("Calendario");
+			WorkCalendarsDb.Update(generic);
+			WorkCalendar own = WorkCalendarsDb.NewItem();
+			own.Description = Unique("Calendario");
+			own.IsEmployeeCalendar = true;
+			WorkCalendarsDb.Update(own);
+
+			using (WorkCalendarsListCtrl control = new WorkCalendarsListCtrl())
+			{
+				EntityList<WorkCalendar> list = Search(control, true);
+				Assert.True(Contains(list, c => c.Id == generic.Id));
+				Assert.False(Contains(list, c => c.Id == own.Id));
+			}
+		}
+
+		[Fact]
+		public void DayTypeDroppedForEmployeeLandsInHisCalendar()
+		{
+			Employee employee = SaveEmployee(true);
+			WorkDayType dayType = WorkDayTypesDb.Load()[0];
+			DateTime day = new DateTime(2024, 5, 6);
+			typeof(WorkCalendarByEmployeeCtrl).GetMethod("SetWorkDay", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { employee, day, dayType });
+
+			Employee read = EmployeesDb.LoadById(employee.Id);
+			WorkCalendar calendar = WorkCalendarsDb.LoadById(read.CalendarId);
+			Assert.True(calendar.IsEmployeeCalendar);
+			WorkCalendarsDb.FillDays(calendar, new DatePeriod(day, day));
+			Assert.Equal(dayType.Id, calendar.GetDays(new DatePeriod(day, day))[new Date(day)].WorkDayId);
+		}
+
+		[Fact]
+		public void CurriculumIsFoundByItsCategory()
+		{
+			CurriculumnCategory category = CurriculumnCategoriesDb.NewItem();
+			category.Description = Unique("Categoría");
+			using (CurriculumnCategoriesDetailForm form = new CurriculumnCategoriesDetailForm())
+			{
+				form.Current = category;
+				Click(form, "Guardar");
+			}
+			Curriculumn curriculum = CurriculumnsDb.NewItem();
+			curriculum.Name = Unique("Candidato");
+			curriculum.Category = category.Id;
+			using (CurriculumnsDetailForm form = new CurriculumnsDetailForm())
+			{
+				form.Current = curriculum;
+				Click(form, "Guardar");
+			}
+			using (CurriculumnsListCtrl control = new CurriculumnsListCtrl())
+			{
+				EntityList<Curriculumn> list = Search(control, true, "category", category.Id);
+				Assert.Single(list);
+				Assert.Equal(curriculum.Name, list[0].Name);
+			}
+		}
+
+		[Fact]
+		public void StartControlSelectsTheChosenSection()
+		{
+			using (Form host = new Form())
+			{
+				DatabaseAppFramework framework = new DatabaseAppFramework();
+				host.Controls.Add(framework);
+				framework.Add("Inicio", (System.Drawing.Image)null, typeof(StartControl));
+				framework.Add("Empleados", (System.Drawing.Image)null, typeof(EmployeesListCtrl));
+				framework.Add("Tipos de Contrato", null, typeof(ContractTypesListCtrl), "Empleados");
+				StartControl start = new StartControl();
+				start.Framework = framework;
+				LinkLabel link = null;
+				foreach (Control control in start.Controls[0].Controls)
+					if (control.Text == "Tipos de Contrato")
+						link = (LinkLabel)control;
+				typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+				Assert.Same(framework.FindItem("Empleados.Tipos de Contrato"), framework.SelectedItem);
+			}
+		}
+	}
+}

@@ -24,6 +24,7 @@ namespace Sellario.PresenceControl
             this.salirToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.herramientasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.configraciónToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.seguridadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.lectorDeHuellasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -84,6 +85,7 @@ namespace Sellario.PresenceControl
             // 
             this.herramientasToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.configraciónToolStripMenuItem,
+            this.seguridadToolStripMenuItem,
             this.toolStripSeparator2,
             this.lectorDeHuellasToolStripMenuItem,
             this.toolStripSeparator1,
@@ -97,7 +99,14 @@ namespace Sellario.PresenceControl
             this.configraciónToolStripMenuItem.Name = "configraciónToolStripMenuItem";
             this.configraciónToolStripMenuItem.Size = new System.Drawing.Size(178, 22);
             this.configraciónToolStripMenuItem.Text = "Configuración";
-            this.configraciónToolStripMenuItem.Click += new System.EventHandler(this.configraciónToolStripMenuItem_Click);
+            this.configraciónToolStripMenuItem.Click += new System.EventHandler(this.configuraciónToolStripMenuItem_Click);
+            // 
+            // seguridadToolStripMenuItem
+            // 
+            this.seguridadToolStripMenuItem.Name = "seguridadToolStripMenuItem";
+            this.seguridadToolStripMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.seguridadToolStripMenuItem.Text = "Seguridad";
+            this.seguridadToolStripMenuItem.Click += new System.EventHandler(this.seguridadToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
             // 
@@ -274,6 +283,7 @@ namespace Sellario.PresenceControl
             this.gradientPanel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(110)))), ((int)(((byte)(130)))), ((int)(((byte)(187)))));
             this.gradientPanel1.Controls.Add(this.pictureBox2);
             this.gradientPanel1.Controls.Add(this.pictureBoxLogo);
+            this.gradientPanel1.Controls.Add(this.lblCompanyName);
             this.gradientPanel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.gradientPanel1.GradientColor = System.Drawing.Color.FromArgb(((int)(((byte)(169)))), ((int)(((byte)(184)))), ((int)(((byte)(219)))));
             this.gradientPanel1.Location = new System.Drawing.Point(0, 24);
@@ -351,6 +361,7 @@ namespace Sellario.PresenceControl
         private System.Windows.Forms.PictureBox pictureBoxLogo;
         private System.Windows.Forms.ToolStripMenuItem lectorDeHuellasToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem configraciónToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem seguridadToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.NotifyIcon notifyIcon;
         private System.Windows.Forms.ToolStripMenuItem archivoToolStripMenuItem;

@@ -4,14 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Sellario.DatabaseApp;
 using Sellario.SystemBase;
-using Sellario.DatabaseApp.DataModel;
 using Sellario.ResourcesManagement;
 using Sellario.DatabaseApp.WinForms;
 using Sellario.IdentificationDevices.Microdynamics;
 using Sellario.WinForms;
 using Sellario.WinForms.Controls;
-using Sellario.SystemBase.Expressions;
-using Sellario.Sql.Select;
 using System.Security.Principal;
 using System.IO;
 
@@ -47,7 +44,7 @@ namespace Sellario.PresenceControl
             Global.Icon = ResourcesManager.LoadIcon("PresenceControl.Images.ktimer.ico");
             this.Icon = Global.Icon;
             // Run modes other than these four keep the designer's logo and title.
-            if (Global.RunMode == AppRunMode.Gateway
+            if (Global.RunMode == AppRunMode.Lanrotor
                 || Global.RunMode == AppRunMode.Full
                 || Global.RunMode == AppRunMode.Advanced)
             {

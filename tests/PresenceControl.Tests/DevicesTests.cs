@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Sellario;
 using Sellario.DatabaseApp;
 using Sellario.IdentificationDevices.Microdynamics;
+using Sellario.IdentificationDevices.Microdynamics.F10;
 using Sellario.PresenceControl;
 using Xunit;
 
@@ -56,6 +59,45 @@ namespace PresenceControl.Tests
 			DateTime? time = new F10DeviceManager(AccessReadersManager.GetMainReader(false)).GetDeviceTime();
 
 			Assert.InRange(time.Value, DateTime.Now.AddMinutes(118), DateTime.Now.AddMinutes(121));
+		}
+		// The terminal dialog's image buttons: an employee's fingerprints and password copied from the terminal
+		// into the database, then from the database onto an emptied terminal.
+		[Fact]
+		public void FingerprintsAreCopiedFromTheTerminalToTheDatabaseAndBack()
+		{
+			string dir = UseTerminal();
+			string enroll = Path.Combine(dir, "enroll.txt");
+			File.WriteAllText(enroll, "931 0 0 1 0 HUELLA-A\n931 1 0 1 0 HUELLA-B\n931 10 0 1 4321 \n");
+			Timer answer = new Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					box.DialogResult = DialogResult.Yes;
+			};
+			answer.Start();
+			using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
+			{
+				form.Show();
+				Find<Button>(form, "button3").PerformClick();
+				Find<ListView>(form, "usersList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
+				Find<Button>(form, "buttonGetFromTerminal").PerformClick();
+
+				Employee employee = EmployeesDb.LoadFirst("idLocal", 931);
+				var stored = new IdentificationAttributesAdapter().Load("employeeId", employee.Id, "identificationType", IdentificationAttribute.FingerPrint)
+					.OrderBy(a => a.BackupNumber).Select(a => a.BackupNumber + ":" + a.EnrollData + ":" + a.Password);
+				Assert.Equal(new[] { "0:HUELLA-A:0", "1:HUELLA-B:0", "10::4321" }, stored);
+
+				File.Delete(enroll);
+				Find<ListView>(form, "dbList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
+				Find<Button>(form, "buttonSendToTerminal").PerformClick();
+			}
+			answer.Stop();
+			Assert.Equal(new[] { "931 0 0 1 0 HUELLA-A", "931 1 0 1 0 HUELLA-B", "931 10 0 1 4321 " }, File.ReadAllLines(enroll).OrderBy(l => l, StringComparer.Ordinal));
+		}
+
+		static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
 		}
 	}
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Sellario.DatabaseApp;
 using Sellario.Net;
 using Sellario.PresenceControl;
@@ -51,13 +53,13 @@ namespace PresenceControl.Tests
 			Assert.Equal(3, html.Split(new[] { "<tr>" }, StringSplitOptions.None).Length - 1);
 		}
 
-		// At an item's time the sender mails the day's report to each of its addresses, through the configured
-		// SMTP server (a listener on this machine); a sender that was reset sends nothing.
-		[Fact]
-		public void ScheduledItemIsSentToItsAddressesUntilReset()
+		/// <summary>
+		/// The SMTP settings pointed at a listener on this machine, with one scheduled item two
+		/// seconds ahead for two addresses. Each message's dialogue goes into received.
+		/// </summary>
+		static TcpListener Listen(List<string> received)
 		{
 			DataTests.UseLocalDatabase();
-			List<string> received = new List<string>();
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			new Thread(() => Serve(listener, received)) { IsBackground = true }.Start();
@@ -67,9 +69,29 @@ namespace PresenceControl.Tests
 			smtp.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			smtp.SenderAddress = "presencia@example.com";
 			smtp.IsHtml = true;
+			smtp.SendMail = true;
 			smtp.ScheduledSmtpItems.Clear();
 			smtp.ScheduledSmtpItems.Add(new ScheduledSmtpItem { Time = DateTime.Now.AddSeconds(2).ToString("HH:mm:ss"), Addresses = "ana@example.com; luis@example.com;" });
+			return listener;
+		}
 
+		static void AssertSentToBoth(List<string> received)
+		{
+			lock (received)
+			{
+				Assert.Equal(2, received.Count);
+				Assert.Contains(received, m => m.Contains("RCPT TO:<ana@example.com>") && m.Contains("Movimientos del d"));
+				Assert.Contains(received, m => m.Contains("RCPT TO:<luis@example.com>"));
+			}
+		}
+
+		// At an item's time the sender mails the day's report to each of its addresses, through the configured
+		// SMTP server; a sender that was reset sends nothing.
+		[Fact]
+		public void ScheduledItemIsSentToItsAddressesUntilReset()
+		{
+			List<string> received = new List<string>();
+			TcpListener listener = Listen(received);
 			Synchronizer sender = new Synchronizer(100, true);
 			Synchronizer reset = new Synchronizer(100, true);
 			reset.Reset();
@@ -84,13 +106,33 @@ namespace PresenceControl.Tests
 				sender.Reset();
 				listener.Stop();
 			}
+			AssertSentToBoth(received);
+		}
 
-			lock (received)
+		// "Informes por Email": the test button sends the day's report to every scheduled item's addresses.
+		[Fact]
+		public void TestButtonSendsTheReportToTheScheduledAddresses()
+		{
+			List<string> received = new List<string>();
+			TcpListener listener = Listen(received);
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+			answer.Tick += delegate
 			{
-				Assert.Equal(2, received.Count);
-				Assert.Contains(received, m => m.Contains("RCPT TO:<ana@example.com>") && m.Contains("Movimientos del d"));
-				Assert.Contains(received, m => m.Contains("RCPT TO:<luis@example.com>"));
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					box.DialogResult = DialogResult.OK;
+			};
+			answer.Start();
+			try
+			{
+				using (EmailReportsConfig config = new EmailReportsConfig())
+					((Button)config.Controls.Find("buttonTestMail", true)[0]).PerformClick();
 			}
+			finally
+			{
+				answer.Stop();
+				listener.Stop();
+			}
+			AssertSentToBoth(received);
 		}
 
 		/// <summary>

@@ -110,8 +110,8 @@ namespace Sellario.DatabaseApp.WinForms {
         }
 
         private void ShowItem(OutlookPanelItem item) {
-            // A null Tag empties the main area and removes any merged menu and toolbar items.
-            if (item.Tag == null) {
+            // A null item or Tag empties the main area and removes any merged menu and toolbar items.
+            if (item == null || item.Tag == null) {
                 ShowDatabaseAppModule(null);
                 return;
             }

@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Sellario;
+using Sellario.DatabaseApp;
+using Sellario.DatabaseApp.WinForms;
+using Sellario.PresenceControl;
+using Sellario.SystemBase;
+using Role = Sellario.SystemBase.Role;
+using Xunit;
+
+namespace PresenceControl.Tests
+{
+	[Collection("Shell")]
+	public class StartTests
+	{
+		/// <summary>
+		/// Runs the call while a timer hands the last modal window it opened to answer.
+		/// </summary>
+		static void Answering(Action<Form> answer, Action call)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				Form modal = null;
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form.Modal)
+					{
+						modal = form;
+					}
+				}
+				if (modal != null)
+				{
+					answer(modal);
+				}
+			};
+			timer.Start();
+			try
+			{
+				call();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+		}
+
+		static DatabaseAppFramework Framework(MainForm form)
+		{
+			return (DatabaseAppFramework)typeof(MainForm).GetField("dbAppFramework", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		[Fact]
+		public void LoginRefusesAWrongPasswordAndLetsAdminIn()
+		{
+			ShellTests.UseShell();
+			AppSecurity.User = null;
+			Global.Config.Security.UsersMustLogin = true;
+			int refused = 0;
+			int tries = 0;
+			bool loggedIn = false;
+			Answering(delegate(Form form)
+			{
+				if (!(form is LoginForm))
+				{
+					refused++;
+					form.Close();
+					return;
+				}
+				form.Controls["textBoxLogin"].Text = "Admin";
+				form.Controls["textBoxPassword"].Text = tries++ == 0 ? "mala" : Global.Config.Security.AdminPassword;
+				// Clicked after the tick, so the message of a refused login doesn't block the timer.
+				form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
+			}, delegate { loggedIn = LoginForm.Login(); });
+
+			Assert.True(loggedIn);
+			Assert.Equal(1, refused);
+			Assert.True(AppSecurity.User.IsInRole("Admin"));
+		}
+
+		[Fact]
+		public void UserDeniedBrowseOnEmployeesKeepsTheCurrentModule()
+		{
+			ShellTests.UseShell();
+			Role role = RolesDb.NewItem();
+			role.Id = "SinEmpleados";
+			role.Description = role.Id;
+			RoleRight right = RoleRightsDb.NewItem();
+			right.RoleId = role.Id;
+			right.Scope = typeof(Employee).FullName;
+			right.BuiltInRight = BuiltInRight.Browse;
+			right.Denied = true;
+			role.Rights.Add(right);
+			RolesDb.Update(role);
+			User user = UsersDb.NewItem();
+			user.Login = "pedro";
+			user.Password = "clave";
+			user.Name = "Pedro";
+			user.Active = true;
+			user.Department = 1;
+			UserRole userRole = UserRolesDb.NewItem();
+			userRole.UserId = user.Id;
+			userRole.RoleId = role.Id;
+			user.Roles.Add(userRole);
+			UsersDb.Update(user);
+			Assert.True(AppSecurity.Login("pedro", "clave"));
+
+			using (MainForm form = new MainForm())
+			{
+				DatabaseAppFramework framework = Framework(form);
+				Assert.IsType<MovementsListCtrl>(framework.CurrentModule);
+				int told = 0;
+				Answering(delegate(Form box) { told++; box.Close(); },
+					delegate { framework.SelectedItem = framework.FindItem("Empleados"); });
+				Assert.Equal(1, told);
+				Assert.IsType<MovementsListCtrl>(framework.CurrentModule);
+			}
+		}
+
+		[Fact]
+		public void RunModeDecidesTheSections()
+		{
+			ShellTests.UseShell();
+			AppRunMode runMode = Global.Config.LicenseConfig.RunMode;
+			try
+			{
+				Global.Config.LicenseConfig.RunMode = AppRunMode.Lite;
+				using (MainForm form = new MainForm())
+				{
+					Assert.ThrowsAny<Exception>(delegate { Framework(form).FindItem("Inicio"); });
+					Assert.NotNull(Framework(form).FindItem("Movimientos.Marcajes Incorrectos"));
+				}
+				Global.Config.LicenseConfig.RunMode = AppRunMode.Full;
+				using (MainForm form = new MainForm())
+				{
+					foreach (string section in new string[] { "Inicio", "Movimientos", "Empleados", "Curriculums",
+						"Ausencias Justificadas", "Calendarios", "Organización", "Informes" })
+					{
+						Assert.NotNull(Framework(form).FindItem(section));
+					}
+				}
+			}
+			finally
+			{
+				Global.Config.LicenseConfig.RunMode = runMode;
+			}
+		}
+	}
+}

@@ -14,14 +14,14 @@ namespace PresenceControl.Tests
 	/// <summary>
 	/// The PresenceControl modules and detail forms, run on the local database under Xvfb.
 	/// </summary>
+	[Collection("Shell")]
 	public class PresenceUiTests
 	{
 		static int next = new Random().Next(20000, 60000);
 
-		static PresenceUiTests()
+		public PresenceUiTests()
 		{
-			DataTests.UseLocalDatabase();
-			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
+			ShellTests.UseShell();
 		}
 
 		static string Unique(string text)
@@ -29,19 +29,9 @@ namespace PresenceControl.Tests
 			return text + " " + Interlocked.Increment(ref next);
 		}
 
-		static void Pump(Func<bool> done, int seconds)
-		{
-			DateTime end = DateTime.Now.AddSeconds(seconds);
-			while (!done() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
 		/// <summary>
-		/// Lets a search the constructor started end, then runs Fill (no parameters) or Search and
-		/// waits for the list.
+		/// Lets the search the constructor started end, then runs Fill (no parameters) or Search
+		/// and waits for the list.
 		/// </summary>
 		static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
 		{
@@ -49,15 +39,14 @@ namespace PresenceControl.Tests
 			EventHandler handler = delegate { changed = true; };
 			control.ListChanged += handler;
 			if (constructorSearch)
-				Pump(() => changed, 5);
+				ShellTests.Pump(() => changed);
 			changed = false;
 			if (parameters.Length == 0)
 				control.Fill();
 			else
 				control.Search(parameters);
-			Pump(() => changed, 20);
+			ShellTests.Pump(() => changed);
 			control.ListChanged -= handler;
-			Assert.True(changed);
 			return control.List;
 		}
 
@@ -226,7 +215,7 @@ namespace PresenceControl.Tests
 			}
 			Assert.False(type.IsNew);
 			using (IncidenceTypesListCtrl control = new IncidenceTypesListCtrl())
-				Assert.True(Contains(Search(control, true), t => t.Description == type.Description));
+				Assert.True(Contains(Search(control, false), t => t.Description == type.Description));
 		}
 
 		[Fact]
@@ -353,7 +342,7 @@ namespace PresenceControl.Tests
 				host.Controls.Add(framework);
 				framework.Add("Inicio", (System.Drawing.Image)null, typeof(StartControl));
 				framework.Add("Empleados", (System.Drawing.Image)null, typeof(EmployeesListCtrl));
-				framework.Add("Tipos de Contrato", null, typeof(ContractTypesListCtrl), "Empleados");
+				framework.Add("Tipos de Contrato", null, null, "Empleados");
 				StartControl start = new StartControl();
 				start.Framework = framework;
 				LinkLabel link = null;

@@ -306,6 +306,8 @@ namespace Sellario.WinForms {
             // CreateView nests its own suspend inside any outer one. Layout is recomputed only
             // when the outermost ResumeLayout brings the counter back to zero.
             this.SuspendLayout();
+            // Only CustomTimeline goes without the control header; the other views get it back.
+            this.Styles.DrawHeader = this.viewType != CalendarViewType.CustomTimeline;
             switch(this.viewType) {
                 case CalendarViewType.WeekTimeline:
                 case CalendarViewType.MonthTimeline:
@@ -313,9 +315,6 @@ namespace Sellario.WinForms {
                     break;
                 case CalendarViewType.CustomTimeline:
                     var timelineCalendarView = new TimelineCalendarView(this);
-                    // CustomTimeline switches the control header off in the shared styles. Nothing
-                    // in this class turns it back on when another view type is chosen later.
-                    this.Styles.DrawHeader = false;
                     timelineCalendarView.Styles.DrawDescriptionColumn = true;
                     this.calendarView = timelineCalendarView;
                     break;

@@ -24,12 +24,12 @@ namespace PresenceControl.Tests
 			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
 		}
 
-		static string Unique(string text)
+		internal static string Unique(string text)
 		{
 			return text + " " + Interlocked.Increment(ref next);
 		}
 
-		static void Pump(Func<bool> done, int seconds)
+		internal static void Pump(Func<bool> done, int seconds)
 		{
 			DateTime end = DateTime.Now.AddSeconds(seconds);
 			while (!done() && DateTime.Now < end)
@@ -43,7 +43,7 @@ namespace PresenceControl.Tests
 		/// Lets a search the constructor started end, then runs Fill (no parameters) or Search and
 		/// waits for the list.
 		/// </summary>
-		static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
+		internal static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
 		{
 			bool changed = false;
 			EventHandler handler = delegate { changed = true; };
@@ -61,7 +61,7 @@ namespace PresenceControl.Tests
 			return control.List;
 		}
 
-		static void Click(Control parent, string text)
+		internal static void Click(Control parent, string text)
 		{
 			foreach (Control control in parent.Controls)
 			{
@@ -77,7 +77,7 @@ namespace PresenceControl.Tests
 			throw new ArgumentException(text);
 		}
 
-		static Employee SaveEmployee(bool active)
+		internal static Employee SaveEmployee(bool active)
 		{
 			Employee employee = EmployeesDb.NewItem();
 			employee.Name = Unique("Empleado");
@@ -87,7 +87,7 @@ namespace PresenceControl.Tests
 			return employee;
 		}
 
-		static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
+		internal static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
 		{
 			foreach (T item in list)
 				if (match(item))

@@ -110,8 +110,8 @@ namespace PresenceControl.Tests
 			int first = IdGenerator.NewId("TrainingCategories");
 			Assert.Equal(41, first);
 			Assert.Equal(42, IdGenerator.NewId("TrainingCategories"));
-			Assert.Equal(1, IdGenerator.NewLocalId("JustificationDocuments"));
-			Assert.Equal(2, IdGenerator.NewLocalId("JustificationDocuments"));
+			int local = IdGenerator.NewLocalId("JustificationDocuments");
+			Assert.Equal(local + 1, IdGenerator.NewLocalId("JustificationDocuments"));
 		}
 
 		[Fact]

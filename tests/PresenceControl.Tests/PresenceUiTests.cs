@@ -14,43 +14,60 @@ namespace PresenceControl.Tests
 	/// <summary>
 	/// The PresenceControl modules and detail forms, run on the local database under Xvfb.
 	/// </summary>
-	[Collection("Shell")]
 	public class PresenceUiTests
 	{
 		static int next = new Random().Next(20000, 60000);
 
+		/// <summary>
+		/// Background searches report back through the WinForms context that Pump runs (other test
+		/// classes install their own on the same thread).
+		/// </summary>
 		public PresenceUiTests()
 		{
-			ShellTests.UseShell();
+			DataTests.UseLocalDatabase();
+			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
+			WindowsFormsSynchronizationContext.AutoInstall = true;
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 		}
 
-		static string Unique(string text)
+		internal static string Unique(string text)
 		{
 			return text + " " + Interlocked.Increment(ref next);
 		}
 
+		internal static void Pump(Func<bool> done, int seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
 		/// <summary>
-		/// Lets the search the constructor started end, then runs Fill (no parameters) or Search
-		/// and waits for the list.
+		/// Lets a search the constructor started end, then runs Fill (no parameters) or Search and
+		/// waits for the list.
 		/// </summary>
-		static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
+		internal static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
 		{
 			bool changed = false;
 			EventHandler handler = delegate { changed = true; };
 			control.ListChanged += handler;
 			if (constructorSearch)
-				ShellTests.Pump(() => changed);
+				Pump(() => changed, 5);
 			changed = false;
 			if (parameters.Length == 0)
 				control.Fill();
 			else
 				control.Search(parameters);
-			ShellTests.Pump(() => changed);
+			Pump(() => changed, 20);
 			control.ListChanged -= handler;
+			Assert.True(changed);
 			return control.List;
 		}
 
-		static void Click(Control parent, string text)
+		internal static void Click(Control parent, string text)
 		{
 			foreach (Control control in parent.Controls)
 			{
@@ -66,7 +83,7 @@ namespace PresenceControl.Tests
 			throw new ArgumentException(text);
 		}
 
-		static Employee SaveEmployee(bool active)
+		internal static Employee SaveEmployee(bool active)
 		{
 			Employee employee = EmployeesDb.NewItem();
 			employee.Name = Unique("Empleado");
@@ -76,7 +93,7 @@ namespace PresenceControl.Tests
 			return employee;
 		}
 
-		static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
+		internal static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
 		{
 			foreach (T item in list)
 				if (match(item))

@@ -18,18 +18,24 @@ namespace PresenceControl.Tests
 	{
 		static int next = new Random().Next(20000, 60000);
 
-		static PresenceUiTests()
+		/// <summary>
+		/// Background searches report back through the WinForms context that Pump runs (other test
+		/// classes install their own on the same thread).
+		/// </summary>
+		public PresenceUiTests()
 		{
 			DataTests.UseLocalDatabase();
 			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
+			WindowsFormsSynchronizationContext.AutoInstall = true;
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 		}
 
-		static string Unique(string text)
+		internal static string Unique(string text)
 		{
 			return text + " " + Interlocked.Increment(ref next);
 		}
 
-		static void Pump(Func<bool> done, int seconds)
+		internal static void Pump(Func<bool> done, int seconds)
 		{
 			DateTime end = DateTime.Now.AddSeconds(seconds);
 			while (!done() && DateTime.Now < end)
@@ -43,7 +49,7 @@ namespace PresenceControl.Tests
 		/// Lets a search the constructor started end, then runs Fill (no parameters) or Search and
 		/// waits for the list.
 		/// </summary>
-		static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
+		internal static EntityList<T> Search<T>(IListControl<T> control, bool constructorSearch, params object[] parameters) where T : Entity
 		{
 			bool changed = false;
 			EventHandler handler = delegate { changed = true; };
@@ -61,7 +67,7 @@ namespace PresenceControl.Tests
 			return control.List;
 		}
 
-		static void Click(Control parent, string text)
+		internal static void Click(Control parent, string text)
 		{
 			foreach (Control control in parent.Controls)
 			{
@@ -77,7 +83,7 @@ namespace PresenceControl.Tests
 			throw new ArgumentException(text);
 		}
 
-		static Employee SaveEmployee(bool active)
+		internal static Employee SaveEmployee(bool active)
 		{
 			Employee employee = EmployeesDb.NewItem();
 			employee.Name = Unique("Empleado");
@@ -87,7 +93,7 @@ namespace PresenceControl.Tests
 			return employee;
 		}
 
-		static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
+		internal static bool Contains<T>(IEnumerable<T> list, Predicate<T> match)
 		{
 			foreach (T item in list)
 				if (match(item))
@@ -226,7 +232,7 @@ namespace PresenceControl.Tests
 			}
 			Assert.False(type.IsNew);
 			using (IncidenceTypesListCtrl control = new IncidenceTypesListCtrl())
-				Assert.True(Contains(Search(control, true), t => t.Description == type.Description));
+				Assert.True(Contains(Search(control, false), t => t.Description == type.Description));
 		}
 
 		[Fact]
@@ -353,7 +359,7 @@ namespace PresenceControl.Tests
 				host.Controls.Add(framework);
 				framework.Add("Inicio", (System.Drawing.Image)null, typeof(StartControl));
 				framework.Add("Empleados", (System.Drawing.Image)null, typeof(EmployeesListCtrl));
-				framework.Add("Tipos de Contrato", null, typeof(ContractTypesListCtrl), "Empleados");
+				framework.Add("Tipos de Contrato", null, null, "Empleados");
 				StartControl start = new StartControl();
 				start.Framework = framework;
 				LinkLabel link = null;

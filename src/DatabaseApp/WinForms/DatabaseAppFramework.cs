@@ -238,8 +238,10 @@ namespace Sellario.DatabaseApp.WinForms {
             }
             if (dbModule != null && dbModule.ToolStrip != null) {
                 // The module toolbar sits to the right of the host strip with a 4-pixel gap, e.g.
-                // width 134 puts it at x = 138.
-                toolStripPanelMain.Join(dbModule.ToolStrip, toolStripMain.Width + 4, 0);
+                // width 134 puts it at x = 138. The preferred width counts the buttons added after
+                // the designer's layout. A docked toolbar would not show in the panel.
+                dbModule.ToolStrip.Dock = DockStyle.None;
+                toolStripPanelMain.Join(dbModule.ToolStrip, toolStripMain.PreferredSize.Width + 4, 0);
             }
         }
 

@@ -48,6 +48,32 @@ namespace PresenceControl.Tests
 			}
 		}
 
+		/// <summary>
+		/// Writes the path into the file dialog's name box and accepts it; closes any message.
+		/// </summary>
+		static Action<Form> ChoosingFile(string path)
+		{
+			return delegate(Form form)
+			{
+				foreach (Control control in form.Controls)
+				{
+					ComboBox name = control as ComboBox;
+					if (name != null && name.DropDownStyle == ComboBoxStyle.DropDown && name.GetType() == typeof(ComboBox))
+					{
+						name.Text = path;
+						form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
+						return;
+					}
+				}
+				form.Close();
+			};
+		}
+
+		static void ClickMenu(MainForm form, string item)
+		{
+			((ToolStripMenuItem)typeof(MainForm).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+		}
+
 		static DatabaseAppFramework Framework(MainForm form)
 		{
 			return (DatabaseAppFramework)typeof(MainForm).GetField("dbAppFramework", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -146,6 +172,50 @@ namespace PresenceControl.Tests
 			finally
 			{
 				Global.Config.LicenseConfig.RunMode = runMode;
+			}
+		}
+
+		[Fact]
+		public void BackupThenRestoreBringsBackTheDatabase()
+		{
+			ShellTests.UseShell();
+			string local = Path.Combine(AppUtil.LocalApplicationData, "data.db");
+			string kept = Path.GetTempFileName();
+			string backup = Path.Combine(Path.GetTempPath(), "pc-backup-" + Guid.NewGuid().ToString("N") + ".db");
+			bool existed = File.Exists(local);
+			Directory.CreateDirectory(AppUtil.LocalApplicationData);
+			if (existed)
+			{
+				File.Copy(local, kept, true);
+			}
+			try
+			{
+				File.WriteAllText(local, "como estaba");
+				using (MainForm form = new MainForm())
+				{
+					Answering(ChoosingFile(backup), delegate { ClickMenu(form, "realizarCopiaDeSeguridadToolStripMenuItem"); });
+					File.WriteAllText(local, "cambiada");
+					Answering(ChoosingFile(backup), delegate { ClickMenu(form, "restaurarCopiaDeSeguridadToolStripMenuItem"); });
+				}
+				Assert.Equal("como estaba", File.ReadAllText(backup));
+				Assert.Equal("como estaba", File.ReadAllText(local));
+			}
+			finally
+			{
+				foreach (string safety in Directory.GetFiles(AppUtil.LocalApplicationData, "data.db_*"))
+				{
+					File.Delete(safety);
+				}
+				if (existed)
+				{
+					File.Copy(kept, local, true);
+				}
+				else
+				{
+					File.Delete(local);
+				}
+				File.Delete(kept);
+				File.Delete(backup);
 			}
 		}
 	}

@@ -175,8 +175,8 @@ namespace Sellario.SystemBase
 			// 
 			// toolStripPanel1
 			// 
-			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.toolStripPanel1.Controls.Add(this.toolStrip1);
+			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.toolStripPanel1.Dock = DockStyle.Top;
 			this.toolStripPanel1.Location = new Point(0, 0);
 			this.toolStripPanel1.Name = "toolStripPanel1";

@@ -79,8 +79,8 @@ namespace Sellario.SystemBase
 			this.toolStrip1.Dock = DockStyle.None;
 			this.toolStrip1.Items.AddRange(new ToolStripItem[] { buttonNew, buttonSave, buttonDelete });
 			this.toolStripPanel1.Dock = DockStyle.Top;
-			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.toolStripPanel1.Controls.Add(this.toolStrip1);
+			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.listRoles.Dock = DockStyle.Fill;
 			this.listRoles.DisplayMember = "Description";
 			this.listRoles.SelectedIndexChanged += new EventHandler(listRoles_SelectedIndexChanged);

@@ -57,8 +57,8 @@ namespace Sellario.SystemBase
 			this.toolStrip1.Dock = DockStyle.None;
 			this.toolStrip1.Items.AddRange(new ToolStripItem[] { buttonNew, buttonEdit, buttonDelete, new ToolStripSeparator(), buttonSearch });
 			this.toolStripPanel1.Dock = DockStyle.Top;
-			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.toolStripPanel1.Controls.Add(this.toolStrip1);
+			this.toolStripPanel1.Controls.Add(this.menuStrip1);
 			this.Controls.Add(this.grid);
 			this.Controls.Add(this.captionPane1);
 			this.Controls.Add(this.toolStripPanel1);

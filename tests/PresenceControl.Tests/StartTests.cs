@@ -7,6 +7,7 @@ using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 using Sellario.PresenceControl;
 using Sellario.SystemBase;
+using Sellario.WinForms;
 using Role = Sellario.SystemBase.Role;
 using Xunit;
 
@@ -216,6 +217,33 @@ namespace PresenceControl.Tests
 				}
 				File.Delete(kept);
 				File.Delete(backup);
+			}
+		}
+
+		[Fact]
+		public void EveryEntryOfTheMainWindowOpensItsModule()
+		{
+			ShellTests.UseShell();
+			using (MainForm form = new MainForm())
+			{
+				DatabaseAppFramework framework = Framework(form);
+				OutlookPanel panel = (OutlookPanel)typeof(DatabaseAppFramework).GetField("outlookLeftPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(framework);
+				int opened = 0;
+				foreach (OutlookPanelItem section in panel.Items)
+				{
+					foreach (OutlookPanelItem item in section.ChildItems)
+					{
+						if ((Type)item.Tag == typeof(RolesListControl))
+						{
+							// Its scope list is read from the entry assembly, which the test runner lacks.
+							continue;
+						}
+						Answering(delegate(Form box) { box.Close(); }, delegate { framework.SelectedItem = item; });
+						Assert.IsType((Type)item.Tag, framework.CurrentModule);
+						opened++;
+					}
+				}
+				Assert.True(opened > 30);
 			}
 		}
 	}

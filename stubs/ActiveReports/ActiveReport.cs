@@ -60,7 +60,7 @@ namespace DataDynamics.ActiveReports
             document.PaperWidth = pageSettings.PaperWidth;
             document.PaperHeight = pageSettings.PaperHeight;
             Paginator paginator = new Paginator(this);
-            Generate(paginator.Place);
+            Generate(paginator.Place, paginator.SectionStarting);
             paginator.Close();
             if (ReportEnd != null)
                 ReportEnd(this, EventArgs.Empty);
@@ -71,13 +71,13 @@ namespace DataDynamics.ActiveReports
         internal List<Band> RunAsSubReport()
         {
             List<Band> bands = new List<Band>();
-            Generate(bands.Add);
+            Generate(bands.Add, null);
             if (ReportEnd != null)
                 ReportEnd(this, EventArgs.Empty);
             return bands;
         }
 
-        private void Generate(Action<Band> emit)
+        private void Generate(Action<Band> emit, Action<Section> starting)
         {
             // The sections come in file order: headers, Detail, footers. Page headers and footers
             // are formatted by the paginator, once per page.
@@ -85,6 +85,8 @@ namespace DataDynamics.ActiveReports
             {
                 if (section is PageHeader || section is PageFooter)
                     continue;
+                if (starting != null)
+                    starting(section);
                 int passes = section is Detail ? ItemCount(DataSource) : 1;
                 for (int i = 0; i < passes; i++)
                     foreach (Band band in section.Render())
@@ -134,6 +136,8 @@ namespace DataDynamics.ActiveReports
             private Page page;
             private float y;
             private float firstBandY;
+            private bool pageHeaderPending;
+            private bool inReportHeader;
 
             public Paginator(ActiveReport report)
             {
@@ -172,11 +176,30 @@ namespace DataDynamics.ActiveReports
                 page = new Page();
                 pages.Add(page);
                 y = report.pageSettings.Margins.Top;
+                // On the first page the report header comes before the page header.
+                pageHeaderPending = pages.Count == 1 && inReportHeader;
+                if (!pageHeaderPending)
+                    AddPageHeader();
+                firstBandY = y;
+            }
+
+            private void AddPageHeader()
+            {
                 PageHeader header = report.FindSection<PageHeader>();
                 if (header != null)
                     foreach (Band band in header.Render())
                         Add(band);
-                firstBandY = y;
+            }
+
+            /// <summary>Puts the first page's header under the report header.</summary>
+            public void SectionStarting(Section section)
+            {
+                inReportHeader = section is ReportHeader;
+                if (pageHeaderPending && !inReportHeader)
+                {
+                    pageHeaderPending = false;
+                    AddPageHeader();
+                }
             }
 
             private void ClosePage()
@@ -194,6 +217,7 @@ namespace DataDynamics.ActiveReports
             {
                 if (page == null)
                     NewPage();
+                SectionStarting(null);
                 ClosePage();
                 for (int i = 0; i < pages.Count; i++)
                     foreach (PageItem item in pages[i].Items)

@@ -146,7 +146,6 @@ namespace Sellario.PresenceControl
 
             SplitContainer split = new SplitContainer();
             split.Dock = DockStyle.Fill;
-            split.SplitterDistance = 260;
             treeControl = new OrganizationTreeControl();
             treeControl.Dock = DockStyle.Fill;
             gridEmployees = new DataGridView();
@@ -159,6 +158,8 @@ namespace Sellario.PresenceControl
             Controls.Add(toolStrip1);
             Controls.Add(menuStrip1);
             Size = new Size(870, 400);
+            // Set once the split has the control's width, or it is cut to the default width.
+            split.SplitterDistance = 260;
         }
     }
 }

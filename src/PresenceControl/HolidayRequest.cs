@@ -20,7 +20,11 @@ namespace Sellario.PresenceControl
 		private string employeesName;
 		private string holidayRequestsStatusDescription;
 
-		public HolidayRequest() { }
+		public HolidayRequest()
+		{
+			startDate = DateTime.Today;
+			endDate = DateTime.Today;
+		}
 
 		public HolidayRequest(IDataReader reader)
 		{

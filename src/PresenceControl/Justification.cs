@@ -18,7 +18,11 @@ namespace Sellario.PresenceControl
 		private string employeeName;
 		private string typeDescription;
 
-		public Justification() { }
+		public Justification()
+		{
+			startDate = DateTime.Today;
+			endDate = DateTime.Today;
+		}
 
 		public Justification(IDataReader reader)
 		{

@@ -66,22 +66,6 @@ namespace PresenceControl.Tests
 				Assert.Equal(parent.Id, ((Organization)Find<OrganizationTreeControl>(module).FindNode(unit.Id).Parent.Tag).Id);
 		}
 
-		// A new justification or holiday request opens its form on today's dates: the pickers take no DateTime.MinValue.
-		[Fact]
-		public void NewDatedItemsOpenTheirFormsOnToday()
-		{
-			using (JustificationsDetailForm form = new JustificationsDetailForm())
-			{
-				form.Current = JustificationsDb.Adapter.NewItem();
-				Assert.Equal(DateTime.Today, form.Current.StartDate);
-			}
-			using (HolidayRequestsDetailForm form = new HolidayRequestsDetailForm())
-			{
-				form.Current = HolidayRequestsDb.Adapter.NewItem();
-				Assert.Equal(DateTime.Today, form.Current.EndDate);
-			}
-		}
-
 		[Fact]
 		public void JustificationSavedWithDocumentIsFoundByEmployeeNameAndDates()
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -245,6 +246,64 @@ namespace PresenceControl.Tests
 				}
 				Assert.True(opened > 30);
 			}
+		}
+
+		[Fact]
+		public void NuevoOfEveryModuleOpensItsForm()
+		{
+			ShellTests.UseShell();
+			List<string> failures = new List<string>();
+			int opened = 0;
+			using (MainForm form = new MainForm())
+			{
+				DatabaseAppFramework framework = Framework(form);
+				OutlookPanel panel = (OutlookPanel)typeof(DatabaseAppFramework).GetField("outlookLeftPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(framework);
+				foreach (OutlookPanelItem section in panel.Items)
+				{
+					foreach (OutlookPanelItem item in section.ChildItems)
+					{
+						if ((Type)item.Tag == typeof(RolesListControl))
+						{
+							continue;
+						}
+						framework.SelectedItem = item;
+						ToolStripItem nuevo = null;
+						if (framework.CurrentModule.ToolStrip != null)
+						{
+							foreach (ToolStripItem button in framework.CurrentModule.ToolStrip.Items)
+							{
+								if (button.Text == "Nuevo")
+								{
+									nuevo = button;
+								}
+							}
+						}
+						if (nuevo == null)
+						{
+							continue;
+						}
+						Answering(delegate(Form dialog)
+						{
+							if (dialog.GetType().Name.Contains("MessageBox"))
+							{
+								string text = "";
+								foreach (Control control in dialog.Controls)
+								{
+									text += control.Text + " ";
+								}
+								failures.Add(item.Text + ": " + text);
+							}
+							else
+							{
+								opened++;
+							}
+							dialog.Close();
+						}, delegate { nuevo.PerformClick(); });
+					}
+				}
+			}
+			Assert.Empty(failures);
+			Assert.True(opened > 15);
 		}
 	}
 }

@@ -299,19 +299,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -340,9 +327,8 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 40;
-            AddField(gradientPanel1, "Descripción", txtDescription, 10, 8, 200);
-            AddField(gradientPanel1, "Observaciones", txtComments, 340, 8, 200);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 10, 8, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "Observaciones", txtComments, 340, 8, 200, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

@@ -320,19 +320,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -380,15 +367,14 @@ namespace Sellario.PresenceControl
             toolStrip1.Items.Add(new ToolStripSeparator());
             toolStrip1.Items.Add(new ToolStripButton("Añadir documento", null, buttonAddDocument_Click));
             toolStrip1.Items.Add(new ToolStripButton("Quitar documento", null, buttonRemoveDocument_Click));
-            AddField(gradientPanel1, "Nombre", txtName, 12, 12, 300);
-            AddField(gradientPanel1, "Cif", txtCif, 12, 40, 120);
-            AddField(gradientPanel1, "Categoría", comboCategory, 12, 68, 200);
-            AddField(gradientPanel1, "Cat. formación", comboTrainingCategory, 12, 96, 200);
-            AddField(gradientPanel1, "Cat. experiencia", comboExperienceCategory, 12, 124, 200);
-            AddField(gradientPanel1, "Formación", txtTraining, 12, 152, 300);
-            AddField(gradientPanel1, "Experiencia", txtExperience, 12, 218, 300);
-            AddField(gradientPanel1, "Observaciones", txtComments, 12, 284, 300);
-
+            ControlUtil.AddField(gradientPanel1, "Nombre", txtName, 12, 12, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Cif", txtCif, 12, 40, 120, 110);
+            ControlUtil.AddField(gradientPanel1, "Categoría", comboCategory, 12, 68, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Cat. formación", comboTrainingCategory, 12, 96, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Cat. experiencia", comboExperienceCategory, 12, 124, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Formación", txtTraining, 12, 152, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Experiencia", txtExperience, 12, 218, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Observaciones", txtComments, 12, 284, 300, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(gridDocuments);
             Controls.Add(toolStrip1);

@@ -311,19 +311,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -361,12 +348,11 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 96;
-            AddField(gradientPanel1, "Nombre", txtName, 10, 8, 200);
-            AddField(gradientPanel1, "Cif", txtCif, 340, 8, 120);
-            AddField(gradientPanel1, "Categoría", comboCategory, 10, 36, 150);
-            AddField(gradientPanel1, "Formación", comboTrainingCategory, 340, 36, 150);
-            AddField(gradientPanel1, "Experiencia", comboExperienceCategory, 10, 64, 150);
-
+            ControlUtil.AddField(gradientPanel1, "Nombre", txtName, 10, 8, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "Cif", txtCif, 340, 8, 120, 100);
+            ControlUtil.AddField(gradientPanel1, "Categoría", comboCategory, 10, 36, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Formación", comboTrainingCategory, 340, 36, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Experiencia", comboExperienceCategory, 10, 64, 150, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

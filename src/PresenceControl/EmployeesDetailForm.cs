@@ -395,19 +395,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 120, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private static NullableComboBox NewCombo()
         {
             NullableComboBox combo = new NullableComboBox();
@@ -450,20 +437,19 @@ namespace Sellario.PresenceControl
             txtComments = new TextBox();
             txtComments.Multiline = true;
             txtComments.Height = 50;
-            AddField(tabPersonal, "Nombre", txtName, 10, 10, 300);
-            AddField(tabPersonal, "Dni", txtLogin, 10, 36, 120);
-            AddField(tabPersonal, "Cif", txtCif, 10, 62, 120);
-            AddField(tabPersonal, "Nº Seguridad Social", txtSocialSecurityNumber, 10, 88, 160);
-            AddField(tabPersonal, "Varón", checkMale, 10, 114, 20);
-            AddField(tabPersonal, "Fecha de nacimiento", dateBirthday, 10, 140, 120);
-            AddField(tabPersonal, "Dirección", txtAddressLine1, 10, 166, 300);
-            AddField(tabPersonal, "", txtAddressLine2, 10, 192, 300);
-            AddField(tabPersonal, "Código postal", txtPostalCode, 10, 218, 80);
-            AddField(tabPersonal, "Teléfono", txtPhone1, 10, 244, 120);
-            AddField(tabPersonal, "Móvil", txtPhone2, 260, 244, 120);
-            AddField(tabPersonal, "E-mail", txtMail1, 10, 270, 300);
-            AddField(tabPersonal, "Observaciones", txtComments, 10, 296, 380);
-
+            ControlUtil.AddField(tabPersonal, "Nombre", txtName, 10, 10, 300, 120);
+            ControlUtil.AddField(tabPersonal, "Dni", txtLogin, 10, 36, 120, 120);
+            ControlUtil.AddField(tabPersonal, "Cif", txtCif, 10, 62, 120, 120);
+            ControlUtil.AddField(tabPersonal, "Nº Seguridad Social", txtSocialSecurityNumber, 10, 88, 160, 120);
+            ControlUtil.AddField(tabPersonal, "Varón", checkMale, 10, 114, 20, 120);
+            ControlUtil.AddField(tabPersonal, "Fecha de nacimiento", dateBirthday, 10, 140, 120, 120);
+            ControlUtil.AddField(tabPersonal, "Dirección", txtAddressLine1, 10, 166, 300, 120);
+            ControlUtil.AddField(tabPersonal, "", txtAddressLine2, 10, 192, 300, 120);
+            ControlUtil.AddField(tabPersonal, "Código postal", txtPostalCode, 10, 218, 80, 120);
+            ControlUtil.AddField(tabPersonal, "Teléfono", txtPhone1, 10, 244, 120, 120);
+            ControlUtil.AddField(tabPersonal, "Móvil", txtPhone2, 260, 244, 120, 120);
+            ControlUtil.AddField(tabPersonal, "E-mail", txtMail1, 10, 270, 300, 120);
+            ControlUtil.AddField(tabPersonal, "Observaciones", txtComments, 10, 296, 380, 120);
             txtIdLocal = new TextBox();
             txtPrivilege = new TextBox();
             txtPassword = new TextBox();
@@ -476,19 +462,18 @@ namespace Sellario.PresenceControl
             dateTerminationDate = new NullableDateTimePicker();
             txtTerminationComments = new TextBox();
             checkActive = new CheckBox();
-            AddField(tabWork, "ID en terminal", txtIdLocal, 10, 10, 80);
-            AddField(tabWork, "Privilegio", txtPrivilege, 10, 36, 80);
-            AddField(tabWork, "Contraseña", txtPassword, 10, 62, 120);
-            AddField(tabWork, "Organización", comboDepartment, 10, 88, 250);
-            AddField(tabWork, "Situación laboral", comboEmployeeStatus, 10, 114, 250);
-            AddField(tabWork, "Tipo de contrato", comboContractType, 10, 140, 250);
-            AddField(tabWork, "Categoría profesional", comboProfessionalCategory, 10, 166, 250);
-            AddField(tabWork, "Fecha de alta", dateHireDate, 10, 192, 120);
-            AddField(tabWork, "Fin de contrato", dateEndOfContract, 10, 218, 120);
-            AddField(tabWork, "Fecha de baja", dateTerminationDate, 10, 244, 120);
-            AddField(tabWork, "Motivo de la baja", txtTerminationComments, 10, 270, 300);
-            AddField(tabWork, "Activo", checkActive, 10, 296, 20);
-
+            ControlUtil.AddField(tabWork, "ID en terminal", txtIdLocal, 10, 10, 80, 120);
+            ControlUtil.AddField(tabWork, "Privilegio", txtPrivilege, 10, 36, 80, 120);
+            ControlUtil.AddField(tabWork, "Contraseña", txtPassword, 10, 62, 120, 120);
+            ControlUtil.AddField(tabWork, "Organización", comboDepartment, 10, 88, 250, 120);
+            ControlUtil.AddField(tabWork, "Situación laboral", comboEmployeeStatus, 10, 114, 250, 120);
+            ControlUtil.AddField(tabWork, "Tipo de contrato", comboContractType, 10, 140, 250, 120);
+            ControlUtil.AddField(tabWork, "Categoría profesional", comboProfessionalCategory, 10, 166, 250, 120);
+            ControlUtil.AddField(tabWork, "Fecha de alta", dateHireDate, 10, 192, 120, 120);
+            ControlUtil.AddField(tabWork, "Fin de contrato", dateEndOfContract, 10, 218, 120, 120);
+            ControlUtil.AddField(tabWork, "Fecha de baja", dateTerminationDate, 10, 244, 120, 120);
+            ControlUtil.AddField(tabWork, "Motivo de la baja", txtTerminationComments, 10, 270, 300, 120);
+            ControlUtil.AddField(tabWork, "Activo", checkActive, 10, 296, 20, 120);
             txtCostPerHour = new TextBox();
             txtCostPerExtraHour = new TextBox();
             checkUseCustomCosts = new CheckBox();
@@ -497,8 +482,8 @@ namespace Sellario.PresenceControl
             Panel costsPanel = new Panel();
             costsPanel.Dock = DockStyle.Top;
             costsPanel.Height = 90;
-            AddField(costsPanel, "Coste por hora", txtCostPerHour, 10, 8, 80);
-            AddField(costsPanel, "Coste por hora extra", txtCostPerExtraHour, 10, 34, 80);
+            ControlUtil.AddField(costsPanel, "Coste por hora", txtCostPerHour, 10, 8, 80, 120);
+            ControlUtil.AddField(costsPanel, "Coste por hora extra", txtCostPerExtraHour, 10, 34, 80, 120);
             checkUseCustomCosts.Location = new Point(10, 62);
             costsPanel.Controls.Add(checkUseCustomCosts);
             gridCosts = new DataGridView();

@@ -327,19 +327,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -375,11 +362,10 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 66;
-            AddField(gradientPanel1, "Nombre", txtName, 10, 8, 200);
-            AddField(gradientPanel1, "ID", txtIdLocal, 320, 8, 70);
-            AddField(gradientPanel1, "Organización", comboDepartment, 10, 36, 200);
-            AddField(gradientPanel1, "Situación laboral", comboEmployeeStatus, 320, 36, 160);
-
+            ControlUtil.AddField(gradientPanel1, "Nombre", txtName, 10, 8, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "ID", txtIdLocal, 320, 8, 70, 100);
+            ControlUtil.AddField(gradientPanel1, "Organización", comboDepartment, 10, 36, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "Situación laboral", comboEmployeeStatus, 320, 36, 160, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

@@ -242,19 +242,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -271,8 +258,7 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 80F;
             gradientPanel1.Dock = DockStyle.Fill;
             txtDescription = new TextBox();
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(toolStrip1);
             ClientSize = new Size(520, 80);

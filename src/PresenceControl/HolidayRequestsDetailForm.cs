@@ -260,19 +260,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -300,13 +287,12 @@ namespace Sellario.PresenceControl
             txtComments = new TextBox();
             txtComments.Multiline = true;
             txtComments.Height = 60;
-            AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300);
-            AddField(gradientPanel1, "Inicio", dateStartDate, 12, 40, 150);
-            AddField(gradientPanel1, "Fin", dateEndDate, 12, 68, 150);
-            AddField(gradientPanel1, "Estado", comboStatusType, 12, 96, 200);
-            AddField(gradientPanel1, "Comentarios del empleado", txtEmployeeComments, 12, 124, 300);
-            AddField(gradientPanel1, "Observaciones", txtComments, 12, 190, 300);
-
+            ControlUtil.AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Inicio", dateStartDate, 12, 40, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Fin", dateEndDate, 12, 68, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Estado", comboStatusType, 12, 96, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Comentarios del empleado", txtEmployeeComments, 12, 124, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Observaciones", txtComments, 12, 190, 300, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(toolStrip1);
             ClientSize = new Size(520, 296);

@@ -320,19 +320,6 @@ namespace Sellario.PresenceControl
             return list;
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -365,11 +352,10 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 68;
-            AddField(gradientPanel1, "Empleado", txtEmployeesName, 10, 8, 200);
-            AddField(gradientPanel1, "Estado", comboStatusType, 340, 8, 150);
-            AddField(gradientPanel1, "Inicio desde", dateStartDateMin, 10, 36, 150);
-            AddField(gradientPanel1, "Fin hasta", dateEndDateMax, 340, 36, 150);
-
+            ControlUtil.AddField(gradientPanel1, "Empleado", txtEmployeesName, 10, 8, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "Estado", comboStatusType, 340, 8, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Inicio desde", dateStartDateMin, 10, 36, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Fin hasta", dateEndDateMax, 340, 36, 150, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

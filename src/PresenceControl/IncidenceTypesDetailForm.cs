@@ -250,19 +250,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -286,12 +273,11 @@ namespace Sellario.PresenceControl
             txtCode = new TextBox();
             comboColor = new ColorCombo();
             comboColor.InitWithWebColors();
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
-            AddField(gradientPanel1, "Productiva", checkProductive, 12, 40, 20);
-            AddField(gradientPanel1, "En casa", checkInHome, 12, 68, 20);
-            AddField(gradientPanel1, "Código", txtCode, 12, 96, 80);
-            AddField(gradientPanel1, "Color", comboColor, 12, 124, 150);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250, 110);
+            ControlUtil.AddField(gradientPanel1, "Productiva", checkProductive, 12, 40, 20, 110);
+            ControlUtil.AddField(gradientPanel1, "En casa", checkInHome, 12, 68, 20, 110);
+            ControlUtil.AddField(gradientPanel1, "Código", txtCode, 12, 96, 80, 110);
+            ControlUtil.AddField(gradientPanel1, "Color", comboColor, 12, 124, 150, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(toolStrip1);
             ClientSize = new Size(520, 192);

@@ -153,19 +153,6 @@ namespace Sellario.PresenceControl
             }
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -193,10 +180,9 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 68;
-            AddField(gradientPanel1, "Desde", dateStart, 10, 8, 150);
-            AddField(gradientPanel1, "Hasta", dateEnd, 340, 8, 150);
-            AddField(gradientPanel1, "Empleado", txtEmployeeName, 10, 36, 200);
-
+            ControlUtil.AddField(gradientPanel1, "Desde", dateStart, 10, 8, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Hasta", dateEnd, 340, 8, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Empleado", txtEmployeeName, 10, 36, 200, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

@@ -316,19 +316,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -369,12 +356,11 @@ namespace Sellario.PresenceControl
             dateStartDate.CustomFormat = "dd/MM/yyyy HH:mm";
             dateEndDate.Format = DateTimePickerFormat.Custom;
             dateEndDate.CustomFormat = "dd/MM/yyyy HH:mm";
-            AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300);
-            AddField(gradientPanel1, "Tipo", comboJustificationType, 12, 40, 200);
-            AddField(gradientPanel1, "Inicio", dateStartDate, 12, 68, 150);
-            AddField(gradientPanel1, "Fin", dateEndDate, 12, 96, 150);
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 124, 300);
-
+            ControlUtil.AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Tipo", comboJustificationType, 12, 40, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Inicio", dateStartDate, 12, 68, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Fin", dateEndDate, 12, 96, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 124, 300, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(gridDocuments);
             Controls.Add(toolStrip1);

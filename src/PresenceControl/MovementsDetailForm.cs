@@ -262,19 +262,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -306,13 +293,12 @@ namespace Sellario.PresenceControl
             txtComments.Height = 60;
             dateInsertDate.Format = DateTimePickerFormat.Custom;
             dateInsertDate.CustomFormat = "dd/MM/yyyy HH:mm";
-            AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300);
-            AddField(gradientPanel1, "Fecha y hora", dateInsertDate, 12, 40, 150);
-            AddField(gradientPanel1, "Tipo", comboMovementType, 12, 68, 200);
-            AddField(gradientPanel1, "Captura", comboCaptureMethod, 12, 96, 200);
-            AddField(gradientPanel1, "Incidencia", comboIncidenceType, 12, 124, 200);
-            AddField(gradientPanel1, "Observaciones", txtComments, 12, 152, 300);
-
+            ControlUtil.AddField(gradientPanel1, "Empleado", entitySelEmployee, 12, 12, 300, 110);
+            ControlUtil.AddField(gradientPanel1, "Fecha y hora", dateInsertDate, 12, 40, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Tipo", comboMovementType, 12, 68, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Captura", comboCaptureMethod, 12, 96, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Incidencia", comboIncidenceType, 12, 124, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Observaciones", txtComments, 12, 152, 300, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(toolStrip1);
             ClientSize = new Size(520, 258);

@@ -314,19 +314,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 100, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             grid = new DataGridView();
@@ -365,13 +352,12 @@ namespace Sellario.PresenceControl
             gradientPanel1.Rotation = 90F;
             gradientPanel1.Dock = DockStyle.Top;
             gradientPanel1.Height = 96;
-            AddField(gradientPanel1, "Empleado", txtEmployeeName, 10, 8, 200);
-            AddField(gradientPanel1, "Tipo", comboMovementType, 340, 8, 150);
-            AddField(gradientPanel1, "Desde", dateInsertDateMin, 10, 36, 150);
-            AddField(gradientPanel1, "Hasta", dateInsertDateMax, 340, 36, 150);
-            AddField(gradientPanel1, "Captura", comboCaptureMethod, 10, 64, 150);
-            AddField(gradientPanel1, "Incidencia", comboIncidenceType, 340, 64, 150);
-
+            ControlUtil.AddField(gradientPanel1, "Empleado", txtEmployeeName, 10, 8, 200, 100);
+            ControlUtil.AddField(gradientPanel1, "Tipo", comboMovementType, 340, 8, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Desde", dateInsertDateMin, 10, 36, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Hasta", dateInsertDateMax, 340, 36, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Captura", comboCaptureMethod, 10, 64, 150, 100);
+            ControlUtil.AddField(gradientPanel1, "Incidencia", comboIncidenceType, 340, 64, 150, 100);
             grid.Dock = DockStyle.Fill;
 
             Controls.Add(grid);

@@ -277,19 +277,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -312,9 +299,8 @@ namespace Sellario.PresenceControl
             gridCosts = new DataGridView();
             gridCosts.Dock = DockStyle.Bottom;
             gridCosts.Height = 180;
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
-            AddField(gradientPanel1, "Observaciones", txtComments, 12, 40, 300);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250, 110);
+            ControlUtil.AddField(gradientPanel1, "Observaciones", txtComments, 12, 40, 300, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(gridCosts);
             Controls.Add(toolStrip1);

@@ -350,19 +350,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -408,12 +395,11 @@ namespace Sellario.PresenceControl
             toolStrip1.Items.Add(new ToolStripButton("Nuevo periodo", null, buttonNewPeriod_Click));
             toolStrip1.Items.Add(new ToolStripButton("Nueva incidencia", null, buttonNewIncidence_Click));
             toolStrip1.Items.Add(new ToolStripButton("Quitar periodo o incidencia", null, buttonDeleteDetail_Click));
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
-            AddField(gradientPanel1, "Color", comboColor, 12, 40, 150);
-            AddField(gradientPanel1, "Flexible", checkIsFlexible, 12, 68, 20);
-            AddField(gradientPanel1, "Tipo de hora", comboDefaultWorkPeriodType, 12, 96, 200);
-            AddField(gradientPanel1, "Horas de exceso", comboExcessWorkPeriodType, 12, 124, 200);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250, 110);
+            ControlUtil.AddField(gradientPanel1, "Color", comboColor, 12, 40, 150, 110);
+            ControlUtil.AddField(gradientPanel1, "Flexible", checkIsFlexible, 12, 68, 20, 110);
+            ControlUtil.AddField(gradientPanel1, "Tipo de hora", comboDefaultWorkPeriodType, 12, 96, 200, 110);
+            ControlUtil.AddField(gradientPanel1, "Horas de exceso", comboExcessWorkPeriodType, 12, 124, 200, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(tabDetails);
             Controls.Add(toolStrip1);

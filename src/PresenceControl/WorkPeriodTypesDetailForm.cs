@@ -249,19 +249,6 @@ namespace Sellario.PresenceControl
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private static void AddField(Control parent, string text, Control control, int x, int y, int width)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.BackColor = Color.Transparent;
-            label.Location = new Point(x, y + 3);
-            control.Location = new Point(x + 110, y);
-            control.Width = width;
-            parent.Controls.Add(label);
-            parent.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             toolStrip1 = new ToolStrip();
@@ -280,9 +267,8 @@ namespace Sellario.PresenceControl
             txtDescription = new TextBox();
             comboColor = new ColorCombo();
             comboColor.InitWithWebColors();
-            AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250);
-            AddField(gradientPanel1, "Color", comboColor, 12, 40, 150);
-
+            ControlUtil.AddField(gradientPanel1, "Descripción", txtDescription, 12, 12, 250, 110);
+            ControlUtil.AddField(gradientPanel1, "Color", comboColor, 12, 40, 150, 110);
             Controls.Add(gradientPanel1);
             Controls.Add(toolStrip1);
             ClientSize = new Size(520, 108);

@@ -25,6 +25,23 @@ namespace Sellario.WinForms
 			control.Parent.GetNextControl(control, forward).Focus();
 		}
 
+		/// <summary>
+		/// Adds a caption at (x, y) and its control labelWidth to the right of it, for forms laid
+		/// out in code.
+		/// </summary>
+		public static void AddField(Control parent, string text, Control control, int x, int y, int width, int labelWidth)
+		{
+			Label label = new Label();
+			label.Text = text;
+			label.AutoSize = true;
+			label.BackColor = System.Drawing.Color.Transparent;
+			label.Location = new System.Drawing.Point(x, y + 3);
+			control.Location = new System.Drawing.Point(x + labelWidth, y);
+			control.Width = width;
+			parent.Controls.Add(label);
+			parent.Controls.Add(control);
+		}
+
         public static bool DesignMode
         {
             get

@@ -250,7 +250,6 @@ namespace Sellario.PresenceControl
             this.lblCompanyName.Size = new System.Drawing.Size(102, 22);
             this.lblCompanyName.TabIndex = 4;
             this.lblCompanyName.Text = "Employee";
-            this.lblCompanyName.Visible = false;
             // 
             // pictureBox2
             // 
@@ -281,9 +280,9 @@ namespace Sellario.PresenceControl
             // gradientPanel1
             // 
             this.gradientPanel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(110)))), ((int)(((byte)(130)))), ((int)(((byte)(187)))));
+            this.gradientPanel1.Controls.Add(this.lblCompanyName);
             this.gradientPanel1.Controls.Add(this.pictureBox2);
             this.gradientPanel1.Controls.Add(this.pictureBoxLogo);
-            this.gradientPanel1.Controls.Add(this.lblCompanyName);
             this.gradientPanel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.gradientPanel1.GradientColor = System.Drawing.Color.FromArgb(((int)(((byte)(169)))), ((int)(((byte)(184)))), ((int)(((byte)(219)))));
             this.gradientPanel1.Location = new System.Drawing.Point(0, 24);

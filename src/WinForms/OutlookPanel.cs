@@ -19,6 +19,7 @@ namespace Sellario.WinForms
 		ImageList imageList;
 		private readonly Color backColor = Color.FromArgb(124, 124, 148);
 		private bool setSelectedItemTextOnCaptionPane = true;
+		private TreeViewAction selectAction;
 
 		public event EventHandler<EventArgs<OutlookPanelItem>> ItemSelected;
 
@@ -78,6 +79,8 @@ namespace Sellario.WinForms
 
 		private void treeView_BeforeSelect(object sender, TreeViewCancelEventArgs e)
 		{
+			// Mono gives the action only here: its AfterSelect says Unknown even for a key.
+			selectAction = e.Action;
 		}
 
 		/// <summary>
@@ -312,6 +315,12 @@ namespace Sellario.WinForms
 		{
 			// CreateNode stores the item in Tag. The tree selection has already happened, so a
 			// cancel from BeforeItemSelect only suppresses ItemSelected here.
+			// Only a node the user chose opens its item. Mono also selects nodes by itself, with
+			// no action, when the nodes are rebuilt or when the tree takes the focus.
+			if (selectAction == TreeViewAction.Unknown)
+			{
+				return;
+			}
 			OutlookPanelItem item= e.Node.Tag as OutlookPanelItem;
 			OnSelectedItem(item);
 		}

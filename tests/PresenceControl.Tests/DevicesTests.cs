@@ -95,6 +95,34 @@ namespace PresenceControl.Tests
 			Assert.Equal(new[] { "931 0 0 1 0 HUELLA-A", "931 1 0 1 0 HUELLA-B", "931 10 0 1 4321 " }, File.ReadAllLines(enroll).OrderBy(l => l, StringComparer.Ordinal));
 		}
 
+		// "Borrar Seleccionados" deletes every checked user from the terminal and the list.
+		[Fact]
+		public void DeletingCheckedUsersRemovesThemAll()
+		{
+			string dir = UseTerminal();
+			string enroll = Path.Combine(dir, "enroll.txt");
+			File.WriteAllText(enroll, "941 0 0 1 0 A\n942 0 0 1 0 B\n943 0 0 1 0 C\n");
+			Timer answer = new Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					box.DialogResult = DialogResult.Yes;
+			};
+			answer.Start();
+			using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
+			{
+				form.Show();
+				Find<Button>(form, "button3").PerformClick();
+				ListView users = Find<ListView>(form, "usersList");
+				foreach (ListViewItem item in users.Items.Cast<ListViewItem>().Where(i => i.SubItems[1].Text != "943"))
+					item.Checked = true;
+				Find<Button>(form, "button1").PerformClick();
+				Assert.Equal(new[] { "943" }, users.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+			}
+			answer.Stop();
+			Assert.Equal(new[] { "943 0 0 1 0 C" }, File.ReadAllLines(enroll));
+		}
+
 		static T Find<T>(Control form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];

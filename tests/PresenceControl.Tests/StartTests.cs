@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -245,6 +246,51 @@ namespace PresenceControl.Tests
 					}
 				}
 				Assert.True(opened > 30);
+			}
+		}
+
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		static void Press(Control control, string handler, Point point)
+		{
+			control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+		}
+
+		// Each section button, pressed after an entry of the section before was chosen in the list, shows its own
+		// module, and the module's toolbar, alone beside the host strip, is seen in the panel (also after Jornadas).
+		[Fact]
+		public void SectionButtonsShowTheirOwnModuleAndItsToolbar()
+		{
+			ShellTests.UseShell();
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				DatabaseAppFramework framework = Framework(form);
+				OutlookPanel panel = Field<OutlookPanel>(framework, "outlookLeftPanel1");
+				OutlookBar bar = Field<OutlookBar>(panel, "outlookBar");
+				TreeView tree = Field<TreeView>(panel, "treeView");
+				ToolStripPanel strips = Field<ToolStripPanel>(framework, "toolStripPanelMain");
+				for (int i = 0; i < bar.Buttons.Count; i++)
+				{
+					Answering(delegate(Form box) { box.Close(); }, delegate { Press(bar, "OnMouseDown", new Point(10, i * bar.ButtonHeight + 5)); });
+					Assert.IsType((Type)((OutlookPanelItem)bar.Buttons[i].Tag).Tag, framework.CurrentModule);
+					if (tree.Nodes.Count > 1)
+					{
+						TreeNode entry = tree.Nodes[1];
+						Point point = new Point(entry.Bounds.X + 2, entry.Bounds.Y + 2);
+						Press(tree, "OnMouseDown", point);
+						Answering(delegate(Form box) { box.Close(); }, delegate { Press(tree, "OnMouseUp", point); });
+						Assert.IsType((Type)((OutlookPanelItem)entry.Tag).Tag, framework.CurrentModule);
+					}
+					Application.DoEvents();
+					ToolStrip toolStrip = framework.CurrentModule.ToolStrip;
+					Assert.Equal(2, strips.Controls.Count);
+					Assert.True(toolStrip.Bounds.Bottom <= strips.Height, ((OutlookPanelItem)bar.Buttons[i].Tag).Text);
+				}
 			}
 		}
 

@@ -230,12 +230,10 @@ namespace Sellario.DatabaseApp.WinForms {
 
         private void InitToolStrip(IDatabaseAppModule dbModule) {
             // Only the host toolStripMain stays; any toolbar joined by the previous module is
-            // removed.
-            foreach (Control control in toolStripPanelMain.Controls) {
-                if (control != toolStripMain) {
-                    toolStripPanelMain.Controls.Remove(control);
-                }
-            }
+            // removed. The host strip is joined again, after the rows a removed strip leaves empty,
+            // since Mono keeps them and puts the next strip on the last row.
+            toolStripPanelMain.Controls.Clear();
+            toolStripPanelMain.Join(toolStripMain);
             if (dbModule != null && dbModule.ToolStrip != null) {
                 // The module toolbar sits to the right of the host strip with a 4-pixel gap, e.g.
                 // width 134 puts it at x = 138. The preferred width counts the buttons added after

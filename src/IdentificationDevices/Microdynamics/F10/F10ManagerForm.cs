@@ -443,7 +443,8 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
                     if (!manager.OpenDevice())
                         throw new IdentificationDeviceException("No se puede conectar con el terminal");
                     string message = "";
-                    foreach (ListViewItem item in this.usersList.Items)
+                    // A copy is walked, since removing from the list being walked skips items.
+                    foreach (ListViewItem item in new System.Collections.ArrayList(this.usersList.Items))
                     {
                         if (item.Checked)
                         {

@@ -140,6 +140,7 @@ namespace Sellario.PresenceControl
             {
                 Config.SmtpConfig.ScheduledSmtpItems.Add(form.ScheduledSmtpItem);
                 UpdateSendMailItems();
+                SetDirty(true);
             }
         }
 
@@ -152,6 +153,7 @@ namespace Sellario.PresenceControl
             // config.
             Config.SmtpConfig.ScheduledSmtpItems.Remove((ScheduledSmtpItem)listView.SelectedItem.Tag);
             UpdateSendMailItems();
+            SetDirty(true);
         }
 
         void txtPassword_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -162,6 +164,8 @@ namespace Sellario.PresenceControl
         void InitBindingManager()
         {
             bindingManager = new BindingManager<SmtpConfig>();
+            // Any change the user makes marks the page, so Aceptar saves it.
+            bindingManager.ControlChanged += delegate { SetDirty(true); };
 
             bindingManager.AddBinding(this.txtDisplayName, "Text", "SenderDisplayName");
             bindingManager.AddBinding(this.txtUser, "Text", "UserName");
@@ -206,6 +210,7 @@ namespace Sellario.PresenceControl
             {
                 scheduledSmtpItem = form.ScheduledSmtpItem;
                 UpdateSendMailItems();
+                SetDirty(true);
             }
         }
 

@@ -136,6 +136,8 @@ namespace Sellario.PresenceControl
             // gradientPanel1
             // 
             this.gradientPanel1.BackColor = Color.FromArgb(240, 240, 245);
+            // The panel gets the dialog's size before its right-anchored controls are added.
+            this.gradientPanel1.Size = new Size(422, 120);
             this.gradientPanel1.Controls.Add(this.labelTime);
             this.gradientPanel1.Controls.Add(this.txtTime);
             this.gradientPanel1.Controls.Add(this.labelAddresses);

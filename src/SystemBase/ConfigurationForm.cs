@@ -79,6 +79,19 @@ namespace Sellario.SystemBase
 			}
 		}
 
+		/// <summary>
+		/// The pages write into Global.Config as they are edited, so closing without Aceptar reads
+		/// the saved settings back.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			if (DialogResult != DialogResult.OK)
+			{
+				Global.Config = Global.LoadConfiguration();
+			}
+			base.OnFormClosed(e);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

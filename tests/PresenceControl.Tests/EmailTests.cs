@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Sellario.DatabaseApp;
 using Sellario.Net;
 using Sellario.PresenceControl;
+using Sellario.SystemBase;
 using Xunit;
 
 namespace PresenceControl.Tests
@@ -130,6 +131,36 @@ namespace PresenceControl.Tests
 			finally
 			{
 				answer.Stop();
+				listener.Stop();
+			}
+			AssertSentToBoth(received);
+		}
+
+		// "Informes por Email" with its box ticked, saved with the configuration window's Aceptar: SendMail reaches
+		// config.xml and the sender starts, which mails the scheduled item at its next check (every 30 seconds).
+		[Fact]
+		public void TickedBoxSavedWithAceptarIsWrittenAndStartsTheSender()
+		{
+			List<string> received = new List<string>();
+			TcpListener listener = Listen(received);
+			Global.Config.SmtpConfig.SendMail = false;
+			try
+			{
+				EmailReportsConfig page = new EmailReportsConfig();
+				using (ConfigurationForm form = ShellTests.ConfigurationFormWith(page))
+				{
+					form.Show();
+					((CheckBox)page.Controls.Find("checkBoxMailEnabled", true)[0]).Checked = true;
+					Global.Config.SmtpConfig.ScheduledSmtpItems[0].Time = DateTime.Now.AddSeconds(2).ToString("HH:mm:ss");
+					((Button)form.AcceptButton).PerformClick();
+				}
+				Assert.Contains("<SendMail>true</SendMail>", File.ReadAllText(Global.ConfigFileLocation));
+				for (int i = 0; i < 400 && received.Count < 2; i++)
+					Thread.Sleep(100);
+			}
+			finally
+			{
+				AppSynchronizer.Reset();
 				listener.Stop();
 			}
 			AssertSentToBoth(received);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,6 +36,22 @@ namespace PresenceControl.Tests
 			Assert.True(AppSecurity.Login("Admin", Global.Config.Security.AdminPassword));
 			WindowsFormsSynchronizationContext.AutoInstall = false;
 			SynchronizationContext.SetSynchronizationContext(context);
+		}
+
+		/// <summary>
+		/// The configuration window with the given page only: the runner has no entry assembly whose
+		/// pages it could find.
+		/// </summary>
+		public static ConfigurationForm ConfigurationFormWith(IConfigurationEditor page)
+		{
+			FieldInfo directory = typeof(AppUtil).GetField("appDirectory", BindingFlags.NonPublic | BindingFlags.Static);
+			if (directory.GetValue(null) == null)
+			{
+				directory.SetValue(null, Path.GetDirectoryName(typeof(ShellTests).Assembly.Location));
+			}
+			ConfigurationForm form = new ConfigurationForm();
+			((List<IConfigurationEditor>)typeof(ConfigurationForm).GetField("editors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Add(page);
+			return form;
 		}
 
 		/// <summary>

@@ -124,5 +124,27 @@ namespace PresenceControl.Tests
 			Assert.Contains("Talleres Sur", File.ReadAllText(Global.ConfigFileLocation));
 			Assert.Equal("Talleres Sur", Global.LoadConfiguration().LicenseConfig.CustomerCode);
 		}
+
+		// A name typed on the "General" page, then Cancelar: the configuration is the one saved.
+		[Fact]
+		public void CancelledChangeLeavesTheConfigurationAsSaved()
+		{
+			ShellTests.UseShell();
+			string saved = Global.LoadConfiguration().LicenseConfig.CustomerCode;
+			SystemBaseConfig page = new SystemBaseConfig();
+			using (ConfigurationForm form = ShellTests.ConfigurationFormWith(page))
+			{
+				Timer timer = new Timer { Interval = 100 };
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					page.Controls.Find("txtCompanyName", true)[0].Text = "Sin guardar";
+					((Button)form.CancelButton).PerformClick();
+				};
+				timer.Start();
+				form.ShowDialog();
+			}
+			Assert.Equal(saved, Global.Config.LicenseConfig.CustomerCode);
+		}
 	}
 }

@@ -206,6 +206,13 @@ namespace Sellario.PresenceControl
                     employee.WorkPeriodCosts.Add(cost);
                 }
             }
+            // Each row also shows what its hour type costs in the employee's professional category.
+            foreach (EmployeeWorkPeriodCost cost in employee.WorkPeriodCosts)
+            {
+                ProfessionalCategoryCost categoryCost = employee.ProfessionalCategory.HasValue
+                    ? ProfessionalCategoryCostsDb.LoadFirst("professionalCategory", employee.ProfessionalCategory.Value, "workPeriodType", cost.WorkPeriodType) : null;
+                cost.ProfessionalCategoryCost = categoryCost == null ? 0 : categoryCost.Cost;
+            }
             gridCosts.DataSource = employee.WorkPeriodCosts;
 
             if (!employee.IsNew)

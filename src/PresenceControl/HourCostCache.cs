@@ -15,11 +15,13 @@ namespace Sellario.PresenceControl
 			EmployeesDb.Adapter.ItemUpdated += delegate { cache.Clear(); };
 			EmployeeWorkPeriodCostsDb.Adapter.ItemUpdated += delegate { cache.Clear(); };
 			ProfessionalCategoryCostsDb.Adapter.ItemUpdated += delegate { cache.Clear(); };
+			WorkDayTypesDb.Adapter.ItemUpdated += delegate { cache.Clear(); };
 		}
 
 		/// <summary>
 		/// The employee's own cost for the hour type when it uses custom costs, else its professional
-		/// category's cost for the hour type, else its cost per hour.
+		/// category's cost for the hour type, else its cost per extra hour for the hour type a work-day
+		/// type counts its excess in, else its cost per hour.
 		/// </summary>
 		public static decimal GetCost(Employee employee, int workPeriodType)
 		{
@@ -33,7 +35,11 @@ namespace Sellario.PresenceControl
 				ProfessionalCategoryCost category = own == null && employee.ProfessionalCategory.HasValue
 					? ProfessionalCategoryCostsDb.LoadFirst("professionalCategory", employee.ProfessionalCategory.Value, "workPeriodType", workPeriodType) : null;
 
-				cost = own != null ? own.Cost : category != null ? category.Cost : employee.CostPerHour;
+				bool excess = false;
+				foreach (WorkDayType workDayType in WorkDayTypesDb.Load())
+					excess |= workDayType.ExcessWorkPeriodType == workPeriodType;
+
+				cost = own != null ? own.Cost : category != null ? category.Cost : excess ? employee.CostPerExtraHour : employee.CostPerHour;
 				cache.Add(key, cost);
 			}
 

@@ -64,6 +64,7 @@ namespace Sellario.PresenceControl
             set
             {
                 bindingManager.Current = value;
+                entitySelEmployeeManager.SetItem(value == null || string.IsNullOrEmpty(value.Employee) ? null : EmployeesDb.LoadById(value.Employee));
                 ShowDocuments();
                 SetDirty(value != null && value.IsDirty);
             }

@@ -27,11 +27,12 @@ namespace Sellario.PresenceControl
 		private void Initialize(Movement item)
 		{
 			// A new movement is tagged with this server's id and a local sequence number from the
-			// EmployeeMovements counter. It is stamped with the local clock at the moment it is
-			// created, not when it is saved.
+			// EmployeeMovements counter. It is stamped with the local clock at the minute it is
+			// created, not when it is saved: the form shows and edits no seconds.
 			item.IdServer = Global.Config.IdServer;
 			item.IdLocal = IdGenerator.NewLocalId("EmployeeMovements");
-			item.InsertDate = DateTime.Now;
+			DateTime now = DateTime.Now;
+			item.InsertDate = DateUtil.GetDate(now, now.Hour, now.Minute, 0);
 		}
 
 		private void InitQueries()

@@ -64,6 +64,7 @@ namespace Sellario.PresenceControl
             set
             {
                 bindingManager.Current = value;
+                entitySelEmployeeManager.SetItem(value == null || string.IsNullOrEmpty(value.EmployeeId) ? null : EmployeesDb.LoadById(value.EmployeeId));
                 SetDirty(value != null && value.IsDirty);
             }
         }

@@ -327,6 +327,8 @@ namespace Sellario.PresenceControl
             comboMovementType.ValueMember = "Id";
             dateInsertDateMin = new NullableDateTimePicker();
             dateInsertDateMax = new NullableDateTimePicker();
+            dateInsertDateMin.TimeMode = EditorTimeMode.Min;
+            dateInsertDateMax.TimeMode = EditorTimeMode.Max;
             comboCaptureMethod = new NullableComboBox();
             comboCaptureMethod.DisplayMember = "Description";
             comboCaptureMethod.ValueMember = "Id";

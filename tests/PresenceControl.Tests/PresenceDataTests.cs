@@ -333,6 +333,37 @@ namespace PresenceControl.Tests
 			Assert.Equal(15m, HourCostCache.GetCost(employee, 1));
 			Assert.Equal(18m, HourCostCache.GetCost(employee, 2));
 			Assert.Equal(9m, HourCostCache.GetCost(employee, 3));
+
+			// With no cost of its own or of a category, the excess hour type costs the cost per extra hour.
+			Employee plain = EmployeesDb.NewItem();
+			plain.IdLocal = 909;
+			plain.CostPerHour = 10m;
+			plain.CostPerExtraHour = 15m;
+			EmployeesDb.Update(plain);
+			Assert.Equal(10m, HourCostCache.GetCost(plain, 1));
+			Assert.Equal(15m, HourCostCache.GetCost(plain, 2));
+		}
+
+		// A work period saved, edited and saved again still belongs to its work day on data.db.
+		[Fact]
+		public void EditedWorkPeriodKeepsItsWorkDay()
+		{
+			DataTests.UseLocalDatabase();
+			WorkDayType dayType = WorkDayTypesDb.NewItem();
+			dayType.Description = "Tarde";
+			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
+			period.WorkDayId = dayType.Id;
+			period.StartTime = new Time(15, 0);
+			period.EndTime = new Time(18, 0);
+			period.WorkPeriodType = 1;
+			dayType.WorkPeriods.Add(period);
+			WorkDayTypesDb.Update(dayType);
+
+			period.EndTime = new Time(19, 0);
+			WorkDayTypesDb.Update(dayType);
+
+			WorkDayPeriod read = Assert.Single(WorkDayTypesDb.LoadById(dayType.Id, false).WorkPeriods);
+			Assert.Equal(new Time(19, 0), read.EndTime);
 		}
 
 		// Reports over no employee read nothing instead of building "IN ()".

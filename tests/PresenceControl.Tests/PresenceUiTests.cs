@@ -7,6 +7,7 @@ using Sellario;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 using Sellario.PresenceControl;
+using Sellario.WinForms;
 using Xunit;
 
 namespace PresenceControl.Tests
@@ -182,6 +183,33 @@ namespace PresenceControl.Tests
 				MovementsDb.Update(downloaded);
 				Assert.True(Contains(Search(control, false), m => m.Id == downloaded.Id));
 			}
+		}
+
+		// "Desde" a day lists the day's morning punch, whatever time of day the picker holds; a movement reopened in
+		// its form shows its employee's name.
+		[Fact]
+		public void MovementsFromADayIncludeItsMorningPunchAndShowTheirEmployee()
+		{
+			Employee employee = SaveEmployee(true);
+			DateTime day = new DateTime(2024, 3, 5);
+			Movement morning = SaveMovement(employee, day.AddHours(8));
+
+			using (MovementsListCtrl control = new MovementsListCtrl())
+			{
+				Field<TextBox>(control, "txtEmployeeName").Text = employee.Name;
+				Field<NullableDateTimePicker>(control, "dateInsertDateMin").Value = day.AddHours(12);
+				Assert.True(Contains(Search(control, true), m => m.Id == morning.Id));
+			}
+			using (MovementsDetailForm form = new MovementsDetailForm())
+			{
+				form.Current = MovementsDb.LoadById(morning.Id);
+				Assert.Equal(employee.Name, Field<EntitySelector>(form, "entitySelEmployee").DescriptionText);
+			}
+		}
+
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		[Fact]

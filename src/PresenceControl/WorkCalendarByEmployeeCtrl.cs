@@ -90,9 +90,10 @@ namespace Sellario.PresenceControl
                     if (workDayType != null)
                         WorkCalendarUtil.AddDay(day, workDayType);
                     day.Description = employees[i].Name;
-                    view.CustomItems.Add(new TimelineDayView(view, day, i));
+                    view.CustomItems.Add(view.CreateDayView(day, i));
                 }
-                calendar.Invalidate();
+                // Lays the new rows out and repaints them.
+                view.Reset();
             }
             catch (Exception ex)
             {

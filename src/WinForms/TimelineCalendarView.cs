@@ -229,9 +229,14 @@ namespace Sellario.WinForms
         {
             // The calendar may hold no CalendarDay for this date, so the view is still created but
             // gets no items.
-            CalendarDay calendarDay = calendar.Days[date];
+            DayViews.Add(CreateDayView(calendar.Days[date], index));
+        }
+        /// <summary>
+        /// A timeline for the day with a bar per item, e.g. a row of CustomItems.
+        /// </summary>
+        public TimelineDayView CreateDayView(CalendarDay calendarDay, int index)
+        {
             TimelineDayView dayView = new TimelineDayView(this, calendarDay, index);
-            DayViews.Add(dayView);
             if (calendarDay != null)
             {
                 foreach (CalendarDayItem item in calendarDay.Items)
@@ -243,6 +248,7 @@ namespace Sellario.WinForms
                     dayView.Items.Add(itemView);
                 }
             }
+            return dayView;
         }
         public int TimelinesLeft
         {

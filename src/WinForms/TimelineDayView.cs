@@ -140,7 +140,8 @@ namespace Sellario.WinForms
 
 			if (styles.DrawDescriptionColumn)
 			{
-				string text = StringUtil.FirstToUpper(calendarDay.Date.ToString("ddd d"));
+				// A row of CustomItems is labelled with its day's description, e.g. an employee.
+				string text = view.CustomMode ? calendarDay.Description : StringUtil.FirstToUpper(calendarDay.Date.ToString("ddd d"));
 				graphics.DrawString(text, styles.HoursFont, SolidBrushes.GetBrush(styles.HoursColor), DescriptionBounds, StringFormat);
 			}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -336,20 +337,52 @@ namespace PresenceControl.Tests
 			}
 		}
 
+		// A work-day type dropped on one employee's row of "Calendario por Empleados" lands in his own calendar; the
+		// rows, one per active employee and named after him, are laid out again and only his holds the day's bar.
 		[Fact]
-		public void DayTypeDroppedForEmployeeLandsInHisCalendar()
+		public void DayTypeDroppedForEmployeeLandsInHisCalendarAndRow()
 		{
 			Employee employee = SaveEmployee(true);
-			WorkDayType dayType = WorkDayTypesDb.Load()[0];
+			Employee other = SaveEmployee(true);
+			WorkDayType dayType = WorkDayTypesDb.NewItem();
+			dayType.Description = Unique("Turno mañana");
+			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
+			period.WorkDayId = dayType.Id;
+			period.WorkPeriodType = 1;
+			period.StartTime = new Time(8, 0);
+			period.EndTime = new Time(15, 0);
+			dayType.WorkPeriods.Add(period);
+			WorkDayTypesDb.Update(dayType);
 			DateTime day = new DateTime(2024, 5, 6);
-			typeof(WorkCalendarByEmployeeCtrl).GetMethod("SetWorkDay", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { employee, day, dayType });
+
+			using (WorkCalendarByEmployeeCtrl control = new WorkCalendarByEmployeeCtrl())
+			{
+				control.CreateControl();
+				Field<DateTimePicker>(control, "datePicker").Value = day;
+				WorkCalendarCtrl calendarCtrl = Field<WorkCalendarCtrl>(control, "calendarCtrl");
+				Calendar calendar = calendarCtrl.Calendar;
+				Rectangle row = Row(calendar, employee).Bounds;
+				Point drop = calendar.PointToScreen(new Point(row.X + 5, row.Y + row.Height / 2));
+				typeof(WorkCalendarCtrl).GetMethod("calendar_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calendarCtrl,
+					new object[] { calendar, new DragEventArgs(new DataObject(dayType), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+
+				List<TimelineDayView> rows = ((TimelineCalendarView)calendar.CalendarView).CustomItems;
+				Assert.Equal(EmployeesDb.Load("active", true).Count, rows.Count);
+				Assert.DoesNotContain(rows, r => r.Bounds.Height == 0);
+				Assert.NotEmpty(Row(calendar, employee).Items);
+				Assert.Empty(Row(calendar, other).Items);
+			}
 
 			Employee read = EmployeesDb.LoadById(employee.Id);
-			WorkCalendar calendar = WorkCalendarsDb.LoadById(read.CalendarId);
-			Assert.True(calendar.IsEmployeeCalendar);
-			WorkCalendarsDb.FillDays(calendar, new DatePeriod(day, day));
-			Assert.Equal(dayType.Id, calendar.GetDays(new DatePeriod(day, day))[new Date(day)].WorkDayId);
+			WorkCalendar workCalendar = WorkCalendarsDb.LoadById(read.CalendarId);
+			Assert.True(workCalendar.IsEmployeeCalendar);
+			WorkCalendarsDb.FillDays(workCalendar, new DatePeriod(day, day));
+			Assert.Equal(dayType.Id, workCalendar.GetDays(new DatePeriod(day, day))[new Date(day)].WorkDayId);
+		}
+
+		static TimelineDayView Row(Calendar calendar, Employee employee)
+		{
+			return ((TimelineCalendarView)calendar.CalendarView).CustomItems.Find(r => r.CalendarDay.Description == employee.Name);
 		}
 
 		[Fact]

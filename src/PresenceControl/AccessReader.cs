@@ -12,6 +12,7 @@ namespace Sellario.PresenceControl
     /// Reader device loaded from a database row, with the derived texts of identification attribute
     /// types and organizations carried alongside for display.
     /// </summary>
+    [SecurityScope("Terminales", ScopeType.Entity)]
     internal sealed class AccessReader
         : Entity
     {

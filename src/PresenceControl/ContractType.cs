@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Tipo de contrato de un empleado.
 	/// </summary>
+	[SecurityScope("Tipos de Contrato", ScopeType.Entity)]
 	public class ContractType : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Curriculum de un candidato, con sus documentos.
 	/// </summary>
+	[SecurityScope("Curriculums", ScopeType.Entity)]
 	public class Curriculumn : UniqueEntity
 	{
 		private string name;

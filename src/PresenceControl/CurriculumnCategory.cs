@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Categoría de un curriculum.
 	/// </summary>
+	[SecurityScope("Categorías", ScopeType.Entity)]
 	public class CurriculumnCategory : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Empleado. Es la raíz de su calendario, sus atributos de identificación y sus costes por tipo de hora, que EmployeesAdapter guarda en la misma transacción.
 	/// </summary>
+	[SecurityScope("Empleados", ScopeType.Entity)]
 	public class Employee : UniqueEntity
 	{
 		private string login;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Situación laboral de un empleado.
 	/// </summary>
+	[SecurityScope("Tipos de Situación Laboral", ScopeType.Entity)]
 	public class EmployeeStatus : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Categoría de experiencia de un curriculum.
 	/// </summary>
+	[SecurityScope("Categorías Experiencia", ScopeType.Entity)]
 	public class ExperienceCategory : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Solicitud de vacaciones de un empleado.
 	/// </summary>
+	[SecurityScope("Solicitudes de Vacaciones", ScopeType.Entity)]
 	public class HolidayRequest : UniqueEntity
 	{
 		private DateTime startDate;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Tipo de incidencia: productiva o no, en casa o fuera, con su código de terminal y su color (ARGB).
 	/// </summary>
+	[SecurityScope("Tipos de Incidencias", ScopeType.Entity)]
 	public class IncidenceType : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Ausencia justificada de un empleado entre dos fechas.
 	/// </summary>
+	[SecurityScope("Ausencias Justificadas", ScopeType.Entity)]
 	public class Justification : UniqueEntity
 	{
 		private string employee;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Tipo de ausencia justificada.
 	/// </summary>
+	[SecurityScope("Tipos de Justificaciones", ScopeType.Entity)]
 	public class JustificationType : Entity
 	{
 		private int id;

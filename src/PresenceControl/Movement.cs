@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Movimiento (fichaje) de un empleado: entrada, salida o inicio y fin de una incidencia.
 	/// </summary>
+	[SecurityScope("Movimientos", ScopeType.Entity)]
 	public class Movement : UniqueEntity
 	{
 		private string employeeId;

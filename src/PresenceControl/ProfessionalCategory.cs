@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Categoría profesional, con sus costes por tipo de horas de trabajo.
 	/// </summary>
+	[SecurityScope("Categorías Profesionales", ScopeType.Entity)]
 	public class ProfessionalCategory : Entity
 	{
 		private int id;

@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Categoría de formación de un curriculum.
 	/// </summary>
+	[SecurityScope("Categorías Formación", ScopeType.Entity)]
 	public class TrainingCategory : Entity
 	{
 		private int id;

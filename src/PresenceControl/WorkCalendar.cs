@@ -9,6 +9,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Calendario de trabajo: sus días y sus capas (otros calendarios que se ven debajo). Un calendario de empleado es propio de un empleado.
 	/// </summary>
+	[SecurityScope("Calendarios Genéricos", ScopeType.Entity)]
 	public class WorkCalendar : UniqueEntity
 	{
 		private string description;

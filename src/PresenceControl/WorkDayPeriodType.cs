@@ -8,6 +8,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Tipo de horas de trabajo (normales, extra...), con su color (ARGB).
 	/// </summary>
+	[SecurityScope("Tipos de Horas de Trabajo", ScopeType.Entity)]
 	public class WorkDayPeriodType : Entity
 	{
 		private int id;

@@ -10,6 +10,7 @@ namespace Sellario.PresenceControl
 	/// <summary>
 	/// Tipo de jornada: sus periodos de trabajo e incidencias programadas, su color (ARGB) y los tipos de horas por defecto y de exceso.
 	/// </summary>
+	[SecurityScope("Jornadas", ScopeType.Entity)]
 	public class WorkDayType : Entity
 	{
 		private int id;

@@ -6,6 +6,7 @@ namespace Sellario.SystemBase {
     /// <summary>
     /// Define la clase Country
     /// </summary>
+	[SecurityScope("Países", ScopeType.Entity)]
 	public class Country: Entity
 	{		
 		private String id;

@@ -10,6 +10,7 @@ namespace Sellario.SystemBase
   /// <summary>
   /// Organización.
   /// </summary>
+  [SecurityScope("Organización", ScopeType.Entity)]
   public class Organization : Entity
   {
     #region Attributes

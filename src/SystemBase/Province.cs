@@ -7,6 +7,7 @@ namespace Sellario.SystemBase
     /// Entity for one province row, carrying the description of its country so lists can show it
     /// without a second lookup.
     /// </summary>
+    [SecurityScope("Provincias", ScopeType.Entity)]
     public class Province : Sellario.DatabaseApp.Entity
     {
         private int id;

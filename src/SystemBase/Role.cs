@@ -14,6 +14,7 @@ namespace Sellario.SystemBase
 	/// into Administrator or Administrador depending on user's culture, and also "anonymous", "engineer", etc.
 	/// BuiltIn roles: administrator, engineer, anonymous
 	/// </summary>
+	[SecurityScope("Grupos de Seguridad", ScopeType.Entity)]
 	public class Role : Entity
 	{
 		#region Fields

@@ -15,6 +15,7 @@ namespace Sellario.SystemBase
 	/// <summary>
 	/// Employe available for reading and manipulation
     /// </summary>
+	[SecurityScope("Usuarios Backoffice", ScopeType.Entity)]
 	public class User : UniqueEntity
 	{
         #region Fields

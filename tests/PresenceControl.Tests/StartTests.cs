@@ -110,20 +110,32 @@ namespace PresenceControl.Tests
 			Assert.True(AppSecurity.User.IsInRole("Admin"));
 		}
 
+		// A group made in "Grupos de Seguridad" denying Browse on "Elementos: Empleados": its user is refused the
+		// Empleados module, keeps Movimientos, and cannot search employees.
 		[Fact]
-		public void UserDeniedBrowseOnEmployeesKeepsTheCurrentModule()
+		public void GroupDenyingEmployeesKeepsItsUserOutOfThem()
 		{
 			ShellTests.UseShell();
-			Role role = RolesDb.NewItem();
-			role.Id = "SinEmpleados";
-			role.Description = role.Id;
-			RoleRight right = RoleRightsDb.NewItem();
-			right.RoleId = role.Id;
-			right.Scope = typeof(Employee).FullName;
-			right.BuiltInRight = BuiltInRight.Browse;
-			right.Denied = true;
-			role.Rights.Add(right);
-			RolesDb.Update(role);
+			SecurityManager.SecurityScopes = SecurityManager.GetScopes(typeof(Employee).Assembly);
+			using (RolesListControl roles = new RolesListControl())
+			{
+				roles.ToolStrip.Items["buttonNew"].PerformClick();
+				Field<TextBox>(roles, "txtId").Text = "SinEmpleados";
+				Field<TextBox>(roles, "txtDescription").Text = "Sin empleados";
+				ComboBox scopes = Field<ComboBox>(roles, "comboScopes");
+				foreach (NullableComboBoxItem item in scopes.Items)
+				{
+					if (item.DisplayName == "Elementos: Empleados")
+					{
+						scopes.SelectedItem = item;
+					}
+				}
+				foreach (RoleRight right in (IEnumerable<RoleRight>)Field<DataGridView>(roles, "gridRights").DataSource)
+				{
+					right.Denied = right.BuiltInRight == BuiltInRight.Browse;
+				}
+				roles.ToolStrip.Items["buttonSave"].PerformClick();
+			}
 			User user = UsersDb.NewItem();
 			user.Login = "pedro";
 			user.Password = "clave";
@@ -132,7 +144,7 @@ namespace PresenceControl.Tests
 			user.Department = 1;
 			UserRole userRole = UserRolesDb.NewItem();
 			userRole.UserId = user.Id;
-			userRole.RoleId = role.Id;
+			userRole.RoleId = "SinEmpleados";
 			user.Roles.Add(userRole);
 			UsersDb.Update(user);
 			Assert.True(AppSecurity.Login("pedro", "clave"));
@@ -147,6 +159,7 @@ namespace PresenceControl.Tests
 				Assert.Equal(1, told);
 				Assert.IsType<MovementsListCtrl>(framework.CurrentModule);
 			}
+			Assert.Throws<SecurityRightsException>(delegate { new Model<Employee>(EmployeesDb.Adapter).Search(); });
 		}
 
 		[Fact]

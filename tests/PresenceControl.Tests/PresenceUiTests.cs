@@ -208,7 +208,7 @@ namespace PresenceControl.Tests
 			}
 		}
 
-		static T Field<T>(object owner, string name)
+		internal static T Field<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}

@@ -120,9 +120,9 @@ namespace PresenceControl.Tests
 			using (RolesListControl roles = new RolesListControl())
 			{
 				roles.ToolStrip.Items["buttonNew"].PerformClick();
-				Field<TextBox>(roles, "txtId").Text = "SinEmpleados";
-				Field<TextBox>(roles, "txtDescription").Text = "Sin empleados";
-				ComboBox scopes = Field<ComboBox>(roles, "comboScopes");
+				PresenceUiTests.Field<TextBox>(roles, "txtId").Text = "SinEmpleados";
+				PresenceUiTests.Field<TextBox>(roles, "txtDescription").Text = "Sin empleados";
+				ComboBox scopes = PresenceUiTests.Field<ComboBox>(roles, "comboScopes");
 				foreach (NullableComboBoxItem item in scopes.Items)
 				{
 					if (item.DisplayName == "Elementos: Empleados")
@@ -130,7 +130,7 @@ namespace PresenceControl.Tests
 						scopes.SelectedItem = item;
 					}
 				}
-				foreach (RoleRight right in (IEnumerable<RoleRight>)Field<DataGridView>(roles, "gridRights").DataSource)
+				foreach (RoleRight right in (IEnumerable<RoleRight>)PresenceUiTests.Field<DataGridView>(roles, "gridRights").DataSource)
 				{
 					right.Denied = right.BuiltInRight == BuiltInRight.Browse;
 				}
@@ -262,11 +262,6 @@ namespace PresenceControl.Tests
 			}
 		}
 
-		static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
 		static void Press(Control control, string handler, Point point)
 		{
 			control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
@@ -283,10 +278,10 @@ namespace PresenceControl.Tests
 			{
 				form.Show();
 				DatabaseAppFramework framework = Framework(form);
-				OutlookPanel panel = Field<OutlookPanel>(framework, "outlookLeftPanel1");
-				OutlookBar bar = Field<OutlookBar>(panel, "outlookBar");
-				TreeView tree = Field<TreeView>(panel, "treeView");
-				ToolStripPanel strips = Field<ToolStripPanel>(framework, "toolStripPanelMain");
+				OutlookPanel panel = PresenceUiTests.Field<OutlookPanel>(framework, "outlookLeftPanel1");
+				OutlookBar bar = PresenceUiTests.Field<OutlookBar>(panel, "outlookBar");
+				TreeView tree = PresenceUiTests.Field<TreeView>(panel, "treeView");
+				ToolStripPanel strips = PresenceUiTests.Field<ToolStripPanel>(framework, "toolStripPanelMain");
 				for (int i = 0; i < bar.Buttons.Count; i++)
 				{
 					Answering(delegate(Form box) { box.Close(); }, delegate { Press(bar, "OnMouseDown", new Point(10, i * bar.ButtonHeight + 5)); });

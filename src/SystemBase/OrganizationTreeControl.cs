@@ -482,14 +482,27 @@ namespace Sellario.SystemBase
                     if (AppMsgBox.ShowQuestion(msg) == DialogResult.Yes)
                     {
                         // The node is removed only after the deletion is stored, so a failure
-                        // leaves it in the tree. Its child nodes go with it.
-                        organization.Delete();
-                        OrganizationsDb.Update(organization);
+                        // leaves it in the tree. Its child nodes go with it, as its sub-units do.
+                        Delete(organization);
 
                         node.Remove();
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The sub-units, read from the database, are deleted first, so no unit is left under a
+        /// deleted parent.
+        /// </summary>
+        private static void Delete(Organization organization)
+        {
+            foreach (Organization child in OrganizationsDb.Load("parentOrganizationItem", organization.Id))
+            {
+                Delete(child);
+            }
+            organization.Delete();
+            OrganizationsDb.Update(organization);
         }
 
         private bool editMode;

@@ -145,6 +145,16 @@ namespace Sellario.SystemBase
 			// rights commit or roll back together; Rights must be castable to an IList of
 			// RoleRight or this throws.
 			RoleRightsDb.Update((IList<RoleRight>)item.Rights, conn, trans);
+			// A deleted group's users lose it in the same transaction.
+			if (item.DbStatus == EntityDbStatus.Deleted)
+			{
+				using (DbCommand cmd = DbProvider.CreateCommand(conn, trans))
+				{
+					cmd.CommandText = "DELETE FROM SecurityUserRoles WHERE roleId=@roleId";
+					cmd.AddParameterWithValue("roleId", item.Id);
+					cmd.ExecuteNonQuery();
+				}
+			}
 		}
 
 		#endregion

@@ -368,7 +368,7 @@ namespace Sellario.SystemBase
 				}
 				if (!role.IsNew)
 				{
-					// The rights go with the group, in the same transaction.
+					// The rights and the users' links go with the group, in the same transaction.
 					foreach (RoleRight right in role.Rights)
 					{
 						right.Delete();

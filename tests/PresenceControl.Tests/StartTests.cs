@@ -21,7 +21,7 @@ namespace PresenceControl.Tests
 		/// <summary>
 		/// Runs the call while a timer hands the last modal window it opened to answer.
 		/// </summary>
-		static void Answering(Action<Form> answer, Action call)
+		internal static void Answering(Action<Form> answer, Action call)
 		{
 			Timer timer = new Timer();
 			timer.Interval = 200;

@@ -109,6 +109,57 @@ namespace PresenceControl.Tests
 			}
 		}
 
+		// "Eliminar" on a group, answered Sí: its user loses the link with it and logs in.
+		[Fact]
+		public void DeletedGroupsUserLogsInWithoutIt()
+		{
+			ShellTests.UseShell();
+			Role role = SaveRole("Temporal", false, BuiltInRight.Browse, false);
+			SaveUser("lucas", role);
+			SecurityManager.SecurityScopes = SecurityManager.GetScopes(typeof(Role).Assembly);
+			using (RolesListControl roles = new RolesListControl())
+			{
+				roles.Current = role;
+				StartTests.Answering(box => box.DialogResult = DialogResult.Yes,
+					() => roles.ToolStrip.Items["buttonDelete"].PerformClick());
+			}
+
+			Assert.True(AppSecurity.Login("lucas", "clave"));
+			Assert.False(AppSecurity.User.IsInRole("Temporal"));
+		}
+
+		// "Eliminar Elemento" on a unit, answered Sí: its sub-units go too, and a new tree shows the others.
+		[Fact]
+		public void DeletedUnitTakesItsSubUnitsWithIt()
+		{
+			ShellTests.UseShell();
+			Organization unit = OrganizationsDb.NewItem();
+			unit.Description = "Almacén";
+			OrganizationsDb.Update(unit);
+			Organization dock = OrganizationsDb.NewItem();
+			dock.Description = "Muelle";
+			dock.ParentOrganizationItem = unit.Id;
+			OrganizationsDb.Update(dock);
+			Organization other = OrganizationsDb.NewItem();
+			other.Description = "Ventas";
+			OrganizationsDb.Update(other);
+			using (OrganizationTreeControl tree = new OrganizationTreeControl())
+			{
+				tree.EditMode = true;
+				tree.LoadItems();
+				tree.SelectId(unit.Id);
+				StartTests.Answering(box => box.DialogResult = DialogResult.Yes,
+					() => PresenceUiTests.Field<ToolStripMenuItem>(tree, "eliminarElementoToolStripMenuItem").PerformClick());
+			}
+
+			Assert.Null(OrganizationsDb.LoadById(dock.Id));
+			using (OrganizationTreeControl tree = new OrganizationTreeControl())
+			{
+				tree.LoadItems();
+				Assert.NotNull(tree.FindNode(other.Id));
+			}
+		}
+
 		// The "General" page writes the company name into the configuration and saves config.xml.
 		[Fact]
 		public void ConfigurationEditorsChangeReachesTheConfigurationFile()

@@ -128,6 +128,8 @@ namespace Sellario.PresenceControl
             Text = title + (value ? "*" : null);
             buttonSave.Enabled = value;
             buttonSaveAndClose.Enabled = value;
+            // El ID en terminal forma parte de la clave del empleado, con la que se asignan sus marcajes.
+            txtIdLocal.ReadOnly = Current != null && !Current.IsNew;
         }
 
         private void Init()
@@ -176,6 +178,11 @@ namespace Sellario.PresenceControl
             bindingManager.AddBinding(checkUseCustomCosts, "Checked", "UseCustomCosts");
 
             gridCosts.CellValueChanged += delegate { SetDirty(true); };
+            comboProfessionalCategory.SelectedIndexChanged += delegate
+            {
+                if (!bindingManager.IsUpdatingControl)
+                    ShowCategoryCosts();
+            };
             tabControl1.SelectedIndexChanged += tabControl1_SelectedIndexChanged;
         }
 
@@ -206,13 +213,7 @@ namespace Sellario.PresenceControl
                     employee.WorkPeriodCosts.Add(cost);
                 }
             }
-            // Each row also shows what its hour type costs in the employee's professional category.
-            foreach (EmployeeWorkPeriodCost cost in employee.WorkPeriodCosts)
-            {
-                ProfessionalCategoryCost categoryCost = employee.ProfessionalCategory.HasValue
-                    ? ProfessionalCategoryCostsDb.LoadFirst("professionalCategory", employee.ProfessionalCategory.Value, "workPeriodType", cost.WorkPeriodType) : null;
-                cost.ProfessionalCategoryCost = categoryCost == null ? 0 : categoryCost.Cost;
-            }
+            ShowCategoryCosts();
             gridCosts.DataSource = employee.WorkPeriodCosts;
 
             if (!employee.IsNew)
@@ -220,6 +221,22 @@ namespace Sellario.PresenceControl
 
             if (calendarCtrl != null)
                 calendarCtrl.Current = GetCalendar(employee);
+        }
+
+        /// <summary>
+        /// Each row also shows what its hour type costs in the professional category chosen in the form.
+        /// </summary>
+        private void ShowCategoryCosts()
+        {
+            if (Current == null)
+                return;
+            object category = comboProfessionalCategory.SelectedId;
+            foreach (EmployeeWorkPeriodCost cost in Current.WorkPeriodCosts)
+            {
+                ProfessionalCategoryCost categoryCost = category != null
+                    ? ProfessionalCategoryCostsDb.LoadFirst("professionalCategory", category, "workPeriodType", cost.WorkPeriodType) : null;
+                cost.ProfessionalCategoryCost = categoryCost == null ? 0 : categoryCost.Cost;
+            }
         }
 
         /// <summary>

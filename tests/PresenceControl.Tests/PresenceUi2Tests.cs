@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Sellario;
 using Sellario.DatabaseApp;
+using Sellario.DatabaseApp.WinForms;
 using Sellario.PresenceControl;
 using Sellario.SystemBase;
 using Xunit;
@@ -200,6 +201,39 @@ namespace PresenceControl.Tests
 			day.WorkDayId = workDayId;
 			day.PeriodicMode = periodicMode;
 			return day;
+		}
+
+		// Empleados: a category chosen in the form shows its costs in the Costes rows at once, looking at
+		// them changes nothing, and a saved employee's "ID en terminal" can't be edited.
+		[Fact]
+		public void ChosenCategoryShowsItsCostsAndSavedTerminalIdIsReadOnly()
+		{
+			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
+			category.Description = Unique("Oficial");
+			ProfessionalCategoryCost categoryCost = ProfessionalCategoryCostsDb.NewItem();
+			categoryCost.ProfessionalCategory = category.Id;
+			categoryCost.WorkPeriodType = 1;
+			categoryCost.Cost = 20m;
+			category.Costs.Add(categoryCost);
+			ProfessionalCategoriesDb.Update(category);
+			Employee employee = SaveEmployee(true);
+
+			using (EmployeesDetailForm form = new EmployeesDetailForm(new Model<Employee>(EmployeesDb.Adapter)))
+			{
+				form.Show();
+				form.Current = EmployeesDb.LoadById(employee.Id);
+				Assert.True(Field<TextBox>(form, "txtIdLocal").ReadOnly);
+				Field<TabControl>(form, "tabControl1").SelectedTab = Field<TabPage>(form, "tabCosts");
+				Application.DoEvents();
+				Assert.False(Field<bool>(form, "isDirty"));
+
+				Field<NullableComboBox>(form, "comboProfessionalCategory").SelectedId = category.Id;
+				EmployeeWorkPeriodCost cost = null;
+				foreach (EmployeeWorkPeriodCost row in form.Current.WorkPeriodCosts)
+					if (row.WorkPeriodType == 1)
+						cost = row;
+				Assert.Equal(20m, cost.ProfessionalCategoryCost);
+			}
 		}
 	}
 }

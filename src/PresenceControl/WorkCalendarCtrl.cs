@@ -20,7 +20,8 @@ namespace Sellario.PresenceControl {
     /// </summary>
     public class WorkCalendarCtrl : UserControl {
         /// <summary>
-        /// Sets captions and layer-button visibility only; UpdateUI also branches on this value.
+        /// Sets captions and which toolbar and menu choices are offered; UpdateUI also branches on
+        /// this value.
         /// </summary>
         public enum ViewTypes {
             PrivateCalendar = 0,
@@ -90,10 +91,14 @@ namespace Sellario.PresenceControl {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public ViewTypes ViewType {
             get { return viewType; }
-            // Changes only the caption and the generic-calendars button; nothing is reloaded, so
+            // Changes only the caption and the toolbar and menu choices; nothing is reloaded, so
             // set Current afterwards or call it again to refresh.
             set {
                 viewType = value;
+                // CustomMode shows rows that its owner fills, not a calendar of its own: there is
+                // no name to change and no other view to switch to.
+                buttonEditName.Visible = toolStripSplitButton1.Visible = toolStripSeparator1.Visible = value != ViewTypes.CustomMode;
+                calendar.ContextMenuStrip = value != ViewTypes.CustomMode ? contextMenuStrip1 : null;
 
                 switch (value)
                 {

@@ -424,6 +424,15 @@ namespace Sellario.WinForms {
                     // rather than building its own.
                     calendar.Days = this.Days;
                     calendar.ViewType = this.viewType;
+                    // A custom timeline's rows are not in Days but in its view's CustomItems, so
+                    // they are built again on the new view.
+                    if(this.viewType == CalendarViewType.CustomTimeline) {
+                        TimelineCalendarView view = (TimelineCalendarView)calendar.CalendarView;
+                        foreach(TimelineDayView dayView in ((TimelineCalendarView)this.calendarView).CustomItems) {
+                            view.CustomItems.Add(view.CreateDayView(dayView.CalendarDay, dayView.Index));
+                        }
+                        view.Reset();
+                    }
                     // Setting the size triggers OnResize, which lays out the header and view for
                     // the requested image size before rendering.
                     calendar.Size = new Size(width, height);

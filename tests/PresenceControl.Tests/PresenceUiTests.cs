@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Sellario;
 using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
+using Sellario.Drawing;
 using Sellario.PresenceControl;
+using Sellario.Reports;
 using Sellario.WinForms;
 using Xunit;
 
@@ -344,15 +347,7 @@ namespace PresenceControl.Tests
 		{
 			Employee employee = SaveEmployee(true);
 			Employee other = SaveEmployee(true);
-			WorkDayType dayType = WorkDayTypesDb.NewItem();
-			dayType.Description = Unique("Turno mañana");
-			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
-			period.WorkDayId = dayType.Id;
-			period.WorkPeriodType = 1;
-			period.StartTime = new Time(8, 0);
-			period.EndTime = new Time(15, 0);
-			dayType.WorkPeriods.Add(period);
-			WorkDayTypesDb.Update(dayType);
+			WorkDayType dayType = SaveDayType();
 			DateTime day = new DateTime(2024, 5, 6);
 
 			using (WorkCalendarByEmployeeCtrl control = new WorkCalendarByEmployeeCtrl())
@@ -361,10 +356,7 @@ namespace PresenceControl.Tests
 				Field<DateTimePicker>(control, "datePicker").Value = day;
 				WorkCalendarCtrl calendarCtrl = Field<WorkCalendarCtrl>(control, "calendarCtrl");
 				Calendar calendar = calendarCtrl.Calendar;
-				Rectangle row = Row(calendar, employee).Bounds;
-				Point drop = calendar.PointToScreen(new Point(row.X + 5, row.Y + row.Height / 2));
-				typeof(WorkCalendarCtrl).GetMethod("calendar_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calendarCtrl,
-					new object[] { calendar, new DragEventArgs(new DataObject(dayType), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+				Drop(calendarCtrl, employee, dayType);
 
 				List<TimelineDayView> rows = ((TimelineCalendarView)calendar.CalendarView).CustomItems;
 				Assert.Equal(EmployeesDb.Load("active", true).Count, rows.Count);
@@ -383,6 +375,85 @@ namespace PresenceControl.Tests
 		static TimelineDayView Row(Calendar calendar, Employee employee)
 		{
 			return ((TimelineCalendarView)calendar.CalendarView).CustomItems.Find(r => r.CalendarDay.Description == employee.Name);
+		}
+
+		static WorkDayType SaveDayType()
+		{
+			WorkDayType dayType = WorkDayTypesDb.NewItem();
+			dayType.Description = Unique("Turno mañana");
+			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
+			period.WorkDayId = dayType.Id;
+			period.WorkPeriodType = 1;
+			period.StartTime = new Time(8, 0);
+			period.EndTime = new Time(15, 0);
+			dayType.WorkPeriods.Add(period);
+			WorkDayTypesDb.Update(dayType);
+			return dayType;
+		}
+
+		// Drops the day type where the user would: at the start of the employee's row.
+		static void Drop(WorkCalendarCtrl calendarCtrl, Employee employee, WorkDayType dayType)
+		{
+			Calendar calendar = calendarCtrl.Calendar;
+			Rectangle row = Row(calendar, employee).Bounds;
+			Point drop = calendar.PointToScreen(new Point(row.X + 5, row.Y + row.Height / 2));
+			typeof(WorkCalendarCtrl).GetMethod("calendar_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calendarCtrl,
+				new object[] { calendar, new DragEventArgs(new DataObject(dayType), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+		}
+
+		// "Imprimir" on "Calendario por Empleados" prints the rows as the screen shows them: each employee's name and
+		// the dropped day's bar in his row only. "Cambiar Nombre" and "Vista" are not offered: the screen has no
+		// calendar of its own to rename, and its rows live in the employee timeline alone.
+		[Fact]
+		public void CalendarByEmployeesPrintsEachEmployeesRowWithHisNameAndBars()
+		{
+			Employee employee = SaveEmployee(true);
+			Employee other = SaveEmployee(true);
+			WorkDayType dayType = SaveDayType();
+
+			using (Form form = new Form())
+			using (WorkCalendarByEmployeeCtrl control = new WorkCalendarByEmployeeCtrl())
+			{
+				form.Controls.Add(control);
+				control.CreateControl();
+				Field<DateTimePicker>(control, "datePicker").Value = new DateTime(2024, 5, 7);
+				WorkCalendarCtrl calendarCtrl = Field<WorkCalendarCtrl>(control, "calendarCtrl");
+				Calendar calendar = calendarCtrl.Calendar;
+				// As tall as the printed picture, so the rows lie at the same heights on screen and on paper.
+				control.Height += 600 - calendar.Height;
+				Drop(calendarCtrl, employee, dayType);
+				Assert.False(Field<ToolStripItem>(calendarCtrl, "buttonEditName").Available);
+				Assert.False(Field<ToolStripItem>(calendarCtrl, "toolStripSplitButton1").Available);
+				Assert.Null(calendar.ContextMenuStrip);
+
+				Click(calendarCtrl, "Imprimir");
+				ReportViewer viewer = Application.OpenForms.OfType<ReportViewer>().Last();
+				Bitmap printed = (Bitmap)Field<Image>(viewer.Report, "image");
+				viewer.Close();
+				Color bar = Row(calendar, employee).Items[0].Item.BackColor;
+				Color light = ColorUtil.ModifyBrightness(bar, 1.3);
+				Predicate<Color> inBar = c => c.A == 255 && Between(c.R, bar.R, light.R) && Between(c.G, bar.G, light.G) && Between(c.B, bar.B, light.B);
+				foreach (Employee e in new[] { employee, other })
+				{
+					Rectangle row = Row(calendar, e).Bounds;
+					Assert.True(Painted(printed, new Rectangle(0, row.Y, row.X, row.Height), c => c.A != 0));
+					Assert.Equal(e == employee, Painted(printed, new Rectangle(row.X, row.Y, printed.Width - row.X, row.Height), inBar));
+				}
+			}
+		}
+
+		static bool Between(int value, int a, int b)
+		{
+			return value >= Math.Min(a, b) - 2 && value <= Math.Max(a, b) + 2;
+		}
+
+		static bool Painted(Bitmap bitmap, Rectangle area, Predicate<Color> match)
+		{
+			for (int y = area.Top; y < area.Bottom; y++)
+				for (int x = area.Left; x < area.Right; x++)
+					if (match(bitmap.GetPixel(x, y)))
+						return true;
+			return false;
 		}
 
 		[Fact]

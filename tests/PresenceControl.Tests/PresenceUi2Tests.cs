@@ -5,6 +5,7 @@ using Sellario.DatabaseApp;
 using Sellario.DatabaseApp.WinForms;
 using Sellario.PresenceControl;
 using Sellario.SystemBase;
+using Sellario.WinForms;
 using Xunit;
 using static PresenceControl.Tests.PresenceUiTests;
 
@@ -234,6 +235,24 @@ namespace PresenceControl.Tests
 						cost = row;
 				Assert.Equal(20m, cost.ProfessionalCategoryCost);
 			}
+		}
+
+		// The shipped work day and hour types open in their forms with their colour chosen, so saving one keeps it.
+		[Fact]
+		public void ShippedDayAndHourTypesOpenWithTheirColour()
+		{
+			foreach (int id in new[] { 1, 2 })
+				using (WorkDaysDetailForm form = new WorkDaysDetailForm())
+				{
+					form.Current = WorkDayTypesDb.LoadById(id, false);
+					Assert.Equal(form.Current.Color, Field<ColorCombo>(form, "comboColor").SelectedArgb);
+				}
+			foreach (int id in new[] { 1, 2, 3 })
+				using (WorkPeriodTypesDetailForm form = new WorkPeriodTypesDetailForm())
+				{
+					form.Current = WorkDayPeriodTypesDb.LoadById(id);
+					Assert.Equal(form.Current.Color, Field<ColorCombo>(form, "comboColor").SelectedArgb);
+				}
 		}
 	}
 }

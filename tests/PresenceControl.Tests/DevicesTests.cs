@@ -68,30 +68,25 @@ namespace PresenceControl.Tests
 			string dir = UseTerminal();
 			string enroll = Path.Combine(dir, "enroll.txt");
 			File.WriteAllText(enroll, "931 0 0 1 0 HUELLA-A\n931 1 0 1 0 HUELLA-B\n931 10 0 1 4321 \n");
-			Timer answer = new Timer { Interval = 50 };
-			answer.Tick += delegate
+			StartTests.Answering(box => box.DialogResult = DialogResult.Yes, delegate
 			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-					box.DialogResult = DialogResult.Yes;
-			};
-			answer.Start();
-			using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
-			{
-				form.Show();
-				Find<Button>(form, "button3").PerformClick();
-				Find<ListView>(form, "usersList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
-				Find<Button>(form, "buttonGetFromTerminal").PerformClick();
+				using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
+				{
+					form.Show();
+					Find<Button>(form, "button3").PerformClick();
+					Find<ListView>(form, "usersList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
+					Find<Button>(form, "buttonGetFromTerminal").PerformClick();
 
-				Employee employee = EmployeesDb.LoadFirst("idLocal", 931);
-				var stored = new IdentificationAttributesAdapter().Load("employeeId", employee.Id, "identificationType", IdentificationAttribute.FingerPrint)
-					.OrderBy(a => a.BackupNumber).Select(a => a.BackupNumber + ":" + a.EnrollData + ":" + a.Password);
-				Assert.Equal(new[] { "0:HUELLA-A:0", "1:HUELLA-B:0", "10::4321" }, stored);
+					Employee employee = EmployeesDb.LoadFirst("idLocal", 931);
+					var stored = new IdentificationAttributesAdapter().Load("employeeId", employee.Id, "identificationType", IdentificationAttribute.FingerPrint)
+						.OrderBy(a => a.BackupNumber).Select(a => a.BackupNumber + ":" + a.EnrollData + ":" + a.Password);
+					Assert.Equal(new[] { "0:HUELLA-A:0", "1:HUELLA-B:0", "10::4321" }, stored);
 
-				File.Delete(enroll);
-				Find<ListView>(form, "dbList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
-				Find<Button>(form, "buttonSendToTerminal").PerformClick();
-			}
-			answer.Stop();
+					File.Delete(enroll);
+					Find<ListView>(form, "dbList").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "931").Checked = true;
+					Find<Button>(form, "buttonSendToTerminal").PerformClick();
+				}
+			});
 			Assert.Equal(new[] { "931 0 0 1 0 HUELLA-A", "931 1 0 1 0 HUELLA-B", "931 10 0 1 4321 " }, File.ReadAllLines(enroll).OrderBy(l => l, StringComparer.Ordinal));
 		}
 
@@ -102,24 +97,19 @@ namespace PresenceControl.Tests
 			string dir = UseTerminal();
 			string enroll = Path.Combine(dir, "enroll.txt");
 			File.WriteAllText(enroll, "941 0 0 1 0 A\n942 0 0 1 0 B\n943 0 0 1 0 C\n");
-			Timer answer = new Timer { Interval = 50 };
-			answer.Tick += delegate
+			StartTests.Answering(box => box.DialogResult = DialogResult.Yes, delegate
 			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-					box.DialogResult = DialogResult.Yes;
-			};
-			answer.Start();
-			using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
-			{
-				form.Show();
-				Find<Button>(form, "button3").PerformClick();
-				ListView users = Find<ListView>(form, "usersList");
-				foreach (ListViewItem item in users.Items.Cast<ListViewItem>().Where(i => i.SubItems[1].Text != "943"))
-					item.Checked = true;
-				Find<Button>(form, "button1").PerformClick();
-				Assert.Equal(new[] { "943" }, users.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-			}
-			answer.Stop();
+				using (F10ManagerForm form = new F10ManagerForm(null, AccessReadersManager.GetMainReader(false)))
+				{
+					form.Show();
+					Find<Button>(form, "button3").PerformClick();
+					ListView users = Find<ListView>(form, "usersList");
+					foreach (ListViewItem item in users.Items.Cast<ListViewItem>().Where(i => i.SubItems[1].Text != "943"))
+						item.Checked = true;
+					Find<Button>(form, "button1").PerformClick();
+					Assert.Equal(new[] { "943" }, users.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+				}
+			});
 			Assert.Equal(new[] { "943 0 0 1 0 C" }, File.ReadAllLines(enroll));
 		}
 

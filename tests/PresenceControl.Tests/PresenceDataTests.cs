@@ -300,23 +300,30 @@ namespace PresenceControl.Tests
 			Assert.Equal("Hora normal", presences[1].WorkHoursType);
 		}
 
+		/// <summary>
+		/// A professional category saved with the given costs for hour types 1, 2, ...
+		/// </summary>
+		internal static ProfessionalCategory SaveCategory(params decimal[] costs)
+		{
+			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
+			for (int i = 0; i < costs.Length; i++)
+			{
+				ProfessionalCategoryCost cost = ProfessionalCategoryCostsDb.NewItem();
+				cost.ProfessionalCategory = category.Id;
+				cost.WorkPeriodType = i + 1;
+				cost.Cost = costs[i];
+				category.Costs.Add(cost);
+			}
+			ProfessionalCategoriesDb.Update(category);
+			return category;
+		}
+
 		// The employee's own cost for an hour type wins over the category's, which wins over its cost per hour.
 		[Fact]
 		public void HourCostPrefersTheEmployeesOwnCost()
 		{
 			DataTests.UseLocalDatabase();
-			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
-			ProfessionalCategoryCost categoryCost = ProfessionalCategoryCostsDb.NewItem();
-			categoryCost.ProfessionalCategory = category.Id;
-			categoryCost.WorkPeriodType = 1;
-			categoryCost.Cost = 12m;
-			category.Costs.Add(categoryCost);
-			ProfessionalCategoryCost categoryExtra = ProfessionalCategoryCostsDb.NewItem();
-			categoryExtra.ProfessionalCategory = category.Id;
-			categoryExtra.WorkPeriodType = 2;
-			categoryExtra.Cost = 18m;
-			category.Costs.Add(categoryExtra);
-			ProfessionalCategoriesDb.Update(category);
+			ProfessionalCategory category = SaveCategory(12m, 18m);
 
 			Employee employee = EmployeesDb.NewItem();
 			employee.IdLocal = 908;
@@ -349,15 +356,8 @@ namespace PresenceControl.Tests
 		public void EditedWorkPeriodKeepsItsWorkDay()
 		{
 			DataTests.UseLocalDatabase();
-			WorkDayType dayType = WorkDayTypesDb.NewItem();
-			dayType.Description = "Tarde";
-			WorkDayPeriod period = WorkDayPeriodsDb.NewItem();
-			period.WorkDayId = dayType.Id;
-			period.StartTime = new Time(15, 0);
-			period.EndTime = new Time(18, 0);
-			period.WorkPeriodType = 1;
-			dayType.WorkPeriods.Add(period);
-			WorkDayTypesDb.Update(dayType);
+			WorkDayType dayType = PresenceUiTests.SaveDayType();
+			WorkDayPeriod period = dayType.WorkPeriods[0];
 
 			period.EndTime = new Time(19, 0);
 			WorkDayTypesDb.Update(dayType);

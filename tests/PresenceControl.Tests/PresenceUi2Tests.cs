@@ -209,14 +209,7 @@ namespace PresenceControl.Tests
 		[Fact]
 		public void ChosenCategoryShowsItsCostsAndSavedTerminalIdIsReadOnly()
 		{
-			ProfessionalCategory category = ProfessionalCategoriesDb.NewItem();
-			category.Description = Unique("Oficial");
-			ProfessionalCategoryCost categoryCost = ProfessionalCategoryCostsDb.NewItem();
-			categoryCost.ProfessionalCategory = category.Id;
-			categoryCost.WorkPeriodType = 1;
-			categoryCost.Cost = 20m;
-			category.Costs.Add(categoryCost);
-			ProfessionalCategoriesDb.Update(category);
+			ProfessionalCategory category = PresenceDataTests.SaveCategory(20m);
 			Employee employee = SaveEmployee(true);
 
 			using (EmployeesDetailForm form = new EmployeesDetailForm(new Model<Employee>(EmployeesDb.Adapter)))

@@ -377,7 +377,7 @@ namespace PresenceControl.Tests
 			return ((TimelineCalendarView)calendar.CalendarView).CustomItems.Find(r => r.CalendarDay.Description == employee.Name);
 		}
 
-		static WorkDayType SaveDayType()
+		internal static WorkDayType SaveDayType()
 		{
 			WorkDayType dayType = WorkDayTypesDb.NewItem();
 			dayType.Description = Unique("Turno mañana");

@@ -50,6 +50,15 @@ namespace PresenceControl.Tests
 			return user;
 		}
 
+		static Organization SaveOrganization(string description, int? parent)
+		{
+			Organization organization = OrganizationsDb.NewItem();
+			organization.Description = description;
+			organization.ParentOrganizationItem = parent;
+			OrganizationsDb.Update(organization);
+			return organization;
+		}
+
 		[Fact]
 		public void UserSavedWithAGroupLogsInWithThatGroupsRights()
 		{
@@ -92,13 +101,8 @@ namespace PresenceControl.Tests
 		public void OrganizationTreeIsBuiltFromTheSavedParentsAndChildren()
 		{
 			ShellTests.UseShell();
-			Organization parent = OrganizationsDb.NewItem();
-			parent.Description = "Fábrica";
-			OrganizationsDb.Update(parent);
-			Organization child = OrganizationsDb.NewItem();
-			child.Description = "Montaje";
-			child.ParentOrganizationItem = parent.Id;
-			OrganizationsDb.Update(child);
+			Organization parent = SaveOrganization("Fábrica", null);
+			Organization child = SaveOrganization("Montaje", parent.Id);
 
 			Assert.Equal(child.Id, Assert.Single(OrganizationsDb.Load("parentOrganizationItem", parent.Id)).Id);
 			using (OrganizationTreeControl tree = new OrganizationTreeControl())
@@ -133,16 +137,9 @@ namespace PresenceControl.Tests
 		public void DeletedUnitTakesItsSubUnitsWithIt()
 		{
 			ShellTests.UseShell();
-			Organization unit = OrganizationsDb.NewItem();
-			unit.Description = "Almacén";
-			OrganizationsDb.Update(unit);
-			Organization dock = OrganizationsDb.NewItem();
-			dock.Description = "Muelle";
-			dock.ParentOrganizationItem = unit.Id;
-			OrganizationsDb.Update(dock);
-			Organization other = OrganizationsDb.NewItem();
-			other.Description = "Ventas";
-			OrganizationsDb.Update(other);
+			Organization unit = SaveOrganization("Almacén", null);
+			Organization dock = SaveOrganization("Muelle", unit.Id);
+			Organization other = SaveOrganization("Ventas", null);
 			using (OrganizationTreeControl tree = new OrganizationTreeControl())
 			{
 				tree.EditMode = true;

@@ -120,8 +120,9 @@ namespace Sellario.Collections
             // The pair is stored under the period the handler sets, not under the requested date.
             // Later dates inside that period are then served from cache without raising the event.
             this.VersionRequested(this, e);
-            if (e.Item != null)
-                AssertPeriod(id, e.Period);
+            if (e.Item == null)
+                return null;
+            AssertPeriod(id, e.Period);
 
             List<KeyValuePair<DateTimePeriod, TValue>> list = GetList(id);
 

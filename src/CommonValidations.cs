@@ -11,7 +11,7 @@ namespace Sellario
                                                 [-a-zA-Z0-9][-.a-zA-Z0-9]*
                                                 @
                                                 [-.a-zA-Z0-9]+
-                                                (\.[-.a-zA-Z0-9]+)*
+                                                (\.[-a-zA-Z0-9]+)*
                                                 \.
                                                 (
                                                 com|edu|info|gov|int|mil|net|org|biz|

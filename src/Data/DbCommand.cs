@@ -222,8 +222,8 @@ namespace Sellario.Data
         {
             IDbDataParameter param;
             param = AddParameter(parameter.Name, parameter.DbType);
-            // The value is assigned as given. A null is not mapped to DBNull.Value on this path.
-            param.Value = parameter.Value;
+            // A null value becomes DBNull.Value so that it is sent as database NULL.
+            param.Value = (parameter.Value ?? DBNull.Value);
 
             return param;
         }

@@ -131,13 +131,21 @@ namespace Sellario.Data
 			// lifetime to the returned reader, so the caller must close or dispose that reader to
 			// close the connection.
 			IDbConnection conn = CreateConnection();
-			conn.Open();
-			using (DbCommand command = CreateCommand())
+			try
 			{
-				command.Connection = conn;
-				command.CommandText = query;
-				command.AddParameters(parameters);
-				return command.ExecuteReader(CommandBehavior.CloseConnection);
+				conn.Open();
+				using (DbCommand command = CreateCommand())
+				{
+					command.Connection = conn;
+					command.CommandText = query;
+					command.AddParameters(parameters);
+					return command.ExecuteReader(CommandBehavior.CloseConnection);
+				}
+			}
+			catch
+			{
+				conn.Dispose();
+				throw;
 			}
 		}
 

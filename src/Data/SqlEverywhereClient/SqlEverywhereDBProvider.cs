@@ -19,7 +19,7 @@ namespace Sellario.Data.SqlEverywhereClient
 		/// </summary>
 		public SqlEverywhereDBProvider(string file, string password, bool encryption)
 		{
-			connectionString = string.Format("Data Source={0};Password={1};", file, password);
+			connectionString = string.Format("Data Source={0};Password={1};{2}", file, password, encryption ? "Encrypt Database=True;" : "");
 			FixDatabaseFilePath();
 			SupportsStoredProcedures = false;
 		}

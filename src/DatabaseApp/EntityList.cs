@@ -180,6 +180,7 @@ namespace Sellario.DatabaseApp
             {
                 list.Reverse();                
                 isSorted = true;
+                this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
             }
             else
             {

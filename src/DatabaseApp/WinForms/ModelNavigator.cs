@@ -68,9 +68,9 @@ namespace Sellario.DatabaseApp.WinForms
                     model.ListChanged -= model_ListChanged;
 
                 }
+                model = value;
                 if (value != null)
                 {
-                    model = value;
                     model.PositionIndexChanged += model_PositionIndexChanged;
                     model.ListChanged += model_ListChanged;
                 }
@@ -92,6 +92,7 @@ namespace Sellario.DatabaseApp.WinForms
             buttonUp.Click += buttonUp_Click;
             buttonDown.Click += buttonDown_Click;
             buttonLast.Click += buttonLast_Click;
+            Disposed += (sender, e) => UnWireExternalEvents();
 
         }
 
@@ -291,13 +292,14 @@ namespace Sellario.DatabaseApp.WinForms
         private void Dispose(bool disposing)
         {
             // The disposed flag makes the unwiring run at most once across repeated Dispose calls.
-            if (!disposed)
+            if (!disposed && disposing)
             {
                 //Release all Non - Garbage resources
 
                 UnWireExternalEvents();
             }//Release all Garbage Collected Resources
-            base.Dispose();
+            if (disposing)
+                base.Dispose();
             disposed = true;
         }
 

@@ -107,6 +107,8 @@ namespace Sellario.DatabaseApp.WinForms
         private void UpdateItems()
         {
             Items.Clear();
+            valueMemberProperty = null;
+            displayMemberProperty = null;
 
             if (dataSource == null) return;
 

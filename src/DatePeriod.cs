@@ -113,11 +113,10 @@ namespace Sellario
   /// </returns>
   public bool Intersects(DatePeriod value)
   {
-   // Comparisons against the other period's bounds are strict, so periods that meet only on a
-   // shared boundary day count as not intersecting.
+   // Both bounds are inclusive days, so periods that meet on a shared boundary day intersect.
    return
-    this.start <= value.Start && this.end > value.Start ||
-    this.start >= value.Start && this.start < value.End;
+    this.start <= value.Start && this.end >= value.Start ||
+    this.start >= value.Start && this.start <= value.End;
   }
 
   public int Days
@@ -273,13 +272,11 @@ namespace Sellario
    else
    {
     
-    // Unequal periods are ordered by the hash of their text, not by date. A hash collision between
-    // different periods throws.
-    int i = this.GetHashCode().CompareTo(other.GetHashCode());
-    if (i == 0)
-     throw new NotImplementedException("Los dos hashcodes son iguales");
+    // Unequal periods are ordered by start, then by end.
+    if (start != other.start)
+     return start < other.start ? -1 : 1;
 
-    return i;
+    return end < other.end ? -1 : 1;
    }
 
   }

@@ -10,11 +10,13 @@ namespace Sellario
     public struct DateTimePeriodEnumerator : IEnumerator<DateTime>
     {
         private DateTimePeriod datePeriod;
+        private bool started;
         public DateTimePeriodEnumerator(DateTimePeriod period)
         {
             datePeriod = period;
-            // Begins one day early so the first MoveNext lands exactly on Start.
-            current = datePeriod.Start.AddDays(-1);
+            // Begins on Start, not yet started, so the first MoveNext lands exactly on Start.
+            started = false;
+            current = datePeriod.Start;
         }
         DateTime current;
         public DateTime Current
@@ -29,7 +31,10 @@ namespace Sellario
 
         public bool MoveNext()
         {
-            current = current.AddDays(1);
+            if (started)
+                current = current.AddDays(1);
+            else
+                started = true;
             if (current <= datePeriod.End)
                 return true;
             else
@@ -42,7 +47,8 @@ namespace Sellario
 
         public void Reset()
         {
-             current = datePeriod.Start.AddDays(-1);
+             current = datePeriod.Start;
+             started = false;
         }
 
 

@@ -53,7 +53,7 @@ namespace Sellario
 
         public static DateTimePeriod GetMonthDateTimePeriod(DateTime value)
         {
-            return new DateTimePeriod(SetDay(value, 1), SetDay(value, GetDaysInMonth(value)));
+            return new DateTimePeriod(GetFirstHourDate(SetDay(value, 1)), GetLastHourDate(SetDay(value, GetDaysInMonth(value))));
         }
 
         /// <summary>
@@ -95,9 +95,8 @@ namespace Sellario
         public static DateTimePeriod GetYearDateTimePeriod(DateTime value)
         {
             DateTime start = new DateTime(value.Year, 1, 1);
-            // December always has 31 days, so the end is 31 December at midnight, not at the end
-            // of that day.
-            DateTime end = new DateTime(value.Year, 12, GetDaysInMonth(new Date(1, 12, value.Year)));
+            // December always has 31 days, so the end is the last hour of 31 December.
+            DateTime end = GetLastHourDate(new DateTime(value.Year, 12, GetDaysInMonth(new Date(1, 12, value.Year))));
             return new DateTimePeriod(start, end);
         }
 

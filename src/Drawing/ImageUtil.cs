@@ -45,6 +45,7 @@ namespace Sellario.Drawing
             // Writes the array onto itself, which leaves the content unchanged and moves the
             // position to the end.
             stream.Write(array, 0, array.Length);
+            stream.Position = 0;
 
             // The stream stays open; GDI+ needs it for as long as the Bitmap is in use.
             return new Bitmap(stream);

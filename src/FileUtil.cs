@@ -17,12 +17,12 @@ namespace Sellario
 		}
 
 		/// <summary>
-		/// OpenOrCreate does not truncate, so shorter data leaves the tail of the old content in
-		/// place.
+		/// Create truncates an existing file, so the new data replaces the old content in
+		/// full.
 		/// </summary>
 		public static void Write(string file, string data)
 		{
-			using (FileStream stream = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write))
+			using (FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write))
 			using (StreamWriter writer = new StreamWriter(stream))
 			{
 				writer.Write(data);

@@ -611,10 +611,12 @@ private void GetUserData(List<F10User> users)
         /// <summary>
         /// Needs an already open device. Slots with no template and a zero password are skipped,
         /// which leaves their existing device data alone. Each written slot is deleted first, so
-        /// old data is never merged. The native results are discarded, so this always returns true.
+        /// old data is never merged. Delete results are ignored, and false is returned if any slot
+        /// fails to be written.
         /// </summary>
         public bool SetEnrollData(F10User user)
         {
+            bool result = true;
             string data;            
             foreach(F10EnrollData enrollData in user.EnrollData)
             {
@@ -622,20 +624,21 @@ private void GetUserData(List<F10User> users)
                 {
                     DeleteEnrollData(this.machineNumber, user.Id, this.machineNumber, enrollData.BackupNumber);
                     data = enrollData.EnrollData;
-                    SetEnrollData(
+                    if (!SetEnrollData(
                         this.machineNumber,
                         user.Id,
                         this.machineNumber,
                         enrollData.BackupNumber,
                         user.SecurityLevel,
                         ref data,
-                        enrollData.Password);
+                        enrollData.Password))
+                        result = false;
                 }
             
             
             }
 
-            return true;
+            return result;
         }
 
         /// <summary>
@@ -762,8 +765,9 @@ private void GetUserData(List<F10User> users)
                     for (int i = 0; i <= 11; i++)
                     {
                         // The result of GetEnrollData is not checked. A slot that fails to read is
-                        // still added, with whatever data and password the last call left or the
-                        // reset values "" and 0.
+                        // still added, with the reset values "" and 0.
+                        dwEnrollData = "";
+                        dwPwd = 0;
                         b = GetEnrollData(
                             this.machineNumber,
                             u2.Id,

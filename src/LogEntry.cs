@@ -77,7 +77,8 @@ namespace Sellario
             String details = null;
             String stackTrace = null;
             
-            String message = node.SelectSingleNode("message").InnerText;
+            XmlNode messageNode = node.SelectSingleNode("message");
+            String message = messageNode != null ? messageNode.InnerText : null;
             String logLevel = node.SelectSingleNode("level").InnerText;
 
             LogLevel level = (LogLevel)Enum.Parse(typeof(LogLevel), logLevel);

@@ -61,6 +61,7 @@ namespace Sellario.PresenceControl
                 }
                 bindingManager.Current = value;
                 if (value != null) {
+                    this.checkFlexibleStart.Checked = value.FlexibleStartTime != null;
                     UpdateFlexibleTimeUI();
                 }
             }

@@ -240,6 +240,7 @@ namespace PresenceControl.Tests
 				IncidenceTypesDb.Update(type);
 				incidence.IncidenceType = type.Id;
 				incidence.StartTime = new Time(10, 0);
+				incidence.FlexibleStartTime = new Time(10, 30);
 				incidence.Minutes = 15;
 				dayType.Incidences.Add(incidence);
 				Click(form, "Guardar");
@@ -249,6 +250,9 @@ namespace PresenceControl.Tests
 			Assert.Equal(dayType.Description, read.Description);
 			Assert.Equal(2, read.WorkPeriods.Count);
 			Assert.Single(read.Incidences);
+			// The incidence opens with its flexible start shown.
+			using (IncidencesDetailForm form = new IncidencesDetailForm(read.Incidences[0]))
+				Assert.True(Field<CheckBox>(form, "checkFlexibleStart").Checked);
 		}
 
 		[Fact]

@@ -77,6 +77,9 @@ namespace Sellario.PresenceControl
         /// <param name="employees"></param>
         public ReportParameters(ReportType reportType, List<Employee> employees)
         {
+            // The rights check runs before any control is created.
+            AppSecurity.AssertRights(BuiltInRight.Browse, GetType());
+
             InitializeComponent();
 
             this.employees = employees;

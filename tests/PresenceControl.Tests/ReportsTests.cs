@@ -8,6 +8,7 @@ using DataDynamics.ActiveReports.Export.Pdf;
 using DataDynamics.ActiveReports.Export.Rtf;
 using DataDynamics.ActiveReports.Export.Xls;
 using Sellario;
+using Sellario.DatabaseApp;
 using Sellario.PresenceControl;
 using Sellario.PresenceControl.Report;
 using Sellario.Reports;
@@ -223,11 +224,13 @@ namespace PresenceControl.Tests
 			Assert.Contains("Bruno Informe", text);
 		}
 
-		// Every report type the menu offers is generated from its parameters and shown in a viewer.
+		// Every report type the menu offers is generated from its parameters and shown in a viewer,
+		// by a user who may browse them.
 		[Fact]
 		public void EveryReportTypeIsGeneratedFromItsParametersIntoAViewer()
 		{
 			List<Employee> employees = Employees();
+			AppSecurity.Login("Admin", Global.Config.Security.AdminPassword);
 			using (ReportsMenu menu = new ReportsMenu())
 			{
 				ListView list = (ListView)menu.Controls.Find("listView", true)[0];

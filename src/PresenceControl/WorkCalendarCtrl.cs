@@ -275,13 +275,13 @@ namespace Sellario.PresenceControl {
         }
 
         /// <summary>
-        /// Applies a dropped day type to one date. If the date has no day, a new day is added. A
-        /// one-off day is deleted and replaced. For a recurring day, the dialog decides between an
-        /// exception for this date and changing the type of the whole series.
+        /// Applies a dropped day type to one date. If the date has no day of this calendar, a new
+        /// day is added. A one-off day is deleted and replaced. For a recurring day, the dialog
+        /// decides between an exception for this date and changing the type of the whole series.
         /// </summary>
         private void AddDay(CalendarDay calendarDay, WorkDayType workDayType) {
             WorkCalendarDay workCalendarDay = calendarDay.Tag as WorkCalendarDay;
-            if (workCalendarDay != null) {
+            if (workCalendarDay != null && workCalendarDay.CaledarId == current.Id) {
                 if (workCalendarDay.IsPeriodic) {
                     using (CalendarPeriodicDialog dialog = new CalendarPeriodicDialog(workCalendarDay.Date.ToLongDateString(), workCalendarDay.PeriodicDay.Date.ToLongDateString(), false)) {
                         if (dialog.ShowDialog() == DialogResult.OK) {

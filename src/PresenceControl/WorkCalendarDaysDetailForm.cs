@@ -160,7 +160,7 @@ namespace Sellario.PresenceControl
             if(!bindingManager.Validate()) return false;
 			// An end date equal to the start date is accepted. Only a strictly earlier one is
 			// rejected.
-			if(dateTimeEndDate.Value != null && Current.Date > this.dateTimeEndDate.SelectedDate) 
+			if(comboPeriodicMode.SelectedId != null && radioYesEnd.Checked && dateTimeEndDate.Value != null && Current.Date > this.dateTimeEndDate.SelectedDate) 
 			{
 				AppMsgBox.ShowError("La fecha de finalización debe ser posterior a la de comienzo");
 				return false;

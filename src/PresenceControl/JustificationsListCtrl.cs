@@ -583,7 +583,7 @@ namespace Sellario.PresenceControl
             if (this.selectItemMode && e.RowIndex >= 0)
             {
                 var item = this.GetRowItem(e.RowIndex);
-                if (item != null)
+                if (item != null && this.ItemSelected != null)
                 {
                     this.ItemSelected(this, new EventArgs<Justification>(item));
                 }

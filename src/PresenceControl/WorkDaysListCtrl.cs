@@ -300,7 +300,7 @@ namespace Sellario.PresenceControl
             if(this.selectItemMode && e.RowIndex >= 0)
             {
                 WorkDayType item = GetRowItem(e.RowIndex);
-                if(item != null)
+                if(item != null && ItemSelected != null)
                     ItemSelected.Invoke(this, new EventArgs<WorkDayType>(item));
             }
         }

@@ -568,7 +568,7 @@ namespace Sellario.SystemBase
 			if (selectItemMode && (e.RowIndex >= 0))
 			{
 				Province item = GetRowItem(e.RowIndex);
-				if (item != null)
+				if (item != null && ItemSelected != null)
 				{
 					ItemSelected(this, new EventArgs<Province>(item));
 				}

@@ -60,7 +60,6 @@ namespace Sellario.SystemBase
             }
         }
 
-        [Printable]
         public string Password
         {
             get { return password; }

@@ -311,6 +311,8 @@ namespace Sellario {
 			info.AddValue("timeData", this.ToString());
 		}
 
+		private Time(SerializationInfo info, StreamingContext context) : this(info.GetString("timeData")) { }
+
 		#endregion
         #region TryParse
 
@@ -343,6 +345,7 @@ namespace Sellario {
         #region IFormattable Members
 
         public string ToString(string format, IFormatProvider formatProvider) {
+            if (format == null) { return ToString(); }
             return ToString(format);
         }
 

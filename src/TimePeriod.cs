@@ -35,8 +35,8 @@ namespace Sellario {
         public TimePeriod(DateTime start, DateTime end) {
             this.start = new Time(start);
             this.end = new Time(end);
-            // Whole days only, truncated; e.g. a 30-hour span gives 1.
-            this.endTimeDays = (int)(end - start).TotalDays;
+            // Midnights crossed; e.g. 22:00 to 02:00 the next day gives 1.
+            this.endTimeDays = (end.Date - start.Date).Days;
         }
 
         public TimePeriod(Time start, Time end, int endTimeDays) {
@@ -70,16 +70,17 @@ namespace Sellario {
         #endregion
 
         public bool Intersects(TimePeriod value) {
-            // A larger day count makes the end later regardless of the clock time, so it overrides
+            // A positive day count makes the end later than any clock time, so it overrides
             // the plain time comparison.
-            return (start < value.End || endTimeDays < value.EndTimeDays) && (end > value.Start || endTimeDays > value.EndTimeDays);
+            return (start < value.End || value.EndTimeDays > 0) && (end > value.Start || endTimeDays > 0);
         }
 
         public TimePeriod Intersect(TimePeriod value) {
             if (Intersects(value)) {
                 Time start = this.start >= value.start ? this.start : value.Start;
-                Time end = this.end <= value.End ? this.end : value.End;
-                int endTimeDays = this.end <= value.End ? this.endTimeDays : value.EndTimeDays;
+                bool endsFirst = this.endTimeDays < value.EndTimeDays || (this.endTimeDays == value.EndTimeDays && this.end <= value.End);
+                Time end = endsFirst ? this.end : value.End;
+                int endTimeDays = endsFirst ? this.endTimeDays : value.EndTimeDays;
 
                 return new TimePeriod(start, end, endTimeDays);
             }
@@ -89,7 +90,7 @@ namespace Sellario {
         }
 
         public bool Contains(TimePeriod period) {
-            return period.Start >= start && (period.End <= end || period.EndTimeDays < endTimeDays);
+            return period.Start >= start && (period.EndTimeDays < endTimeDays || (period.EndTimeDays == endTimeDays && period.End <= end));
         }
 
         /// <summary>

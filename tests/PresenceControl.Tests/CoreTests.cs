@@ -92,6 +92,18 @@ namespace PresenceControl.Tests
 			Assert.True(new DateTimePeriod(d.AddHours(9), d.AddHours(11)).Substract(new DateTimePeriod(d.AddHours(8), d.AddHours(12)))[0].IsEmpty);
 		}
 
+		// Night shifts: an end on a later day comes after every clock time of the first day.
+		[Fact]
+		public void PeriodsEndingNextDayCompareByTheirDays()
+		{
+			TimePeriod night = new TimePeriod(new Time(22, 0), new Time(6, 0), 1);
+			Assert.True(night.Intersects(new TimePeriod(new Time(23, 0), new Time(2, 0), 1)));
+			Assert.Equal(TimeSpan.FromHours(1), night.Intersect(new TimePeriod(new Time(21, 0), new Time(23, 0))).Span);
+			Assert.False(new TimePeriod(new Time(8, 0), new Time(17, 0)).Contains(new TimePeriod(new Time(9, 0), new Time(2, 0), 1)));
+			DateTime d = new DateTime(2024, 3, 4);
+			Assert.Equal(TimeSpan.FromHours(4), new TimePeriod(d.AddHours(22), d.AddHours(26)).Span);
+		}
+
 		[Fact]
 		public void DatePeriodEnumeratesEveryDayInclusive()
 		{

@@ -463,8 +463,8 @@ namespace Sellario.WinForms {
         /// <param name="graphics"></param>
         /// <param name="clipRectangle"></param>
         public void DrawBackGround(Graphics graphics, Rectangle clipRectangle) {
-            // Painting is skipped when the clip area does not touch the control's bounds.
-            if(!this.Bounds.IntersectsWith(clipRectangle)) {
+            // Painting is skipped when the clip area does not touch the control's client area.
+            if(!this.ClientRectangle.IntersectsWith(clipRectangle)) {
                 return;
             }
             // The gradient covers the whole client area in local coordinates, running vertically

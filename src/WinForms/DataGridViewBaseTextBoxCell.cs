@@ -40,7 +40,7 @@ namespace Sellario.WinForms
 			{
 				// Called only when the Background flag is set, so an override can replace the fill
 				// without affecting text, error icon or border.
-				this.OnPaintBackground(graphics, cellBounds, clipBounds,
+				this.OnPaintBackground(graphics, clipBounds, cellBounds,
 					cellState, cellStyle);
 			}
 
@@ -126,13 +126,14 @@ namespace Sellario.WinForms
 			object formattedValue, string errorText, DataGridViewCellStyle cellStyle,
 			DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
 		{
-			// The framework's own painting does the actual work here; subclasses can change the
+			// The framework's own painting does the actual work here, without the background,
+			// border and error icon that Paint draws in their own steps; subclasses can change the
 			// bounds or arguments before calling it.
 			base.Paint(
 				graphics, clipBounds, cellBounds, rowIndex,
 				cellState, value, formattedValue,
 				errorText, cellStyle, advancedBorderStyle,
-				paintParts);
+				paintParts & ~(DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.ErrorIcon));
 		}
 
 		/// <summary>

@@ -112,14 +112,13 @@ namespace Sellario.WinForms
         }
 
         /// <summary>
-        /// Path.GetDirectoryName drops the last segment of directory, so "C:\docs\" keeps "C:\docs"
-        /// but "C:\docs" becomes "C:"; only the file part of fileName is kept.
+        /// Trailing separators of directory are trimmed, so "C:\docs\" and "C:\docs" both give
+        /// "C:\docs"; only the file part of fileName is kept.
         /// </summary>
         public DocumentExplorerItem(string fileName, string directory, object tag)
         {
-            // A null or root directory yields a null directory name, giving a path that starts
-            // with a backslash.
-            this.fullPath = Path.GetDirectoryName(directory) + "\\" + Path.GetFileName(fileName);
+            // A null or empty directory gives a path that starts with a backslash.
+            this.fullPath = (directory ?? string.Empty).TrimEnd('\\', '/') + "\\" + Path.GetFileName(fileName);
             this.tag = tag;
         }
     }

@@ -50,13 +50,13 @@ namespace Sellario.WinForms
 		void txtDescription_KeyDown(object sender, KeyEventArgs e)
 		{
 			//Borra el codigo y la descripcion
-			if (e.KeyCode == Keys.Delete)
+			if (e.KeyCode == Keys.Delete && !readOnly)
 			{
 				IdText = null;
 				txtDescription.Text = null;
-				// The field is set directly, so SelectedItemChanged is not raised here, while
-				// setting IdText raises IdTextChanged.
-				selectedItem = null;
+				// Setting SelectedItem raises SelectedItemChanged, while setting IdText raises
+				// IdTextChanged.
+				SelectedItem = null;
 				UpdateLayout();
 			}
 		}

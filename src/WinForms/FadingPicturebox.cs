@@ -140,11 +140,24 @@ namespace Sellario.WinForms
 
         private void RefreshImage()
         {
+            if (this.IsDisposed || this.Disposing)
+            {
+                run = false;
+                return;
+            }
             if (this.InvokeRequired)
             {
                 // Called from the worker thread, so the merge and repaint are marshalled to the UI
                 // thread.
-                this.Invoke(new MethodInvoker(MergeImages));
+                try
+                {
+                    this.Invoke(new MethodInvoker(MergeImages));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The control was disposed or lost its handle while the fade was running.
+                    run = false;
+                }
             }
             else
             {

@@ -38,7 +38,7 @@ namespace Sellario.WinForms
                     {
                         cell.ErrorText = null;                        
                     }
-                    else if (cell.Value == null)
+                    else if (cell.Value == null || cell.Value == System.DBNull.Value)
                     {
                         valid = false;
                         cell.ErrorText = GenResources.ErrorRequiredField;

@@ -98,10 +98,10 @@ namespace Sellario.WinForms
             // Paint border ...
             using (Pen p = new Pen(Color.DarkGray, 1.0f))
             {
-                // The border follows the clip rectangle, not the control bounds; the -1 keeps the
+                // The border follows the control bounds, not the clip rectangle; the -1 keeps the
                 // right and bottom edges inside it.
-                e.Graphics.DrawRectangle(p, e.ClipRectangle.X, e.ClipRectangle.Y,
-                    e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+                e.Graphics.DrawRectangle(p, this.ClientRectangle.X, this.ClientRectangle.Y,
+                    this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
             }
         }
     }

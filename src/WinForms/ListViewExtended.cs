@@ -60,11 +60,10 @@ namespace Sellario.WinForms
                 // Obtain the ListViewItem to be dragged to the target location.
                 ListViewItem dragItem = sel[i];
                 int itemIndex = dragIndex;
-                // Dropping a selected item onto itself ends the whole drop, so items after it are
-                // not moved and AfterListReorder is not raised.
+                // A selected item dropped onto itself stays in place; the other items still move.
                 if (itemIndex == dragItem.Index)
                 {
-                    return;
+                    continue;
                 }
 
                 // Moving down, the target shifts one place past the drop item because the original

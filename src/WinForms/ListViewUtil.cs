@@ -15,10 +15,18 @@ namespace Sellario.WinForms
     {
       // In grouped mode the shading restarts in each group, so every group begins with the base
       // color.
-      if (listView.ShowGroups)
+      if (listView.ShowGroups && listView.Groups.Count > 0)
       {
         foreach (ListViewGroup group in listView.Groups)
           ListViewUtil.Colorize(group.Items, color, alternatingColor);
+        int num = 0;
+        foreach (ListViewItem listViewItem in listView.Items)
+        {
+          if (listViewItem.Group != null)
+            continue;
+          listViewItem.BackColor = !Numeric.IsEven(num) ? alternatingColor : color;
+          ++num;
+        }
       }
       else
         ListViewUtil.Colorize(listView.Items, color, alternatingColor);

@@ -180,6 +180,7 @@ namespace Sellario.WinForms
             // The array is sized to the period, e.g. 30 cells for a 30-day month, and each index
             // matches that day's position in the period.
             dayViews = new MonthDayView[Period.Days];
+            lastSelected = null;
             
             DatePeriod period = Period;
             foreach (Date date in period)
@@ -282,7 +283,7 @@ namespace Sellario.WinForms
                 {
                     // Six rows are needed once the start column plus the month length exceed five
                     // weeks, e.g. column 5 plus 31 days gives 36.
-                    if (DateUtil.GetDayOfWeek(StartDate) + DateUtil.GetDaysInMonth(calendar.Date) > 35)
+                    if (DateUtil.GetDayOfWeek(StartDate) + DateUtil.GetDaysInMonth(StartDate) > 35)
                         return 6;
                     else
                         return 5;

@@ -16,7 +16,7 @@ namespace Sellario.WinForms
         private struct NMHDR
         {
             public IntPtr HwndFrom;
-            public int IdFrom;
+            public IntPtr IdFrom;
             public int Code;
         }
 

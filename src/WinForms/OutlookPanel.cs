@@ -183,10 +183,10 @@ namespace Sellario.WinForms
 		public void Add(string text, int? imageIndex, object tag, params string[] path)
 		{
 			// Calling this overload with no path arguments gives an empty array rather than null,
-			// so it goes to FindItem and raises ArgumentException.
+			// and that is also treated as the root.
 			OutlookPanelItem item = new OutlookPanelItem(text, imageIndex, tag);
 
-			if (path == null) 
+			if (path == null || path.Length == 0) 
 			{
 				Items.Add(item);
 			}

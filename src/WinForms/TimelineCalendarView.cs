@@ -160,7 +160,7 @@ namespace Sellario.WinForms
                 List<CalendarDay> dayViews = new List<CalendarDay>();
                 foreach (TimelineDayView dayView in this.dayViews)
                 {
-                    if (dayView.CalendarDay.IsSelected)
+                    if (dayView.CalendarDay != null && dayView.CalendarDay.IsSelected)
                     {
                         dayViews.Add(dayView.CalendarDay);
                     }
@@ -294,9 +294,8 @@ namespace Sellario.WinForms
         private void UpdateDayViewsBounds()
         {
             int top = Top + Padding.Top + Styles.HoursHeaderHeight;
-            // Only half of top is subtracted, so the available height includes part of the header
-            // offset.
-            int timelineHeight = Height - (top / 2) - Padding.Bottom;
+            // The available height runs from the first row's top down to the bottom padding.
+            int timelineHeight = Top + Height - top - Padding.Bottom;
             int timelinesCount = CustomMode ? CustomItems.Count : dayViews.Count;
             // With no timelines this divides by zero and yields infinity, which the maximum height
             // below then caps.
@@ -397,7 +396,7 @@ namespace Sellario.WinForms
             {
                 // The current row is the one matching calendar.Date; in custom mode DayViews stays
                 // empty, so keys are never handled.
-                if (dayView.CalendarDay.Date == calendar.Date)
+                if (dayView.CalendarDay != null && dayView.CalendarDay.Date == calendar.Date)
                     return dayView;
             }
             return null;
@@ -419,14 +418,14 @@ namespace Sellario.WinForms
         }
         private void SelectTimeline(int index)
         {
-            foreach (TimelineDayView dayView in DayViews)
+            foreach (TimelineDayView dayView in CustomMode ? CustomItems : DayViews)
             {
                 if (dayView.Index == index)
                 {
                     // Clicking the selected row again deselects it; every other row is always
                     // cleared so only one stays selected.
                     dayView.IsSelected = !dayView.IsSelected;
-                    if (!CustomMode)
+                    if (!CustomMode && dayView.CalendarDay != null)
                         calendar.Date = dayView.CalendarDay.Date;
                 }
                 else
@@ -436,7 +435,7 @@ namespace Sellario.WinForms
         }
         private TimelineDayView GetTimelineAt(int x, int y)
         {
-            foreach (TimelineDayView dayView in DayViews)
+            foreach (TimelineDayView dayView in CustomMode ? CustomItems : DayViews)
             {
                 if (dayView.Bounds.Contains(x, y))
                     return dayView;

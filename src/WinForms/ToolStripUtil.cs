@@ -21,8 +21,8 @@ namespace Sellario.WinForms
 
         /// <summary>
         /// With no row given, the last row is used, or row 0 when the panel has none. A row index
-        /// beyond the existing rows places the strip below them, and this reads Rows[0], so the
-        /// panel needs at least one row.
+        /// beyond the existing rows places the strip below them, using Rows[0] when the panel has
+        /// rows, or at the top when it has none.
         /// </summary>
         public static void Join(ToolStripPanel panel, ToolStrip strip, int? rowNum, int? position)
         {
@@ -32,11 +32,11 @@ namespace Sellario.WinForms
             int top;
             int row = rowNum ?? (rows > 0 ? (rows - 1) : 0);
 
-            // This comparison is false when rowNum is null, so omitting the row always joins an
-            // existing row.
-            if (rowNum + 1 > rows)
+            // When rowNum is null this comparison is true only if the panel has no rows, so
+            // omitting the row otherwise joins an existing row.
+            if (row + 1 > rows)
             {
-                top = ((panel.Rows[0].Bounds.Height * rows) + panel.Rows[0].Margin.Bottom);
+                top = rows > 0 ? ((panel.Rows[0].Bounds.Height * rows) + panel.Rows[0].Margin.Bottom) : 0;
                 left = 0;
             }
             else

@@ -402,7 +402,7 @@ namespace Sellario.WinForms
             /// </summary>
             private void DrawBackGround(Graphics graphics, Rectangle clipRectangle)
         {
-            if (!Bounds.IntersectsWith(clipRectangle))
+            if (!ClientRectangle.IntersectsWith(clipRectangle))
                 return;
 
             Rectangle rect = new Rectangle(0, 0, Width, Height);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,20 +21,13 @@ namespace Sellario.WinForms
       {
         foreach (ListViewGroup group in listView.Groups)
           ListViewUtil.Colorize(group.Items, color, alternatingColor);
-        int num = 0;
-        foreach (ListViewItem listViewItem in listView.Items)
-        {
-          if (listViewItem.Group != null)
-            continue;
-          listViewItem.BackColor = !Numeric.IsEven(num) ? alternatingColor : color;
-          ++num;
-        }
+        ListViewUtil.Colorize(listView.Items.Cast<ListViewItem>().Where(item => item.Group == null), color, alternatingColor);
       }
       else
         ListViewUtil.Colorize(listView.Items, color, alternatingColor);
     }
 
-    private static void Colorize(ListView.ListViewItemCollection items, Color color, Color alternatingColor)
+    private static void Colorize(IEnumerable items, Color color, Color alternatingColor)
     {
       int num = 0;
       foreach (ListViewItem listViewItem in items)

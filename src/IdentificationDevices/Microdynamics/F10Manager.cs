@@ -759,8 +759,6 @@ private void GetUserData(List<F10User> users)
                 foreach (F10User u2 in users)
                 {
                     u2.EnrollData.Clear();
-                    dwEnrollData = "";
-                    dwPwd = 0;
 
                     for (int i = 0; i <= 11; i++)
                     {

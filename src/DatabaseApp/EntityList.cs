@@ -203,6 +203,7 @@ namespace Sellario.DatabaseApp
             if (File.Exists(filename))
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter deserializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                deserializer.Binder = new Sellario.IO.KnownTypesBinder(typeof(List<T>));
                 using (FileStream stream = new FileStream(filename, FileMode.Open))
                 {
                     ((List<T>)Items).AddRange((List<T>)deserializer.Deserialize(stream));

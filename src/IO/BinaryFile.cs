@@ -34,6 +34,7 @@ namespace Sellario.IO
             using (FileStream strm = File.Open(file, FileMode.Open))
             {
                 BinaryFormatter format = new BinaryFormatter();
+                format.Binder = new KnownTypesBinder(typeof(T));
                 return (T)format.Deserialize(strm);
             }
         }

@@ -515,12 +515,12 @@ namespace Sellario.DatabaseApp
 			// BeginUpdate must pair with exactly one EndUpdate on success or CancelUpdate on
 			// failure.
 			item.BeginUpdate();
-			// Raised before the status is examined, so handlers may still change the item and its
-			// status.
-			FireItemUpdatingEvent(item);
 
 			try
 			{
+				// Raised before the status is examined, so handlers may still change the item and
+				// its status.
+				FireItemUpdatingEvent(item);
 				switch (item.Status)
 				{
 					case EntityStatus.New:

@@ -293,6 +293,8 @@ namespace Sellario.DatabaseApp
             
             if (e.Error != null)
             {
+                EventUtil.Invoke(BackgroundWorkCompleted, this);
+                ((BackgroundWorker)sender).Dispose();
                 throw new AdapterException("Adapter Error", e.Error);
             }
 
@@ -384,7 +386,8 @@ namespace Sellario.DatabaseApp
 
             // Keeps the position inside the shortened list. For example, with 3 items at position
             // 2, deleting one leaves 2 items and moves to position 1. An empty list clears the
-            // current item.
+            // current item. At an unchanged index the next item is current, so the position
+            // events fire from no current item.
             if (List.Count == 0)
             {
                 Current = null;
@@ -395,7 +398,9 @@ namespace Sellario.DatabaseApp
             }
             else
             {
-                Position = position;
+                int index = position;
+                position = -1;
+                Position = index;
             }
         }
         #endregion

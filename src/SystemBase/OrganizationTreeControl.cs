@@ -213,8 +213,9 @@ namespace Sellario.SystemBase
 
         /// <summary>
         /// All nodes are created first and linked afterwards, so parents need not come before
-        /// children in the loaded list. Organizations without a parent become roots. An exception
-        /// leaves in the tree whatever was linked before it.
+        /// children in the loaded list. Organizations without a parent, or whose parent is not in
+        /// the list, become roots. A linked parent loses its placeholder. An exception leaves in
+        /// the tree whatever was linked before it.
         /// </summary>
         private void InitTree()
         {
@@ -227,9 +228,11 @@ namespace Sellario.SystemBase
                 foreach (Organization org in nodes.Keys)
                 {
                     node = nodes[org];
-                    if (org.ParentOrganizationItem.HasValue)
+                    parent = org.ParentOrganizationItem.HasValue ? GetOrganization(org.ParentOrganizationItem.Value, nodes) : null;
+                    if (parent != null)
                     {
-                        parent = GetOrganization(org.ParentOrganizationItem.Value, nodes);
+                        if (nodes[parent].Nodes.Count == 1 && nodes[parent].Nodes[0].Tag is Guid)
+                            nodes[parent].Nodes.Clear();
                         nodes[parent].Nodes.Add(node);
                     }
                     else

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Sellario;
 using Sellario.DatabaseApp;
@@ -97,6 +98,33 @@ namespace PresenceControl.Tests
 			Assert.True(RoleRightsDb.LoadFirst("roleId", "Editores").Denied);
 		}
 
+		// Deleting the current country from the middle of the list makes the next one current, with the position
+		// events; a save that an ItemUpdating handler refuses is reported as the adapter's error.
+		[Fact]
+		public void DeletedCurrentCountryHandsOverToTheNextAndARefusedSaveIsAnAdapterError()
+		{
+			ShellTests.UseShell();
+			CountriesAdapter adapter = new CountriesAdapter();
+			Model<Country> model = new Model<Country>(adapter);
+			foreach (string id in new[] { "AAX", "BBX", "CCX" })
+			{
+				Country country = adapter.NewItem();
+				country.Id = id;
+				country.Description = id;
+				model.Save(country);
+			}
+			model.Position = 0;
+			Country next = null;
+			model.PositionChanged += (sender, e) => next = e.NewItem;
+			model.Delete(model.Current);
+			Assert.Equal("BBX", next.Id);
+
+			adapter.ItemUpdating += delegate { throw new InvalidOperationException(); };
+			Country refused = adapter.NewItem();
+			refused.Id = "DDX";
+			Assert.Throws<AdapterException>(() => model.Save(refused));
+		}
+
 		[Fact]
 		public void OrganizationTreeIsBuiltFromTheSavedParentsAndChildren()
 		{
@@ -105,11 +133,16 @@ namespace PresenceControl.Tests
 			Organization child = SaveOrganization("Montaje", parent.Id);
 
 			Assert.Equal(child.Id, Assert.Single(OrganizationsDb.Load("parentOrganizationItem", parent.Id)).Id);
+			// A unit whose parent is gone is shown at the root; under lazy loading a parent shows its children only.
+			Organization orphan = SaveOrganization("Sin matriz", -1);
 			using (OrganizationTreeControl tree = new OrganizationTreeControl())
 			{
+				tree.LazyLoad = true;
 				tree.LoadItems();
 				TreeNode node = tree.FindNode(child.Id);
 				Assert.Equal(parent.Id, ((Organization)node.Parent.Tag).Id);
+				Assert.All(node.Parent.Nodes.Cast<TreeNode>(), n => Assert.IsType<Organization>(n.Tag));
+				Assert.Null(tree.FindNode(orphan.Id).Parent);
 			}
 		}
 

@@ -59,6 +59,13 @@ namespace PresenceControl.Tests
 			DateTime? time = new F10DeviceManager(AccessReadersManager.GetMainReader(false)).GetDeviceTime();
 
 			Assert.InRange(time.Value, DateTime.Now.AddMinutes(118), DateTime.Now.AddMinutes(121));
+
+			// With no terminal given, the dialog still shows the serial mode's defaults.
+			using (F10ManagerForm form = new F10ManagerForm(null, null))
+			{
+				Find<RadioButton>(form, "radioSerial").Checked = true;
+				Assert.Equal(F10Manager.DEFAULT_BAUDRATE.ToString(), Find<TextBox>(form, "txtPort").Text);
+			}
 		}
 		// The terminal dialog's image buttons: an employee's fingerprints and password copied from the terminal
 		// into the database, then from the database onto an emptied terminal.

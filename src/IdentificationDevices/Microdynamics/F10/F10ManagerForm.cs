@@ -820,15 +820,16 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
 
         /// <summary>
         /// This overwrites both boxes with the defaults for the mode and discards typed values.
-        /// Those TextChanged handlers then write the defaults into the reader. reader must not be
-        /// null here.
+        /// Those TextChanged handlers then write the defaults into the reader. A null reader is
+        /// left as it is, as they leave it.
         /// </summary>
         void CommunicationModeChanged()
         {
             this.SetDirty(true);
             if (radioTcpIp.Checked)
             {
-                this.reader.Type = AccessReader.COMET_FSERIES_TCP;
+                if (this.reader != null)
+                    this.reader.Type = AccessReader.COMET_FSERIES_TCP;
                 this.lblIp.Text = "Dirección IP";
                 this.lblPort.Text = "Puerto";
                 this.txtIP.Text = "192.168.1.224";
@@ -836,7 +837,8 @@ namespace Sellario.IdentificationDevices.Microdynamics.F10
             }
             else
             {
-                this.reader.Type = AccessReader.COMET_FSERIES_COM;
+                if (this.reader != null)
+                    this.reader.Type = AccessReader.COMET_FSERIES_COM;
                 this.lblIp.Text = "Nº Puerto Serie";
                 this.lblPort.Text = "Baudios";
                 this.txtIP.Text = F10Manager.DEFAULT_COM_PORT.ToString();

@@ -205,7 +205,8 @@ namespace Sellario.PresenceControl
                     break;
 
                 case 4: //Anual
-                    currentDate = currentDate.AddYears(1);
+                    // Counted from the periodic day, so 29 February comes back in leap years.
+                    currentDate = periodicDay.Date.Date.AddYears(currentDate.Year + 1 - periodicDay.Date.Year);
                     break;
 
                 default:
@@ -293,12 +294,21 @@ namespace Sellario.PresenceControl
                         currentDate = currentDate.AddMonths(1);
                     }
                     currentDate = new System.DateTime(currentDate.Year, currentDate.Month, dayOfPeriodicDay);
+                    // A day already passed in the start month moves on to the next month that has it.
+                    if (currentDate < period.Start)
+                    {
+                        currentDate = GetNextPeriodDay();
+                    }
                     break;
 
                 case 4: //Anual
-                    // Can fall before period.Start when that date has already passed in the start
-                    // year. Also throws for 29 February in a non-leap year.
-                    currentDate = new System.DateTime(currentDate.Year, periodicDay.Date.Month, periodicDay.Date.Day);
+                    // AddYears gives 28 February for 29 February in a non-leap year. A date already
+                    // passed in the start year moves on to the next year.
+                    currentDate = periodicDay.Date.Date.AddYears(currentDate.Year - periodicDay.Date.Year);
+                    if (currentDate < period.Start)
+                    {
+                        currentDate = GetNextPeriodDay();
+                    }
                     break;
             }
             return currentDate;

@@ -122,6 +122,17 @@ namespace PresenceControl.Tests
 			Assert.True(days[new Date(22, 1, 2024)].IsPeriodic);
 			Assert.False(days.ContainsKey(new Date(1, 1, 2024)));
 			Assert.False(days.ContainsKey(new Date(4, 1, 2024)));
+
+			// A monthly day on the 1st seen from the 3rd starts a month on; a yearly 29 February falls on the 28th
+			// in other years and on the 29th again in leap years.
+			WorkCalendar periodic = new WorkCalendar();
+			periodic.Days.Add(CalendarDay(new DateTime(2024, 1, 1), 4, 3));
+			periodic.Days.Add(CalendarDay(new DateTime(2024, 2, 29), 5, 4));
+			Dictionary<Date, WorkCalendarDay> later = periodic.GetDays(new DatePeriod(new Date(3, 1, 2025), new Date(31, 12, 2028)));
+			Assert.False(later.ContainsKey(new Date(1, 1, 2025)));
+			Assert.Equal(4, later[new Date(1, 2, 2025)].WorkDayId);
+			Assert.Equal(5, later[new Date(28, 2, 2025)].WorkDayId);
+			Assert.Equal(5, later[new Date(29, 2, 2028)].WorkDayId);
 		}
 
 		static Employee SaveEmployee(int idLocal, string name, string calendarId = null)

@@ -6,6 +6,7 @@ namespace Sellario {
     /// A daily time range; EndTimeDays counts how many midnights lie before End, so 22:00 to 02:00
     /// has one.
     /// </summary>
+    [Serializable]
     public struct TimePeriod : ISerializable, IComparable<TimePeriod> {
         private Time start,end;
         private int endTimeDays;
@@ -59,6 +60,14 @@ namespace Sellario {
                 throw new ArgumentNullException("info");
 
             info.AddValue("timePeriodData", this.ToString());
+            info.AddValue("endTimeDays", endTimeDays);
+        }
+
+        private TimePeriod(SerializationInfo info, StreamingContext context) {
+            string[] times = info.GetString("timePeriodData").Split(new string[] { " - " }, StringSplitOptions.None);
+            this.start = new Time(times[0]);
+            this.end = new Time(times[1]);
+            this.endTimeDays = info.GetInt32("endTimeDays");
         }
 
         #region Properties

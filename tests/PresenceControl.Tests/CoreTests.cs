@@ -102,6 +102,14 @@ namespace PresenceControl.Tests
 			Assert.False(new TimePeriod(new Time(8, 0), new Time(17, 0)).Contains(new TimePeriod(new Time(9, 0), new Time(2, 0), 1)));
 			DateTime d = new DateTime(2024, 3, 4);
 			Assert.Equal(TimeSpan.FromHours(4), new TimePeriod(d.AddHours(22), d.AddHours(26)).Span);
+
+			var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			using (MemoryStream stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, night);
+				stream.Position = 0;
+				Assert.Equal(TimeSpan.FromHours(8), ((TimePeriod)formatter.Deserialize(stream)).Span);
+			}
 		}
 
 		[Fact]
